@@ -1,0 +1,7 @@
+public class ActivitySelectIndex_Receive
+{
+    /// <summary>
+    /// Index of the selected activity.
+    /// </summary>
+    public int index;
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+using FensaBex;
+
+namespace FensaBex.Common
+{
+    public class AudioStream : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Opens the award view on the mine page.
+/// </summary>
+public class OpenMineAwarEvent
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Event carrying no data. Receiving it alone is the signal.
+/// </summary>
+public class RefreshMemberPackageEvent
+{
+
+}

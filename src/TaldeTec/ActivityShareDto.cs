@@ -1,0 +1,13 @@
+namespace TaldeTec
+{
+    public class ActivityShareDto 
+    {
+        public int Id { get; set; }
+        public int DayNums { get; set; }
+        public string ResetTime { get; set; }
+        /// <summary>
+        /// Kept as raw text and not parsed here.
+        /// </summary>
+        public string Rewards { get; set; }
+    }
+}

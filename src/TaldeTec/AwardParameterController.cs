@@ -1,0 +1,27 @@
+namespace TaldeTec
+{
+    using uFrame.Kernel;
+    using uFrame.Attributes;
+    using uFrame.IOC;
+    using uFrame.Kernel;
+    using UniRx;
+    using UnityEngine;
+
+    public class AwardParameterController : AwardParameterControllerBase
+    {
+
+        private AwardParameterViewModel mAwardParameterViewModel;
+
+        public override void InitializeAwardParameter(AwardParameterViewModel viewModel)
+        {
+            base.InitializeAwardParameter(viewModel);
+            mAwardParameterViewModel = viewModel;
+        }
+
+        public void SetData(AwardParameterDto awardParameterDto) {
+            mAwardParameterViewModel.Title = awardParameterDto.Title;
+            mAwardParameterViewModel.Content = awardParameterDto.Content;
+        }
+
+    }
+}

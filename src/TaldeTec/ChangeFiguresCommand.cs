@@ -1,0 +1,20 @@
+using uFrame.MVVM.ViewModels;
+using uFrame.Serialization;
+
+namespace TaldeTec
+{
+	/// <summary>
+	/// Command that carries an int argument for changing figures.
+	/// </summary>
+	public class ChangeFiguresCommand : ViewModelCommand
+	{
+		private int _Argument;
+
+		public int Argument
+		{
+			get { return _Argument; }
+			set { _Argument = value; }
+		}
+
+	}
+}

@@ -1,0 +1,12 @@
+namespace TaldeTec
+{
+    /// <summary>
+    /// Carries only TopType for its subscribers.
+    /// </summary>
+    public  class ClearTopEvent
+    {
+        #region Public Properties
+        public TaldeTec.PlaceType TopType;
+        #endregion
+    }
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+using uFrame.Kernel;
+using uFrame.Attributes;
+using uFrame.MVVM;
+using uFrame.MVVM.Commands;
+using uFrame.MVVM.Services;
+using uFrame.MVVM.ViewModels;
+using uFrame.MVVM.Views;
+using uFrame.IOC;
+using Invert.Data;
+using uFrame.Serialization;
+using TaldeTec;
+using uFrame.MVVM.Events;
+using uFrame.Json;
+namespace TaldeTec {
+    /// <summary>
+    /// Event with no payload. It serializes to an empty JSON object, and Deserialize ignores its
+    /// input.
+    /// </summary>
+    public class ClickVirtualLocEventBase : IJSonSerializable {
+        
+        public virtual string Serialize() {
+            JSONClass jSONClass = new JSONClass();
+            return jSONClass.ToString();
+        }
+        
+        public virtual void Deserialize(string json) {
+        }
+    }
+}

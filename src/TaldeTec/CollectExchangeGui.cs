@@ -1,0 +1,108 @@
+using FensaBex.Common;
+using FensaBex.TaldeTec.View;
+using UnityEngine;
+using FensaBex.TaldeTec.Controller;
+using FensaBex.TaldeTec.Event;
+using UniRx;
+using uFrame.Kernel;
+using UnityEngine.UI;
+
+namespace TaldeTec
+{
+    /// <summary>
+    /// Screen for exchanging collected items, with the current route and an explanation panel.
+    /// </summary>
+    public class CollectExchangeGui : BaseGui
+    {
+        public CollectExchangeView CollectView;
+        public RouteInfoView RouteInfoView;
+        
+        private GameObject _routeGo;
+        private GameObject _allBtnGo;
+        private GameObject _backToSingleBtnGo;
+
+        private RectTransform _content;
+
+        private RouteInfoController _routeInfoController;
+        private CollectExchangeController _collectExchangeController;
+
+        private TextPanel explainView;
+
+        public override void Init()
+        {
+            base.Init();
+
+            _routeInfoController = uFrameKernel.Container.Resolve<RouteInfoController>();
+            _collectExchangeController = uFrameKernel.Container.Resolve<CollectExchangeController>();
+
+            RouteInfoView.ViewModelObject = _routeInfoController.Create("RouteInfo");
+            CollectView.ViewModelObject = _collectExchangeController.Create("CollectExchange");
+
+            GameObjectRef refs = GetComponent<GameObjectRef>();
+            _allBtnGo = refs["AllBtn"];
+            _routeGo = refs["CurRoute"];
+            explainView = refs["ExplainView"].GetComponent<TextPanel>();
+            _content = refs["Content"].GetComponent<RectTransform>();
+            _backToSingleBtnGo = refs["BackToSingle"];
+
+            EventTriggerListener.Get(refs["BackBtn"]).OnClick += o =>
+            {
+                AudioManager.Instance.PlayAudio("exit");
+                GuiManager.Instance.Close(this);
+            };
+
+            // The explanation panel opens with its existing text, since no text is passed.
+            EventTriggerListener.Get(_allBtnGo).OnClick += async o =>
+            {
+                AudioManager.Instance.PlayAudio("click");
+                explainView.Open();
+            };
+
+            // Reloads the single-route data, then shows the route and hides this button with scale
+            // rather than deactivating.
+            EventTriggerListener.Get(_backToSingleBtnGo).OnClick += async o =>
+            {
+                AudioManager.Instance.PlayAudio("click");
+
+                await _collectExchangeController.RefreshDataAsync(false);
+                CollectView.ExecuteRefreshData(false);
+
+                _routeGo.transform.localScale = Vector3.one;
+                _backToSingleBtnGo.transform.localScale = Vector3.zero;
+
+            };
+
+            // Subscription ends with this screen through DisposeWith.
+            this.OnEvent<ExchangeItemEvent>().Subscribe(
+                // 完成兑换
+                p =>
+                {
+                    CollectView.ExecuteExChangeItem(p.CollectExchangeId);
+                }
+                ).DisposeWith(this);
+        }
+
+        /// <summary>
+        /// Each open scrolls content to the top and shows the route view with the back button
+        /// hidden.
+        /// </summary>
+        public override void SetArgs()
+        {
+            base.SetArgs();
+            _content.anchoredPosition=Vector2.zero;
+            _routeGo.transform.localScale = Vector3.one;
+            _backToSingleBtnGo.transform.localScale = Vector3.zero;
+        }
+
+        public override async void OnInitDataStart()
+        {
+            // Touch stays off while data loads; if the refresh throws it is never turned back on.
+            Publish(new SetTouchEnableEvent() {Enable = false});
+            await _collectExchangeController.RefreshDataAsync(false);
+            base.OnInitDataStart();
+            Publish(new SetTouchEnableEvent() { Enable = true });
+        }
+
+        
+    }
+}

@@ -1,0 +1,18 @@
+using UFrame;
+using UFrame.Actions;
+using UFrame.Systems;
+using UnityEngine;
+
+namespace TaldeTec
+{
+    /// <summary>
+    /// No logic beyond registering each task view model with its manager.
+    /// </summary>
+    public class CommonTaskController : CommonTaskControllerBase
+    {
+        public override void InitializeCommonTask(CommonTaskViewModel viewModel)
+        {
+            base.InitializeCommonTask(viewModel);
+        }
+    }
+}

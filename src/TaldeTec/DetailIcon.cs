@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace TaldeTec
+{
+    public class DetailIcon : DetailIconBase
+    {
+    }
+}

@@ -1,0 +1,41 @@
+using Debug = UnityEngine.Debug;
+using UnityEngine;
+using Accord.Video.FFMPEG;
+using WebCamLib;
+using UnityEngine.UI;
+using SimpleJson;
+using com.ootii.Messages;
+using M2MqttUnity;
+using Crosstales.FB;
+using TaldeTec;
+using uFrame.IOC;
+using uFrame.Kernel;
+using uFrame.MVVM;
+using UniRx;
+using uFrame.MVVM.Bindings;
+using uFrame.MVVM.Views;
+using uFrame.MVVM.Services;
+using uFrame.MVVM.Commands;
+using uFrame.Serialization;
+using uFrame.MVVM.ViewModels;
+using uFrame.Json;
+
+namespace TaldeTec
+{
+    /// <summary>
+    /// Adds nothing to the base registration.
+    /// </summary>
+    public class ExploreFigureItemController : ExploreFigureItemControllerBase
+    {
+        /// <summary>
+        /// Only calls the base, which registers the view model with the manager.
+        /// </summary>
+        public override void InitializeExploreFigureItem(ExploreFigureItemViewModel viewModel)
+        {
+            base.InitializeExploreFigureItem(viewModel);
+        }
+        public ExploreFigureItemController()
+        {
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using SimpleJson;
+using Misano.Client.Models;
+
+namespace TaldeTec
+{
+    /// <summary>
+    /// Reply message holding the dialog list; it may be null if the sender never set it.
+    /// </summary>
+    public class ExploreRoleDialogItemsEvent_Receive
+    {
+        List<ExploreRoleDialogDto> roleDialogItems;
+
+        public List<ExploreRoleDialogDto> RoleDialogItems
+        {
+            get => roleDialogItems;
+            set => roleDialogItems = value;
+        }
+    }
+}

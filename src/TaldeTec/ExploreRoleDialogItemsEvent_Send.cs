@@ -1,0 +1,19 @@
+using SimpleJson;
+using Misano.Client.Models;
+
+namespace TaldeTec
+{
+    /// <summary>
+    /// Request message holding the explore id whose role dialog items are wanted.
+    /// </summary>
+    public class ExploreRoleDialogItemsEvent_Send
+    {
+        int exploreId;
+
+        public int ExploreId
+        {
+            get => exploreId;
+            set => exploreId = value;
+        }
+    }
+}

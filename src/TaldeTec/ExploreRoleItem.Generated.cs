@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using uFrame.Attributes;
+using uFrame.IOC;
+using uFrame.Kernel;
+using uFrame.MVVM;
+using uFrame.MVVM.Services;
+using uFrame.MVVM.ViewModels;
+using uFrame.Serialization;
+using UniRx;
+namespace TaldeTec
+{
+    /// <summary>
+    /// Controller base for ExploreRoleItem view models: it keeps the injected manager in step as
+    /// view models are created and disposed.
+    /// </summary>
+    public class ExploreRoleItemControllerBase : uFrame.MVVM.Controller
+    {
+        private IViewModelManager<ExploreRoleItemViewModel> _ExploreRoleItemViewModelManager;
+
+        /// <summary>
+        /// Gets or sets the IViewModelManager.  The IViewModelManager is updated by the Controller whenever a
+        /// ViewModel is created or disposed.
+        /// </summary>
+        [Inject("ExploreRoleItem")]
+        public IViewModelManager<ExploreRoleItemViewModel> ExploreRoleItemViewModelManager
+        {
+            get
+            {
+                return _ExploreRoleItemViewModelManager;
+            }
+            set
+            {
+                _ExploreRoleItemViewModelManager = value;
+            }
+        }
+
+        /// <summary>
+        /// The view models managed by this controller.
+        /// </summary>
+        public IEnumerable<ExploreRoleItemViewModel> ExploreRoleItemViewModels
+        {
+            get
+            {
+                // Reads through the injected manager, so this throws until injection has set
+                // ExploreRoleItemViewModelManager.
+                return ExploreRoleItemViewModelManager.ViewModels;
+            }
+        }
+
+        public override void Setup()
+        {
+            base.Setup();
+        }
+
+        /// <summary>
+        /// This method is called when a view model is created.
+        /// </summary>
+        public override void Initialize(ViewModel viewModel)
+        {
+            base.Initialize(viewModel);
+            // The cast throws InvalidCastException if a view model of another type is passed in.
+            InitializeExploreRoleItem((ExploreRoleItemViewModel)viewModel);
+        }
+
+        public virtual ExploreRoleItemViewModel CreateExploreRoleItem()
+        {
+            // Each call passes a new GUID string as the identifier, so every created view model
+            // gets its own.
+            return (ExploreRoleItemViewModel)Create(System.Guid.NewGuid().ToString());
+        }
+
+        public override ViewModel CreateEmpty()
+        {
+            return new ExploreRoleItemViewModel(EventAggregator);
+        }
+
+        /// <summary>
+        /// Override this to add setup, and call the base method so the view model is still added to
+        /// the manager.
+        /// </summary>
+        public virtual void InitializeExploreRoleItem(ExploreRoleItemViewModel viewModel)
+        {
+            // Add to the view model manager
+            ExploreRoleItemViewModelManager.Add(viewModel);
+        }
+
+        /// <summary>
+        /// Called when a view model is disposed.  Perform any cleanup here.
+        /// </summary>
+        public override void DisposingViewModel(ViewModel viewModel)
+        {
+            base.DisposingViewModel(viewModel);
+            // The base cleanup runs first, then the view model leaves the manager, so
+            // ExploreRoleItemViewModels no longer lists it.
+            ExploreRoleItemViewModelManager.Remove(viewModel);
+        }
+    }
+}

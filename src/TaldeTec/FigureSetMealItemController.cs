@@ -1,0 +1,19 @@
+using UnityEngine;
+using uFrame.MVVM;
+using uFrame.MVVM.ViewModels;
+using uFrame.Kernel;
+using uFrame.IOC;
+using uFrame.MVVM.Views;
+using uFrame.Serialization;
+using UniRx;
+
+namespace TaldeTec 
+{
+    public class FigureSetMealItemController : FigureSetMealItemControllerBase
+    {
+        public override void InitializeFigureSetMealItem(FigureSetMealItemViewModel viewModel)
+        {
+            base.InitializeFigureSetMealItem(viewModel);
+        }
+    }
+}

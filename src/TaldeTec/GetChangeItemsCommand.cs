@@ -1,0 +1,18 @@
+using UnityEngine;
+using uFrame.Kernel;
+using uFrame.Attributes;
+using uFrame.MVVM;
+using uFrame.MVVM.ViewModels;
+using uFrame.MVVM.Services;
+using uFrame.Serialization;
+
+namespace TaldeTec {
+    /// <summary>
+    /// Command with no payload; the sender view model is its only data.
+    /// </summary>
+    public class GetChangeItemsCommand : uFrame.MVVM.ViewModels.ViewModelCommand {
+        
+	    public GetChangeItemsCommand() {
+	    }
+    }
+}

@@ -1,0 +1,12 @@
+using uFrame.MVVM.ViewModels;
+using uFrame.Serialization;
+
+namespace TaldeTec
+{
+	/// <summary>
+	/// Command with no payload; it asks for the figure list.
+	/// </summary>
+	public class GetFiguresCommand : ViewModelCommand
+    {
+    }
+}

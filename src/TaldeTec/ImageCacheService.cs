@@ -1,0 +1,16 @@
+using FensaBex.Common;
+using TaldeTec.RestApis;
+using UnityEngine;
+using uFrame.IOC;
+using uFrame.Kernel;
+
+namespace TaldeTec
+{
+    /// <summary>
+    /// All caching behaviour comes from the base class.
+    /// </summary>
+    public class ImageCacheService : ImageCacheServiceBase
+    {
+
+    }
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+using uFrame.Kernel;
+using uFrame.Attributes;
+using uFrame.MVVM;
+using uFrame.MVVM.Commands;
+using uFrame.MVVM.Services;
+using uFrame.MVVM.ViewModels;
+using uFrame.MVVM.Views;
+using uFrame.IOC;
+using Invert.Data;
+using uFrame.Serialization;
+using TaldeTec;
+using uFrame.MVVM.Events;
+using uFrame.Json;
+namespace TaldeTec {
+    /// <summary>
+    /// Event with no payload. Serialize gives an empty JSON object, and Deserialize reads nothing.
+    /// </summary>
+    public class MapDiretionEventBase : IJSonSerializable {
+        
+        public virtual string Serialize() {
+            JSONClass jSONClass = new JSONClass();
+            return jSONClass.ToString();
+        }
+        
+        public virtual void Deserialize(string json) {
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.UI;
+using uFrame.Json;
+using uFrame.Kernel;
+using uFrame.MVVM.ViewModels;
+
+namespace TaldeTec
+{
+    /// <summary>
+    /// Adds nothing to NewMessageEventBase, so it serialises to an empty JSON object.
+    /// </summary>
+    public class NewMessageEvent : NewMessageEventBase
+    {
+
+    }
+}

@@ -1,0 +1,22 @@
+using Invert.Common;
+using Invert.Core.GraphDesigner;
+using Invert.IOC;
+using UnityEngine;
+using uFrame.Kernel;
+using uFrame.IOC;
+using uFrame.MVVM;
+using uFrame.MVVM.ViewModels;
+using uFrame.MVVM.Views;
+using uFrame.Systems.InputSystem.Desktop.Drivers.Gesture.Gestures;
+using UniRx;
+
+
+namespace TaldeTec
+{
+    /// <summary>
+    /// Adds nothing to PlaceItemObjBase, so it only sends Refresh.
+    /// </summary>
+    public class PlaceItemObj : PlaceItemObjBase
+    {
+    }
+}

@@ -1,0 +1,46 @@
+using uFrame.MVVM.Views;
+using uFrame.MVVM.ViewModels;
+using UnityEngine;
+using uFrame.Attributes;
+using uFrame.Kernel;
+using uFrame.IOC;
+using Invert.Common;
+using uFrame.MVVM;
+using uFrame.Systems.InputSystem;
+using uFrame.Systems.InputSystem.Desktop;
+using uFrame.Systems.InputSystem.Desktop.Drivers;
+using uFrame.Systems.InputSystem.Desktop.Drivers.Gesture;
+using uFrame.Systems.InputSystem.Desktop.Drivers.Gesture.Gestures;
+using uFrame.Systems.InputSystem.Mobile;
+using uFrame.Systems.InputSystem.Mobile.Drivers;
+using uFrame.Systems.InputSystem.Mobile.Drivers.Gesture;
+using uFrame.Systems.InputSystem.Mobile.Drivers.Gesture.Gestures;
+using uFrame.Systems.JavascriptBridge;
+using uFrame.Systems.JavascriptBridge.MVVM;
+using uFrame.Systems.JavascriptBridge.MVVM.Drivers;
+
+namespace TaldeTec
+{
+    /// <summary>
+    /// Its members mirror ThemeLikeBtnBase: it also sends Refresh on the screen's view model.
+    /// </summary>
+    public class PlaceItemObjBase : ViewComponent
+    {
+        public virtual ThemeGuiViewModel ThemeGui
+        {
+            // The cast fails unless the view is bound to a ThemeGuiViewModel.
+            get { return (ThemeGuiViewModel)View.ViewModelObject; }
+        }
+
+        
+        public virtual void ExecuteRefresh(){
+             this.ThemeGui.Refresh.OnNext(new RefreshCommand(){Sender = this.ThemeGui});    
+        }
+        public virtual void ExecuteRefresh(RefreshCommand command){
+            // Any Sender the caller set is replaced with this component's view model.
+            command.Sender = this.ThemeGui;
+             this.ThemeGui.Refresh.OnNext(command);    
+        }
+        
+    }
+}

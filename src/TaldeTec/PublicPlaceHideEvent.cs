@@ -1,0 +1,8 @@
+using TaldeTec;
+namespace TaldeTec {
+    /// <summary>
+    /// Concrete event type with no payload.
+    /// </summary>
+    public class PublicPlaceHideEvent : PublicPlaceHideEventBase {
+    }
+}

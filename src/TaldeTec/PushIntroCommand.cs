@@ -1,0 +1,10 @@
+namespace TaldeTec
+{
+    /// <summary>
+    /// Empty type with no members.
+    /// </summary>
+    public class PushIntroCommand
+    {
+    }
+
+}

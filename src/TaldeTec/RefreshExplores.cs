@@ -1,0 +1,9 @@
+namespace TaldeTec
+{
+    /// <summary>
+    /// Adds nothing; all members come from RefreshExploresBase.
+    /// </summary>
+    public class RefreshExplores : RefreshExploresBase
+    {
+    }
+}

@@ -1,0 +1,20 @@
+using uFrame.MVVM.ViewModels;
+using uFrame.Serialization;
+
+namespace TaldeTec
+{
+	/// <summary>
+	/// Command whose int argument names the figure whose detail is refreshed.
+	/// </summary>
+	public class RefreshFigureDetailCommand : ViewModelCommand
+    {
+        private int _Argument;
+
+        public int Argument
+        {
+            get { return _Argument; }
+            set { _Argument = value; }
+        }
+
+    }
+}

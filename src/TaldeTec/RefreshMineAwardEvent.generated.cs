@@ -1,0 +1,15 @@
+using UnityEngine;
+using uFrame.Attributes;
+using UniRx;
+using uFrame.Json;
+using uFrame.MVVM;
+using Invert.Core.GraphDesigner;
+using TaldeTec;
+
+namespace TaldeTec {
+    /// <summary>
+    /// Use the RefreshMineAwardEventBase, to add more implementation
+    /// </summary>
+    public class RefreshMineAwardEvent : RefreshMineAwardEventBase {
+    }
+}

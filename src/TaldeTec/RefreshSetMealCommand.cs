@@ -1,0 +1,20 @@
+using uFrame.MVVM.ViewModels;
+using uFrame.Serialization;
+
+namespace TaldeTec
+{
+    /// <summary>
+    /// Command whose int argument names the set meal to refresh.
+    /// </summary>
+    public class RefreshSetMealCommand : ViewModelCommand
+    {
+        private int _Argument;
+
+        public int Argument
+        {
+            get { return _Argument; }
+            set { _Argument = value; }
+        }
+
+    }
+}

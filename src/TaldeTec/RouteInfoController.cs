@@ -1,0 +1,44 @@
+using System;
+using System.Threading.Tasks;
+using Debug = UnityEngine.Debug;
+using UnityEngine;
+using Accord.Video.FFMPEG;
+using WebCamLib;
+using UnityEngine.UI;
+using SimpleJson;
+using com.ootii.Messages;
+using M2MqttUnity;
+using Crosstales.FB;
+using TaldeTec;
+using uFrame.IOC;
+using uFrame.Kernel;
+using uFrame.MVVM;
+using UniRx;
+using uFrame.MVVM.Bindings;
+using uFrame.MVVM.Views;
+using uFrame.MVVM.Services;
+using uFrame.MVVM.Commands;
+using uFrame.Serialization;
+using uFrame.MVVM.ViewModels;
+using uFrame.Json;
+
+namespace TaldeTec
+{
+    /// <summary>
+    /// Loads the main route's name into RouteName.
+    /// </summary>
+    public class RouteInfoController : RouteInfoControllerBase
+    {
+        [Inject]
+        public RouteService RouteService { get; set; }
+
+        /// <summary>
+        /// This is a separate method and does not override Refresh, so the Refresh command does not
+        /// call it.
+        /// </summary>
+        public async Task RefreshAsync(RouteInfoViewModel viewModel)
+        {
+            viewModel.RouteName =await RouteService.GetMainRouteName();
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+using UniRx;
+using ModestTree;
+using Zenject;
+using Debug = UnityEngine.Debug;
+using UnityEngine.EventSystems;
+using UnityEngine.Scripting;
+using uFrame.Attributes;
+using uFrame.Kernel;
+using uFrame.Kernel.Serialization;
+using uFrame.Serialization;
+using uFrame.IOC;
+using uFrame.Logging;
+using uFrame.Json;
+using uFrame.MVVM;
+using uFrame.MVVM.Bindings;
+using uFrame.MVVM.Services;
+using uFrame.MVVM.ViewModels;
+using uFrame.MVVM.Views;
+
+namespace TaldeTec
+{
+    /// <summary>
+    /// Adds nothing over ScenicSpotPlaceViewModelBase. The constructor only forwards the event
+    /// aggregator, so every member comes from the base class.
+    /// </summary>
+    public class ScenicSpotPlaceViewModel : ScenicSpotPlaceViewModelBase
+    {   
+        public ScenicSpotPlaceViewModel(IEventAggregator aggregator) : 
+                base(aggregator)
+        {
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+using UnityEngine.Events;
+using uFrame.Attributes;
+using uFrame.Kernel;
+using uFrame.MVVM;
+using uFrame.MVVM.Commands;
+using uFrame.MVVM.Interactions;
+using uFrame.MVVM.Models;
+using uFrame.MVVM.Services;
+using uFrame.MVVM.Services.ViewModels;
+using uFrame.MVVM.ViewModels;
+using uFrame.Serialization;
+using uFrame.Unity;
+using uFrame.IOC;
+using TaldeTec;
+using TaldeTec.ViewModels;
+
+namespace TaldeTec
+{
+    public class SearchLoader : SearchLoaderBase
+    {
+        /// <summary>
+        /// Extension point for the search loader; any added registrations should come after
+        /// base.Load so the generated ones already exist.
+        /// </summary>
+        public override void Load()
+        {
+            base.Load();
+        }
+
+
+
+    }
+}

@@ -1,0 +1,9 @@
+namespace TaldeTec
+{
+    /// <summary>
+    /// Empty type with no members.
+    /// </summary>
+    public class SetGoodCommand
+    {
+    }
+}

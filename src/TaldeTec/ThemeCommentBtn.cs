@@ -1,0 +1,9 @@
+namespace TaldeTec
+{
+    /// <summary>
+    /// Adds nothing; all behaviour comes from ThemeCommentBtnBase.
+    /// </summary>
+    public class ThemeCommentBtn : ThemeCommentBtnBase
+    {
+    }
+}

@@ -1,0 +1,34 @@
+namespace TaldeTec
+{
+    using AbpTaldeTec.ScenicAreas.Dto;
+    using uFrame.Kernel;
+    using uFrame.MVVM.EventsToCommands;
+    using UnityEngine.EventSystems;
+    using UnityEngine.Serialization;
+    using UnityEngine.UI;
+    using FensaBex.TaldeTec.Sound;
+    using FensaBex.TaldeTec.Utilities;
+    using uFrame.MVVM.Services;
+    using uFrame.Attributes;
+    using UnityEngine;
+    using UniRx;
+    using uFrame.MVVM.ViewModels;
+    using uFrame.MVVM.Views;
+    using uFrame.IOC;
+    using ModestTree;
+    using uFrame.MVVM;
+
+    /// <summary>
+    /// Gives the hotel block typed access to the screen's view model.
+    /// </summary>
+    public class TravelHotelsBase : ViewComponent
+    {
+        public virtual ScenicInformationGuiViewModel ScenicInformationGui
+        {
+            get { return (ScenicInformationGuiViewModel) View.ViewModelObject; }
+        }
+        
+        
+    }
+    
+}

@@ -1,0 +1,26 @@
+using AbpTaldeTec.AuthorizeNets.Dto;
+using FensaBex.TaldeTec.View.ScenicAreas.BoatTickets;
+using UnityEngine;
+using UnityEngine.UI;
+using uFrame.IOC;
+using uFrame.Kernel;
+
+namespace TaldeTec
+{
+    /// <summary>
+    /// Leaves initialisation and the note click to the generated base.
+    /// </summary>
+    public class TravelNoteItemController : TravelNoteItemControllerBase
+    {
+
+        public override void InitializeTravelNoteItem(TravelNoteItemViewModel viewModel)
+        {
+            base.InitializeTravelNoteItem(viewModel);
+        }
+
+        public override void ClickNote(TravelNoteItemViewModel viewModel)
+        {
+            base.ClickNote(viewModel);
+        }
+    }
+}

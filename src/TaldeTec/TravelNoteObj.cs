@@ -1,0 +1,7 @@
+namespace TaldeTec
+{
+    public class TravelNoteObj : TravelNoteObjBase
+    {
+        
+    }
+}

@@ -1,0 +1,16 @@
+using FensaBex.Common;
+using uFrame.Kernel;
+using uFrame.Json;
+using uFrame.MVVM;
+using uFrame.Serialization;
+using UnityEngine;
+
+namespace TaldeTec
+{
+public class UserEnterRouteEvent : UserEnterRouteEventBase
+{
+    public int LeaveId;
+    public int ArriveId;
+    public string ARInteraction;
+}
+}

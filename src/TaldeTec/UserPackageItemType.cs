@@ -1,0 +1,14 @@
+/// <summary>
+/// 用户套餐物品类型
+/// </summary>
+namespace TaldeTec
+{
+    public enum UserPackageItemType
+    {
+        /// <summary>
+        /// Member is 0, so an unset item type reads as Member.
+        /// </summary>
+        Member,//会员卡
+        Other//其他物品
+    }
+}
