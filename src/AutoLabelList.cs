@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using FensaBex.Common;
-using FensaBex.Unity;
 using TaldeTec;
 using UniRx;
 using uFrame.Kernel;

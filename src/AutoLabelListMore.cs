@@ -1,10 +1,8 @@
 using UnityEngine;
 using FensaBex.Common;
-using FensaBex.Unity;
 using TaldeTec;
 using uFrame.Kernel;
 using UniRx;
-using UIExpandMenuList;
 using FensaBex.TaldeTec.View;
 
 /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using uFrame.MVVM.ViewModels;
 using UnityEngine;
-using Helper;
 using TaldeTec;
 using FensaBex.TaldeTec.View;
 

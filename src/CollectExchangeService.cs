@@ -3,7 +3,6 @@ using Newtonsoft.Json;
 using TaldeTec;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using uFrame.Base.Interfaces;
 using uFrame.IOC;
 using uFrame.Kernel;
 using UnityEngine;

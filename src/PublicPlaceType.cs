@@ -12,7 +12,11 @@ public enum PublicPlaceType
     Accommodation ,
     AoKe,
     /// <summary>
-    /// Skips 11 to 13 after AoKe at 10; PlaceType gives this name 9.
+    /// Skips 12 and 13 (Service, listed last, is 11); PlaceType gives this name 9.
     /// </summary>
-    PublicPlaceSite = 14
+    PublicPlaceSite = 14,
+    /// <summary>
+    /// 服务点; PoiView shows ServiceLable for it. Server code unconfirmed: 11 is the first free number after AoKe.
+    /// </summary>
+    Service = 11
 }

@@ -1,3 +1,4 @@
+using FensaBex.Common;
 using TaldeTec;
 using System;
 using uFrame.Kernel;

@@ -3,11 +3,8 @@ using UnityEngine;
 using FensaBex.Common;
 using DG.Tweening;
 using UnityEngine.UI;
-using Version;
-using FensaBex.Unity;
 using FensaBex.TaldeTec.View;
 
-using UIExpandMenuList;
 using TaldeTec;
 using UniRx;
 

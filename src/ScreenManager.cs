@@ -1,3 +1,4 @@
+using FensaBex.Common;
 using FensaBex;
 using UnityEngine;
 

@@ -1,7 +1,5 @@
-using BestHttp;
 using FensaBex;
 using FensaBex.Common;
-using FensaBex.TaldeTec.Common;
 using TaldeTec;
 using UnityEngine;
 using uFrame.Kernel;

@@ -1,4 +1,4 @@
-using Delegates;
+using static FensaBex.Common.Delegates;
 using System.Collections;
 using UnityEngine;
 

@@ -1,3 +1,4 @@
+using FensaBex.Common;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -74,7 +75,7 @@ public class TimerManager : MonoBehaviour {
     }
 
     //从空闲Timer池中借一个Timer
-    public Timer BorrowTimer(float interval, int repeatCount) {
+    public Timer BorrowTimer(float interval, int repeatCount = 0) {
         Timer timer = null;
         //如果池中还有空闲Timer，则借一个
         if (this.freeTimers.Count > 0) {

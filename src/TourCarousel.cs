@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using FensaBex.Common;
-using FensaBex.Unity;
 using TaldeTec;
 using UniRx;
-using UIExpandMenuList;
 
 public class TourCarousel : MonoBehaviour
 {

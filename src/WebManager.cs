@@ -1,3 +1,4 @@
+using FensaBex.Common;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -2,13 +2,10 @@ using System.Collections.Generic;
 using UnityEngine;
 using uFrame.IOC;
 using uFrame.Kernel;
-using Invert.StateMachine;
 using uFrame.Kernel.Serialization;
 using uFrame.MVVM;
-using uFrame.MVVM.Commands;
 using uFrame.MVVM.Services;
 using uFrame.MVVM.Bindings;
-using uFrame.MVVM.EventDispatchers;
 using uFrame.MVVM.ViewModels;
 using uFrame.MVVM.Views;
 

@@ -1,8 +1,6 @@
 using System;
 using uFrame.IOC;
 using uFrame.Kernel;
-using uFrame.Kernel.UserInterface;
-using uFrame.Kernel.UserInterface.Events;
 using uFrame.MVVM;
 
 namespace TaldeTec
@@ -128,13 +126,10 @@ namespace TaldeTec
     using UnityEngine;
     using uFrame.IOC;
     using uFrame.Kernel;
-    using Invert.StateMachine;
     using uFrame.Kernel.Serialization;
     using uFrame.MVVM;
-    using uFrame.MVVM.Commands;
     using uFrame.MVVM.Services;
     using uFrame.MVVM.Bindings;
-    using uFrame.MVVM.EventDispatchers;
     using uFrame.MVVM.ViewModels;
     using uFrame.MVVM.Views;
 
@@ -250,17 +245,12 @@ namespace TaldeTec
     using UnityEngine;
     using uFrame.IOC;
     using uFrame.Kernel;
-    using Invert.StateMachine;
     using uFrame.Kernel.Serialization;
     using uFrame.MVVM;
-    using uFrame.MVVM.Commands;
     using uFrame.MVVM.Services;
     using uFrame.MVVM.Bindings;
-    using uFrame.MVVM.EventDispatchers;
     using uFrame.MVVM.ViewModels;
     using uFrame.MVVM.Views;
-    using uFrame.Kernel.UserInterface;
-    using uFrame.MVVM.Injectors;
 
     /// <summary>
     /// 账户加载类
@@ -286,17 +276,13 @@ namespace TaldeTec
     using UnityEngine.Events;
     using uFrame.IOC;
     using uFrame.Kernel;
-    using Invert.StateMachine;
     using UnityEngine.EventSystems;
     using UnityEngine.UI;
     using uFrame.MVVM;
     using uFrame.MVVM.Bindings;
     using uFrame.MVVM.Services;
-    using uFrame.MVVM.EventDispatchers;
     using uFrame.MVVM.Views;
     using System.Text.RegularExpressions;
-    using uFrame.Kernel.UserInterface;
-    using uFrame.Kernel.UserInterface.Events;
 
 
     public class GetCodeButtonBase : ViewComponent
@@ -346,17 +332,13 @@ namespace TaldeTec
     using UnityEngine.Events;
     using uFrame.IOC;
     using uFrame.Kernel;
-    using Invert.StateMachine;
     using UnityEngine.EventSystems;
     using UnityEngine.UI;
     using uFrame.MVVM;
     using uFrame.MVVM.Bindings;
     using uFrame.MVVM.Services;
-    using uFrame.MVVM.EventDispatchers;
     using uFrame.MVVM.Views;
     using System.Text.RegularExpressions;
-    using uFrame.Kernel.UserInterface;
-    using uFrame.Kernel.UserInterface.Events;
     using UnityEngine.SceneManagement;
 
     /// <summary>

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using FensaBex.Common;
 using UnityEngine;
 using UnityEngine.UI;
-using FensaBex.Common.Delegates;
+using static FensaBex.Common.Delegates;
 using cn.sharesdk.unity3d;
 using System.Threading.Tasks;
 using uFrame.Kernel;

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using VeldaRex.backendless;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -145,7 +144,7 @@ namespace TaldeTec
             // pop-up and goes straight to the collection page.
             foreach (var figuresResultDto in figuresResultDtos)
             {
-                if (figuresResultDto.figure_type == EquipmentSourceType.Area)
+                if (figuresResultDto.figure_type == FigureType.Building)
                 {
                     if (await FigureService.GetIsAcquire(figuresResultDto.id))
                     {

@@ -328,7 +328,7 @@ namespace TaldeTec
             else if (assetType == AssetType.AudioClip)
             {
                 // Every audio download is decoded as MPEG, whatever the file extension is.
-                unityRequest = UnityWebRequestMultimedia.GetAudioClip(url, AudioType.MPEG);
+                unityRequest = UnityWebRequestMultimedia.GetAudioClip(url, UnityEngine.AudioType.MPEG);
                 yield return unityRequest.SendWebRequest();
                 if (unityRequest.isNetworkError) Debugger.LogError("URL = " + unityRequest.url + "\nError = " + unityRequest.error);
                 if (unityRequest.downloadHandler.isDone)

@@ -1,4 +1,3 @@
-using Assets.Scripts.Gis;
 using FensaBex.Common;
 using FensaBex.UFrameComponent;
 using UnityEngine;

@@ -7,9 +7,6 @@ using uFrame.MVVM.Services;
 using uFrame.MVVM.ViewModels;
 using uFrame.Kernel;
 using uFrame.Attributes;
-using uFrame.Injection;
-using uFrame.Serialization;
-using Invert.Core.GraphDesigner;
 using uFrame.Json;
 using uFrame.IOC;
 using TaldeTec;
@@ -74,7 +71,7 @@ namespace TaldeTec {
         public async System.Threading.Tasks.Task<CouponDto> GetCoupon(int awardId)
         {
             var url = string.Format("/my/award-coupon-info?award_id={0}", awardId);
-            var restResult = await RestService.HttpGet<CouponDto>(url,default(object),true);
+            var restResult = await RestService.HttpGet<CouponDto>(url,null,true);
             return restResult.data;
         }
 

@@ -4,11 +4,7 @@ using System.Text.RegularExpressions;
 using DG.Tweening;
 using FensaBex.Common;
 using FensaBex.TaldeTec;
-using FensaBex.TaldeTec.Common;
-using FensaBex.TaldeTec.Model;
 using FensaBex.TaldeTec.View;
-using FensaBex.TaldeTec.View.Play;
-using FensaBex.TaldeTec.View.Play.Event;
 using FensaBex.UFrameComponent;
 using uFrame.IOC;
 using uFrame.Kernel;
@@ -112,7 +108,7 @@ namespace TaldeTec
 
             if (args.Length > 1) //获取门票或者套餐ID
             {
-                if (bookType == BookType.Package)
+                if (bookType == BookType.SetMeal)
                 {
                     receivePackageId = int.Parse(args[1].ToString());
                     titleStr = "预约套餐";
@@ -134,7 +130,7 @@ namespace TaldeTec
         /// </summary>
         public override async void OnInitDataStart()
         {
-            if (bookType == BookType.Package)
+            if (bookType == BookType.SetMeal)
             {
                 var list = await selfGuideTourService.GetPackageReservingInfo(receivePackageId);
                 for (int i = 0; i < list.Count; i++)
@@ -352,7 +348,7 @@ namespace TaldeTec
             // Incremented before the request. Both result branches below decrement it.
             HttpBusyness.GetInstance().BusynessCountIncrement(0, true); //页面防重复点击
 
-            if (bookType == BookType.Package)
+            if (bookType == BookType.SetMeal)
             {
                 // Blocks repeat submits while the request is pending. Only a failure re-enables
                 // it, since success closes the screen.

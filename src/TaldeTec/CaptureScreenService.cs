@@ -1,5 +1,5 @@
 using System.Collections;
-using FensaBex.Common.Delegates;
+using static FensaBex.Common.Delegates;
 using UnityEngine;
 using FensaBex.Common;
 

@@ -4,7 +4,6 @@ using uFrame.Kernel;
 using uFrame.MVVM;
 using uFrame.MVVM.Bindings;
 using uFrame.MVVM.ViewModels;
-using uFrame.Serialization;
 using UniRx;
 using UnityEngine;
 

@@ -4,7 +4,6 @@ using FensaBex.TaldeTec.View;
 using System.Collections.Generic;
 using FensaBex.UFrameComponent;
 using System;
-using uReview.Dtos;
 using UnityEngine.UI;
 
 namespace TaldeTec

@@ -83,9 +83,9 @@ namespace TaldeTec
 
                 bool result = false;
 
-                // SelfGuide cancels through the tour service; every other BookType goes through
+                // SetMeal cancels through the tour service; every other BookType goes through
                 // the ticket service with the same id.
-                if (bookType == BookType.SelfGuide)
+                if (bookType == BookType.SetMeal)
                 {
                     result = await selfGuideTourService.GetCancelReserved(bookTypeId);
                 }
@@ -126,7 +126,7 @@ namespace TaldeTec
         /// </summary>
         public override async void OnInitDataStart()
         {
-            if (bookType == BookType.SelfGuide)
+            if (bookType == BookType.SetMeal)
             {
                 packageBookInfo = await selfGuideTourService.GetPackageReservedInfo(bookTypeId);
                 // A null packageBookInfo would throw here, as this line is not guarded.
@@ -146,7 +146,7 @@ namespace TaldeTec
         private void InitView()
         {
             // Only the Tickets type fills the item list; any other type is drawn from
-            // packageBookInfo, which is only loaded for SelfGuide.
+            // packageBookInfo, which is only loaded for SetMeal.
             if (bookType == BookType.Tickets)
             {
                 if (ticketInfoDto == null) return;

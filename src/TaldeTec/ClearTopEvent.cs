@@ -6,7 +6,7 @@ namespace TaldeTec
     public  class ClearTopEvent
     {
         #region Public Properties
-        public TaldeTec.PlaceType TopType;
+        public global::PlaceType TopType;
         #endregion
     }
 }

@@ -1,13 +1,10 @@
 using FensaBex.Common;
-using TaldeTec.Services.Client;
 using System;
 using System.Threading.Tasks;
 using uFrame.IOC;
 using uFrame.MVVM;
-using uFrame.MVVM.EventDispatching;
 using uFrame.MVVM.ViewModels;
 using uFrame.MVVM.Views;
-using uFrame.ECS;
 using uFrame.Kernel;
 using UniRx;
 

@@ -1,8 +1,6 @@
 using FensaBex.Common;
 using FensaBex.TaldeTec.View;
 using UnityEngine;
-using FensaBex.TaldeTec.Controller;
-using FensaBex.TaldeTec.Event;
 using UniRx;
 using uFrame.Kernel;
 using UnityEngine.UI;

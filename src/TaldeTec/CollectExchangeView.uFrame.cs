@@ -4,7 +4,6 @@ using UnityEngine;
 using uFrame.MVVM;
 using uFrame.MVVM.Services;
 using uFrame.Kernel;
-using uFrame.Injection;
 using UniRx;
 using uFrame.MVVM.Bindings;
 using uFrame.MVVM.ViewModels;

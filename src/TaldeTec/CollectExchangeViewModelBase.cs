@@ -3,9 +3,6 @@ using uFrame.Attributes;
 using uFrame.Kernel;
 using uFrame.Kernel.Serialization;
 using uFrame.MVVM.ViewModels;
-using uFrame.Serialization;
-using uFrame.ECS;
-using TaldeTec.Services;
 using UniRx;
 namespace TaldeTec {
     /// <summary>

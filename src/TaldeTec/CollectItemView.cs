@@ -1,7 +1,6 @@
 using FensaBex.Common;
 using FensaBex.TaldeTec.View;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 
 namespace TaldeTec

@@ -1,5 +1,4 @@
 using FensaBex.Common;
-using UniRx.Triggers;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

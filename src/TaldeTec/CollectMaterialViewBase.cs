@@ -75,7 +75,7 @@ namespace TaldeTec
             {
                 // _NumInput has to be assigned in the inspector whenever _BindNum is on, since it
                 // is used here without a check.
-                this._NumInput.BindTextToProperty(this, this.CollectMaterial.NumProperty);
+                this.BindTextToProperty(this._NumInput, this.CollectMaterial.NumProperty);
             }
             if (this._BindIsGot)
             {

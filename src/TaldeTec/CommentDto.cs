@@ -5,7 +5,7 @@ namespace TaldeTec
     /// <summary>
     /// 观点类型（1：一级评论 2：二级评论）
     /// </summary>
-    public enum CommentType
+    public enum CommentLevel
     {
         /// <summary>
         /// Values 1 and 2 match the server codes.

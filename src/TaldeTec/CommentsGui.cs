@@ -5,7 +5,6 @@ using FensaBex.UFrameComponent;
 using UnityEngine;
 using UnityEngine.UI;
 using UniRx;
-using WorldOfFantasy.Skill;
 using uFrame.Kernel;
 
 namespace TaldeTec

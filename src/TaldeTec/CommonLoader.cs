@@ -1,7 +1,6 @@
 using uFrame.IOC;
 using uFrame.Kernel;
 using UnityEngine;
-using uFrame.Serialization;
 using UnityEngine.UI;
 using uFrame.MVVM;
 using uFrame.MVVM.Services;

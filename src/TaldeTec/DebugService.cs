@@ -1,8 +1,4 @@
 using FensaBex.Common;
-using TaldeTec.Gui;
-using TaldeTec.RestApis;
-using TaldeTec.Utility;
-using FensaBex.DebuggerForUnity;
 
 using UnityEngine;
 using uFrame.IOC;

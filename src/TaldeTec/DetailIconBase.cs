@@ -1,14 +1,10 @@
 using UnityEngine;
-using uFrame.Serialization;
 using uFrame.Kernel;
 using uFrame.MVVM;
-using uFrame.MVVM.Commands;
 using uFrame.MVVM.Services;
 using uFrame.MVVM.ViewModels;
 using uFrame.MVVM.Views;
 using uFrame.IOC;
-using Invert.Data;
-using uFrame.MVVM.Events;
 
 namespace TaldeTec
 {

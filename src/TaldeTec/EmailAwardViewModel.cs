@@ -5,8 +5,6 @@ namespace TaldeTec
     using uFrame.Attributes;
     using uFrame.MVVM;
     using uFrame.MVVM.ViewModels;
-    using uFrame.Serialization;
-    using uFrame.Serialization.Surrogates;
     
     public class  EmailAwardViewModelBase : uFrame.MVVM.ViewModels.ViewModel
     {

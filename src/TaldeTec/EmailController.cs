@@ -9,8 +9,6 @@ using Newtonsoft.Json;
 using System.Threading.Tasks;
 using uFrame.MVVM;
 using uFrame.MVVM.Services;
-using uFrame.Serialization;
-using uFrame.Serialization.Surrogates;
 using uFrame.MVVM.ViewModels;
 using uFrame.Attributes;
 using FensaBex;

@@ -7,8 +7,6 @@ using uFrame.MVVM;
 using uFrame.MVVM.ViewModels;
 using UnityEngine;
 using uFrame.MVVM.Services;
-using uFrame.Serialization;
-using uFrame.Serialization.Surrogates;
 
 namespace TaldeTec
 {

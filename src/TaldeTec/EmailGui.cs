@@ -1,12 +1,11 @@
 using FensaBex.Common;
-using FensaBex.Common.Delegates;
+using static FensaBex.Common.Delegates;
 using FensaBex.UFrameComponent;
 using uFrame.MVVM.ViewModels;
 using UniRx;
 using UnityEngine;
 using uFrame.Kernel;
 using UnityEngine.UI;
-using VuforiaSample.GUI;
 
 namespace TaldeTec
 {

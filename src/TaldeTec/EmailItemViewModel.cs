@@ -4,8 +4,6 @@ namespace TaldeTec
     using uFrame.Attributes;
     using uFrame.MVVM;
     using uFrame.MVVM.ViewModels;
-    using uFrame.Serialization;
-    using uFrame.Serialization.Surrogates;
 
     public class EmailItemViewModelBase : uFrame.MVVM.ViewModels.ViewModel
     {

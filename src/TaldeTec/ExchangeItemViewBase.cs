@@ -82,7 +82,7 @@ namespace TaldeTec
             {
                 // _NameInput must be assigned whenever _BindName is on, because it is dereferenced
                 // without a check.
-                this._NameInput.BindTextToProperty(this, this.ExchangeItem.NameProperty);
+                this.BindTextToProperty(this._NameInput, this.ExchangeItem.NameProperty);
             }
             if (this._BindIsExchange)
             {

@@ -1,5 +1,4 @@
 using FensaBex.Common;
-using Debugger;
 using uFrame.Attributes;
 using UnityEngine;
 

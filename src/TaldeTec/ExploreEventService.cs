@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using TaldeTec;
-using UFrame.MVVM.Routing;
 using uFrame.IOC;
 using uFrame.Kernel;
 using UnityEngine;

@@ -7,7 +7,6 @@ using uFrame.MVVM.Services;
 using uFrame.MVVM.ViewModels;
 using uFrame.Attributes;
 using UniRx;
-using Zenject;
 
 namespace TaldeTec
 {

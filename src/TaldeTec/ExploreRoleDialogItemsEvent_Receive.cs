@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using SimpleJson;
-using Misano.Client.Models;
 
 namespace TaldeTec
 {

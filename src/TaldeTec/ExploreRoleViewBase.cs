@@ -7,7 +7,6 @@ using uFrame.MVVM.Views;
 using UniRx;
 using uFrame.MVVM.ViewModels;
 using uFrame.MVVM.Bindings;
-using uFrame.Serialization;
 using uFrame.Json;
 using TaldeTec;
 using uFrame.MVVM;

@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using FensaBex.Common;
 using FensaBex.UFrameComponent;
 using UnityEngine.Networking;
-using FensaBex.GeoLocationServer;
 using uFrame.Kernel;
 using UniRx;
 
@@ -131,7 +130,7 @@ namespace TaldeTec
                 // Shares the texture the view prepared, so sharing before SetImage has finished
                 // passes whatever ShareTexture holds then.
                 var gui = await GuiManager.Instance.OpenAsync<ShareGui>(View.ShareTexture,_exploreId);
-                gui.OpenOtherUi(ShareGui.ShareFatherType.TART,View.FigureDetailGui.InfoName,View.FigureDetailGui.Brief);
+                gui.OpenOtherUi(ShareGui.ShareFatherType.FigureShare,View.FigureDetailGui.InfoName,View.FigureDetailGui.Brief);
             };
             _infoView = go["InfoView"];
             _mainView = go["MainView"];

@@ -8,13 +8,10 @@ namespace TaldeTec
     using uFrame.MVVM.Views;
     using uFrame.MVVM.ViewModels;
     using uFrame.MVVM.Bindings;
-    using uFrame.Serialization;
     using System;
     using UnityEngine;
-    using System.Reactive.Linq;
     using uFrame.IOC;
     using UniRx;
-    using UniRx.Triggers;
     using UnityEngine.UI;
 
     //这个类没有被生成，但它可以被扩展或用于开发目的

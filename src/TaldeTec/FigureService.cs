@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using uFrame.Kernel;
 using uFrame.IOC;
-using Achievement;
-using IBLogin.Models;
 
 namespace TaldeTec
 {

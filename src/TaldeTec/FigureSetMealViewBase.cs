@@ -7,7 +7,6 @@ using uFrame.MVVM;
 using uFrame.MVVM.Services;
 using uFrame.Kernel;
 using uFrame.MVVM.Bindings;
-using uFrame.MVVM.Resources;
 using uFrame.MVVM.Views;
 using uFrame.MVVM.ViewModels;
 using uFrame.MVVM.Attributes;

@@ -7,7 +7,6 @@ namespace TaldeTec
     using uFrame.MVVM.Views;
     using UnityEngine;
     using UniRx;
-    using UniRx.Triggers;
 
 
     public class FigureShareInfoView : uFrameComponent

@@ -1,10 +1,8 @@
 using UnityEngine;
 using System;
 using System.Text;
-using UFrame.Kernel.Service;
 
 using UnityEngine.UI;
-using FensaBex.Config;
 using uFrame.Kernel;
 
 namespace TaldeTec

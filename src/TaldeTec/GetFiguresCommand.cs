@@ -1,5 +1,4 @@
 using uFrame.MVVM.ViewModels;
-using uFrame.Serialization;
 
 namespace TaldeTec
 {

@@ -1,5 +1,4 @@
 using FensaBex.Common;
-using TaldeTec.RestApis;
 using UnityEngine;
 using uFrame.IOC;
 using uFrame.Kernel;

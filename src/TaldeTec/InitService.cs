@@ -3,7 +3,6 @@ using FensaBex.Common;
 using UniRx;
 using uFrame.Kernel;
 using UnityEngine;
-using UnityEngine.Rendering;
 using UnityEngine.UI;
 
 namespace TaldeTec

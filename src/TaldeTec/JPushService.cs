@@ -1,9 +1,7 @@
 using UnityEngine;
 using uFrame.IOC;
 using uFrame.Kernel;
-using TaldeTec.Utility;
 using Newtonsoft.Json;
-using TaldeTec.RestApis;
 
 namespace TaldeTec
 {

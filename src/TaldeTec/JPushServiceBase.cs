@@ -1,5 +1,3 @@
-using cn.jpush.api.push.mode;
-using LitJson;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

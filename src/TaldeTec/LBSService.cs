@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using uFrame.IOC;
 using uFrame.Kernel;
-using TaldeTec.Utility;
 
 namespace TaldeTec
 {

@@ -3,7 +3,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using uFrame.Kernel;
 using UniRx;
-using UniRx.Triggers;
 using FensaBex.Common;
 
 namespace TaldeTec

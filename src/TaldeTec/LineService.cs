@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using DG.Tweening.Core;
+using UnityEngine;
 
 namespace TaldeTec
 {

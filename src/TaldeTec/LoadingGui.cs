@@ -51,6 +51,7 @@ namespace TaldeTec
             });
 
             ChangeBackGround();
+            ResourceService.Instance.InitAssetBundles();
         }
 
         protected override void OnDestroy()

@@ -1,11 +1,9 @@
 using System;
 using DG.Tweening;
 using FensaBex.Common;
-using FensaBex.Config;
 using uFrame.Kernel;
 using UniRx;
 using UnityEngine;
-using PlaceService = FensaBex.Config.PlaceService;
 
 namespace TaldeTec
 {
@@ -117,7 +115,7 @@ namespace TaldeTec
             if (dragPanel.CurrentStatus == MainpageFunctionPanelStatus.Hide) return;
             switch (curPlaceType)
             {
-                case PlaceType.None:
+                case PlaceType.Find:
                     break;
                 default:
                     if (placeListView == null) return;
@@ -172,10 +170,10 @@ namespace TaldeTec
         /// <param name="obj"></param>
         private void PlaceListDown_OnClick(GameObject obj)
         {
-            // With PlaceType.None nothing has been chosen, so the button does nothing.
+            // With PlaceType.Find (the default) nothing has been chosen, so the button does nothing.
             switch (curPlaceType)
             {
-                case PlaceType.None:
+                case PlaceType.Find:
                     break;
                 default:
                     if (placeListView == null) return;
@@ -192,7 +190,7 @@ namespace TaldeTec
         {
             switch (curPlaceType)
             {
-                case PlaceType.None:
+                case PlaceType.Find:
                     break;
                 default:
                     if (placeListView == null) return;

@@ -1,6 +1,4 @@
 using TaldeTec;
-using System.Interfaces.LXQ_Interface;
-using System.Interfaces.ZTY_Interface;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;

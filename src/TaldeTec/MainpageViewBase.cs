@@ -1,6 +1,7 @@
 // ReSharper disable once CheckNamespace
 
 using uFrame.MVVM;
+using uFrame.MVVM.ViewModels;
 using uFrame.MVVM.Views;
 using UnityEngine.Serialization;
 using UnityEngine;

@@ -63,4 +63,9 @@ namespace TaldeTec {
         public string direction { get; set; }
         public TxDirectionStep[] steps { get; set; }
     }
+    /// <summary>
+    /// 腾讯地图路线的一步
+    /// </summary>
+    public class TxDirectionStep {
+    }
 }

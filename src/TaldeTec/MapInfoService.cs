@@ -52,7 +52,7 @@ namespace TaldeTec
         /// Builds a JSON body by hand with X/Y names; unlike the other methods it does not check a
         /// status flag.
         /// </summary>
-        public async Task<MapDirectionDto>  MapDirection(double originX,double originY,double destinationX,double destinationY)
+        public async Task<DirectionResult>  MapDirection(double originX,double originY,double destinationX,double destinationY)
         {
             var dic = new Dictionary<object, object>();
             dic.Add("OriginX", originX);
@@ -60,7 +60,7 @@ namespace TaldeTec
             dic.Add("DestinationX", destinationX);
             dic.Add("DestinationY", destinationY);
             string json = Newtonsoft.Json.JsonConvert.SerializeObject(dic);
-            var response = await RestService.Post<MapDirectionDto>("/services/app/BaiDuMap/MapDirection", json);
+            var response = await RestService.Post<DirectionResult>("/services/app/BaiDuMap/MapDirection", json);
             return response.Result;
         }
         

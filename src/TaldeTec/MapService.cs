@@ -847,7 +847,7 @@ namespace TaldeTec
             mobileVoicePacketDtos = mobileVoicePacketDtos.FindAll(p => p.type != ArrivePoiType.LineSite);
             if (LineService.HaveRouteLine)
             {
-                LinesDto lineDto = await LineService.GetChooseLine();
+                MyLineDto lineDto = await LineService.GetChooseLine();
                 if (lineDto != null)
                 {
                     StationSite[] stationSites = await CoreMgr.Instance.GetController<RouteStationCtrl>("RouteStationCtrl").LineService.GetChooseRouteStation();

@@ -1,4 +1,3 @@
-using AMap.Location;
 using BestHTTP;
 using UnityEngine;
 using UnityEngine.Events;

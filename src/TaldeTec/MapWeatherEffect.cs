@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using FensaBex;
 using FensaBex.Common;
-using FensaBex.Config;
 using UnityEngine;
 using uFrame.Kernel;
 

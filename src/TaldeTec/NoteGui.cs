@@ -2,7 +2,6 @@ using DG.Tweening;
 using FensaBex.Common;
 using FensaBex.UFrameComponent;
 using UnityEngine;
-using uReview.Dtos;
 
 namespace TaldeTec
 {

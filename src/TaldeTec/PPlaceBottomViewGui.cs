@@ -1,5 +1,4 @@
 using FensaBex.Common;
-using FensaBex.Config;
 using FensaBex.TaldeTec.View;
 using FensaBex.UFrameComponent;
 using System;
@@ -10,7 +9,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using uFrame.Kernel;
 using Object = UnityEngine.Object;
-using PlaceService = FensaBex.Config.PlaceService;
 
 namespace TaldeTec
 {

@@ -2,7 +2,6 @@ using System;
 using FensaBex.Common;
 using FensaBex.TaldeTec.View;
 using FensaBex.UFrameComponent;
-using TaldeTec.View;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -53,12 +52,12 @@ namespace TaldeTec
             
             InitHeader(refs);
 
-            // Packages of the Wait type open the product detail by goods id. Every other type
+            // Packages of the Normal type open the product detail by goods id. Every other type
             // opens the other-package screen.
             EventTriggerListener.Get(iconImage.transform.parent.gameObject).OnClick += (o) =>
             {
                 var type = selfGuideTourService.GetPackageType(dto.id);
-                if (type == PackageType.Wait)
+                if (type == PackageType.Normal)
                 {
                     GuiManager.Instance.Open<SelfGuideDetailGui>(dto.goods.id);
                     return;
@@ -133,7 +132,7 @@ namespace TaldeTec
             this.avaliableTimeText.text = this.dto.end_time.Value.ToString("yyyy-MM-dd HH:mm:ss");
             // Received packages show the time they were received. Ordered packages show the order
             // start time.
-            if (this.dto.from_type == ReceivePackageFromType.Receive)
+            if (this.dto.from_type == PackageFromType.Present)
             {
                 this.getTimeText.text = string.Format("领取时间：{0}",this.dto.get_time.Value.ToString("yyyy-MM-dd HH:mm:ss"));
             }

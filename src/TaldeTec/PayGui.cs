@@ -225,7 +225,7 @@ namespace TaldeTec
         private void OnMemberBtn_OnClick(GameObject obj)
         {
             // Toggle off means Alipay, on means WeChat; this matches the ALi/WX buttons below.
-            var payFrom = !toggleButton.IsOn ? PayFrom.Ali : PayFrom.WeChat;
+            var payFrom = !toggleButton.IsOn ? PayFrom.Ali : PayFrom.WX;
             SetPayFunction(PayService.OrderFrom, payFrom);
         }
 

@@ -1,8 +1,6 @@
 using System.Threading.Tasks;
-using DeviceLib;
 using FensaBex.Common;
 using FensaBex.UFrameComponent;
-using FensaBex.UFrameComponent.Res;
 using uFrame.Kernel;
 using uFrame.MVVM.ViewModels;
 using UnityEngine;

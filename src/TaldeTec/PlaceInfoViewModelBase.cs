@@ -4,7 +4,6 @@ using uFrame.Kernel;
 using uFrame.MVVM;
 using uFrame.MVVM.Services;
 using UniRx;
-using uFrame.Systems;
 namespace TaldeTec
 {
 	/// <summary>

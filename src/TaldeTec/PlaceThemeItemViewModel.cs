@@ -8,8 +8,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using uFrame.MVVM.Bindings;
-using UFrameAttribute = uFrame.Attributes.uFrameAttribute;
-using ViewAttribute = uFrame.Attributes.ViewAttribute;
 
 namespace TaldeTec
 {

@@ -9,8 +9,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using uFrame.MVVM.Bindings;
 using System.Collections.Generic;
-using UFrameAttribute = uFrame.Attributes.uFrameAttribute;
-using ViewAttribute = uFrame.Attributes.ViewAttribute;
 
 namespace TaldeTec
 {

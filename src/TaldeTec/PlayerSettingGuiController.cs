@@ -4,14 +4,10 @@ using System.Runtime.CompilerServices;
 using uFrame.IOC;
 using uFrame.MVVM;
 using uFrame.MVVM.Services;
-using Assets.Code.AR;
-using EZCameraShake;
 using UnityEngine.UI;
 using UniRx;
-using Assets.Code.Util;
 using Debug = UnityEngine.Debug;
 using Object = UnityEngine.Object;
-using Assets.Code.AR.Services;
 
 namespace TaldeTec
 {    

@@ -1,14 +1,8 @@
 using UnityEngine;
 using FensaBex.Common;
 using UnityEngine.UI;
-using Cysharp.Threading.Tasks;
 using uFrame.MVVM.ViewModels;
 using System;
-using FensaBex.TaldeTec.ViewModels;
-using Common.Debugger;
-using BestHttp;
-using TaldeTec.ViewModels;
-using TaldeTec.Services;
 using Random = UnityEngine.Random;
 
 

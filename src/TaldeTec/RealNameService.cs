@@ -5,7 +5,6 @@ using UnityEngine;
 using uFrame.Kernel;
 using uFrame.IOC;
 using FensaBex.Common;
-using LitJson;
 
 namespace TaldeTec
 {

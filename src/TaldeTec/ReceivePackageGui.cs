@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using FensaBex.Common;
 using FensaBex.UFrameComponent;
-using TaldeTec.View;
 using UnityEngine;
 using UnityEngine.UI;
 

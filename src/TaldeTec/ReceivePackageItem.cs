@@ -33,7 +33,7 @@ namespace TaldeTec
             EventTriggerListener.Get(reservedBtnGo).OnClick += (o) =>   // 预约领取
             {
                 AudioManager.Instance.PlayAudio("click");
-                GuiManager.Instance.Open<BookingTicketGui>(BookType.EnteranceAndSetMealBook, dto.id);
+                GuiManager.Instance.Open<BookingTicketGui>(BookType.SetMeal, dto.id);
             };
             EventTriggerListener.Get(useBtnGo).OnClick += (o) =>  //直接使用
             {
@@ -98,7 +98,7 @@ namespace TaldeTec
             // Any from_type other than 0 is labelled as an exchange.
             fromTypeText.text = dto.from_type == 0 ? "订单" : "兑换";   //订单类型
             sendBtnGo.SetActive(false);     //分享
-            if (dto.from_type == FromType.Order && data.status == ReceivePackageStatus.NoReserved)
+            if (dto.from_type == PackageFromType.Order && data.status == ReceivePackageStatus.NoReserved)
             {
                 sendBtnGo.SetActive(true);
             }

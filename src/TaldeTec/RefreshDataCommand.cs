@@ -1,6 +1,5 @@
 using uFrame.Attributes;
 using uFrame.MVVM.ViewModels;
-using uFrame.Serialization;
 namespace TaldeTec {
     /// <summary>
     /// Carries the bool that RefreshDataHandler passes on to RefreshData.

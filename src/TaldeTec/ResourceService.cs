@@ -343,6 +343,22 @@ namespace TaldeTec
 		
 		#region 私有方法
 		/// <summary>
+		/// 初始化 AssetBundle，完成后通知 InitAssetBundlesFinished
+		/// </summary>
+		public void InitAssetBundles()
+		{
+			StartCoroutine(InitAssetBundlesAsync());
+		}
+
+		private IEnumerator InitAssetBundlesAsync()
+		{
+			Publish(new InitAssetBundlesProgressChangeEvent { Value = 0 });
+			yield return StartCoroutine(Initialize());
+			Publish(new InitAssetBundlesProgressChangeEvent { Value = 1 });
+			Publish(new InitAssetBundlesFinished());
+		}
+
+		/// <summary>
 		/// Point the manager at the bundle folder before Initialize, because the manifest is loaded
 		/// from that URL.
 		/// </summary>

@@ -99,7 +99,7 @@ namespace TaldeTec
             return await tcs.Task;
         }
 
-        public async Task<AbpRestResult<T>> Post<T>(string url,string postData)
+        public async Task<AbpRestResult<T>> Post<T>(string url,string postData = null)
         {
             TaskCompletionSource<AbpRestResult<T>> tcs = new TaskCompletionSource<AbpRestResult<T>>();
            
@@ -314,7 +314,7 @@ namespace TaldeTec
                 return false;  
         }  
 
-        public async Task<RestResult<T>> HttpPost<T>(string url, object json, bool cache = false)  where T:new()
+        public async Task<RestResult<T>> HttpPost<T>(string url, object json = null, bool cache = false)  where T:new()
         {
             var postData = JsonConvert.SerializeObject(json);
 

@@ -1,6 +1,4 @@
-using Assets.Scripts.GUI;
 using FensaBex.Common;
-using FensaBex.LBS;
 using FensaBex.UFrameComponent;
 using System;
 using System.Collections;

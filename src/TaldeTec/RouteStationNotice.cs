@@ -1,5 +1,5 @@
 using FensaBex.Common;
-using FensaBex.Common.Delegates;
+using static FensaBex.Common.Delegates;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -7,7 +7,6 @@ namespace TaldeTec
     using UnityEngine.EventSystems;                             
     using uFrame.IOC;                                           
     using UniRx;    
-	using UniRx.Triggers;
     
     /// <summary>
     /// FoodId carries the restaurant to open.

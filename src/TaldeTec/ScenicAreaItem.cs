@@ -1,4 +1,3 @@
-using uReview.Dtos;
 using UnityEngine;
 using UnityEngine.UI;
 using FensaBex.Common;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using AbpTaldeTec.ScenicAreas.Dto;
 using uFrame.IOC;
 using uFrame.Kernel;
 

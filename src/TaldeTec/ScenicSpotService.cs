@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using HighlightingSystem;
 using UnityEngine;
 using uFrame.Kernel;
 using uFrame.IOC;
 using FensaBex.Common;
-using LitJson;
 
 namespace TaldeTec
 {
@@ -64,7 +62,7 @@ namespace TaldeTec
             // rather than data.
             Dictionary<string, string> dic = new Dictionary<string, string>();
             dic.Add("id", id.ToString());
-            RestResult<ScenicSpotDto> dao =
+            AbpRestResult<ScenicSpotDto> dao =
                 await RestService.Get<ScenicSpotDto>("/ScenicSpot", dic);
             return dao.Result;
 
@@ -78,7 +76,7 @@ namespace TaldeTec
         {
             Dictionary<string, string> dic = new Dictionary<string, string>();
             dic.Add("id", id.ToString());
-            RestResult<List<ScenicSpotVideoDto>> dao =
+            AbpRestResult<List<ScenicSpotVideoDto>> dao =
                 await RestService.Get<List<ScenicSpotVideoDto>>("/ScenicSpot/videos", dic);
             return dao.Result;
 
@@ -94,7 +92,7 @@ namespace TaldeTec
         {
             Dictionary<string, string> dic = new Dictionary<string, string>();
             dic.Add("id", id.ToString());
-            RestResult<List<ScenicSpotTicketDto>> dao =
+            AbpRestResult<List<ScenicSpotTicketDto>> dao =
                 await RestService.Get<List<ScenicSpotTicketDto>>("/ScenicSpot/Tickets", dic);
             return dao.Result;
         }

@@ -38,7 +38,7 @@ namespace TaldeTec
                     TipManager.Instance.ShowNewPop3(GeneralText.FensaBexPhoneNumber, GeneralText.PopTitle1,
                         "确定要拨打客服电话吗？", "确认", "取消",
                         () => { Application.OpenURL(string.Format(GeneralText.PhoneFormat, GeneralText.FensaBexPhoneNumber)); },
-                        color: "FFBA27");
+                        messageColor: "FFBA27");
                 };
             EventTriggerListener.Get(gameObjectRef["NoticeBtn"]).OnClick += delegate
             {

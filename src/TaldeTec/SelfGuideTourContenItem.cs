@@ -3,6 +3,7 @@ using DG.Tweening;
 using uFrame.Kernel;
 using UnityEngine;
 using FensaBex.Common;
+using FensaBex.TaldeTec.View;
 using UnityEngine.UI;
 using uFrame.MVVM.Services;
 using UniRx;

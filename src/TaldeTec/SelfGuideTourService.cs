@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using UniRx.Async;
 using uFrame.IOC;
 using uFrame.Kernel;
 
@@ -196,7 +195,7 @@ namespace TaldeTec
       return (res != null && res.status);
     }
 
-    public async Task<List<ReceivePackageDto>> GetReceivePackages(PackageTag tag, int limit, int page)
+    public async Task<List<ReceivePackageDto>> GetReceivePackages(PackageTag tag, int limit = 10, int page = 1)
     {
       // The tag is sent as its numeric enum value.
       var res = await RestService.HttpGet<List<ReceivePackageDto>>(string.Format("/guided-tour/my-packages?type={0}&limit={1}&page={2}", (int)tag, limit, page));

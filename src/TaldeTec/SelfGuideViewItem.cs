@@ -67,7 +67,7 @@ namespace TaldeTec
                             });
                         };
                         GuiManager.Instance.Open<ChooseWharfGui>(UserLineId, PackageId, UserPackageItemId);
-                    }, color: "555555");
+                    }, messageColor: "555555");
                 return;
             }
 

@@ -1,5 +1,4 @@
 using FensaBex.Common;
-using FensaBex.TaldeTec.Service;
 using UnityEngine;
 using UnityEngine.UI;
 

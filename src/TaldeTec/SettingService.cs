@@ -4,7 +4,6 @@ using System.Linq;
 using UnityEngine;
 using uFrame.IOC;
 using uFrame.Kernel;
-using ICSharpCode.SharpZipLib.Zip;
 using FensaBex.Common;
 
 namespace TaldeTec

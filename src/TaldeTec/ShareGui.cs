@@ -1,8 +1,5 @@
 using DG.Tweening;
 using FensaBex.Common;
-using FensaBex.TaldeTec.Controller;
-using FensaBex.TaldeTec.Event;
-using FensaBex.TaldeTec.Service;
 using FensaBex.TaldeTec.View;
 using FensaBex.UFrameComponent;
 using System;
@@ -191,7 +188,7 @@ namespace TaldeTec
         /// Shows the child view for a share type, creating it on first use; ArPhoto and None create
         /// nothing, so only the previous child is hidden.
         /// </summary>
-        public async void OpenOtherUi(ShareFatherType type,object[] parameter)
+        public async void OpenOtherUi(ShareFatherType type,params object[] parameter)
         {
             if (!_childsMap.ContainsKey(type))
             {

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using cn.sharesdk.unity3d;
 using FensaBex.Common;
-using FensaBex.Common.Delegates;
+using static FensaBex.Common.Delegates;
 using UnityEngine;
 using UnityEngine.UI;
 using Vuforia;

@@ -1,6 +1,5 @@
 using DG.Tweening;
 using FensaBex.Common;
-using FensaBex.TaldeTec.Event;
 using FensaBex.TaldeTec.View;
 using FensaBex.UFrameComponent;
 using System.Collections;

@@ -8,7 +8,6 @@ using uFrame.MVVM.Services;
 using uFrame.Attributes;
 using uFrame.Kernel;
 using uFrame.IOC;
-using Invert.Common;
 using UniRx;
 
 namespace TaldeTec

@@ -10,5 +10,15 @@ namespace TaldeTec
         public string WeChatToken { get; set; }
         public string QQToken { get; set; }
         public string SinaWeiboToken { get; set; }
+        public string type { get; set; }
+        public string openid { get; set; }
+
+        public ThirdLoginDto() { }
+
+        public ThirdLoginDto(string type, string openid)
+        {
+            this.type = type;
+            this.openid = openid;
+        }
     }
 }

@@ -126,8 +126,8 @@ namespace TaldeTec
         private void RefreshDateTime(RefreshDateEvent evt)
         {
             threeDaysGb.SetActive(bookType == BookType.SetMeal);
-            // The three days are the chosen date and the next two; SetMeal only shows the panel.
-            if (bookType == BookType.SelfGuide)
+            // The three days are the chosen date and the next two; only SetMeal shows and fills the panel.
+            if (bookType == BookType.SetMeal)
             {
                 ticketDaysList.Reset();
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using UniRx.Async;
 using uFrame.IOC;
 using uFrame.Kernel;
 using UnityEngine;

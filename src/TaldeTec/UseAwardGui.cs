@@ -1,8 +1,4 @@
 using FensaBex.Common;
-using FensaBex.TaldeTec.Common;
-using FensaBex.TaldeTec.Model;
-using FensaBex.TaldeTec.View.Play;
-using FensaBex.TaldeTec.View.Play.Event;
 using UnityEngine;
 using UnityEngine.UI;
 using uFrame.MVVM;

@@ -4,7 +4,6 @@ using TaldeTec;
 using UnityEngine.UI;
 using uFrame.MVVM.Views;
 using UniRx;
-using UnityEngine.Purchasing.Security;
 
 
 namespace TaldeTec {

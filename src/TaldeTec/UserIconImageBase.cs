@@ -5,7 +5,6 @@ using uFrame.IOC;
 using uFrame.Kernel;
 using uFrame.MVVM;
 using uFrame.MVVM.Services;
-using uFrame.Unity.Services;
 
 namespace TaldeTec {
     /// <summary>

@@ -4,14 +4,9 @@ using uFrame.MVVM.ViewModels;
 using UnityEngine;
 using UniRx;
 using TaldeTec;
-using UnityEngine.Assertions.Must;
 using uFrame.IOC;
 using uFrame.Kernel;
 using uFrame.MVVM;
-using uFrame.Unity.Services;
-using uFrame.Services;
-using uFrame.Unity;
-using uFrame.Json.Collections;
 using uFrame.Json;
 
 

@@ -10,6 +10,7 @@ namespace TaldeTec
         /// </summary>
         UnUse,//未使用
         Used,//已使用
-        Expired//已过期
+        Expired,//已过期
+        None//无状态（不显示状态文字）
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using FensaBex.Common;
-using FensaBex.Protocol;
 using UnityEngine;
 using uFrame.IOC;
 using uFrame.Kernel;

@@ -3,7 +3,6 @@ using uFrame.Attributes;
 using uFrame.Kernel;
 using uFrame.Kernel.Serialization;
 using uFrame.MVVM;
-using uFrame.MVVM.ServiceProvider;
 using uFrame.MVVM.ViewModels;
 using UnityEngine;
 

@@ -2,12 +2,10 @@ namespace TaldeTec
 {
     using Newtonsoft.Json.Linq;
     using uFrame.Attributes;
-    using uFrame.ECS;
     using uFrame.IOC;
     using uFrame.Json;
     using uFrame.Kernel;
     using uFrame.MVVM;
-    using uFrame.MVVM.Models;
     using uFrame.MVVM.Services;
     using uFrame.MVVM.ViewModels;
 

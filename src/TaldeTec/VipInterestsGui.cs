@@ -1,4 +1,3 @@
-using BestHttp;
 using FensaBex.Common;
 using UnityEngine;
 using uFrame.Kernel;

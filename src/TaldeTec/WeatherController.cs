@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using TaldeTec;
-using TaldeTec.Messages;
 using uFrame.IOC;
 using uFrame.MVVM;
 using UnityEngine;

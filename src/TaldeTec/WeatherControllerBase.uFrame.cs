@@ -6,7 +6,6 @@ using uFrame.MVVM;
 using uFrame.MVVM.Services;
 using uFrame.MVVM.ViewModels;
 using TaldeTec;
-using TaldeTec.Messages;
 using uFrame.Attributes;
 using uFrame.MVVM.Bindings;
 using UniRx;

@@ -20,7 +20,7 @@ namespace TaldeTec
 
         private async void CreateUi(GameObjectRef refs)
         {
-            var header = await GuiManager.Instance.CreateUIGameObject<GuiHeader>(refs["Header"].transform, loadHead: true);
+            var header = await GuiManager.Instance.CreateUIGameObject<GuiHeader>(refs["Header"].transform);
             header.Init(this, "天气");
         }
 

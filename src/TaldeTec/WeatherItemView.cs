@@ -5,13 +5,11 @@ using UniRx;
 using uFrame.MVVM;
 using uFrame.MVVM.Bindings;
 using uFrame.MVVM.Services;
-using uFrame.MVVM.Models;
 using uFrame.MVVM.Views;
 using uFrame.MVVM.ViewModels;
 using uFrame.Kernel;
 using uFrame.IOC;
 using uFrame.Kernel.Serialization;
-using uFrame.Serialization;
 using FensaBex.Common;
 
 namespace TaldeTec {

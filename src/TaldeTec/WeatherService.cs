@@ -8,7 +8,6 @@ using uFrame.Attributes;
 using uFrame.IOC;
 using uFrame.Kernel;
 using uFrame.MVVM.Services;
-using uFrame.Serialization;
 
 
 namespace TaldeTec

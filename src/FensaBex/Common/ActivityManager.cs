@@ -27,12 +27,12 @@ namespace FensaBex.Common
             {
                 // True only for a signed-in user with no head image, and the pop-up waits while
                 // this holds.
-                return !TaldeTec.VisitorService.Instance.IsVisitor(false) &&
-                       !TaldeTec.UserInfoService.Instance.HadHeadImg();
+                return !global::TaldeTec.VisitorService.Instance.IsVisitor(false) &&
+                       !global::TaldeTec.UserInfoService.Instance.HadHeadImg();
             }
         }
 
-        private bool IsMainGuideComplete { get { return TaldeTec.SettingService.Instance.IsGuideComplete(0); } }
+        private bool IsMainGuideComplete { get { return global::TaldeTec.SettingService.Instance.IsGuideComplete(0); } }
 
         /// <summary>
         /// Holds whether each activity type has already been shown, and false means it is still
@@ -40,7 +40,7 @@ namespace FensaBex.Common
         /// </summary>
         private Dictionary<string, bool> activityShowMap = new Dictionary<string, bool>();
 
-        private bool HasMainGui { get { return GuiManager.Instance.GetGui(nameof(MainGui)) != null; } }
+        private bool HasMainGui { get { return GuiManager.Instance.GetGui(nameof(global::TaldeTec.MainGui)) != null; } }
 
         private void Awake()
         {
@@ -116,7 +116,7 @@ namespace FensaBex.Common
                 activityShowMap[ActivityType.FreeBuy] = true;
                 activityShowMap[ActivityType.PackageReserve] = true;
                 // The whole activity list goes to one pop-up, not one pop-up per activity.
-                GuiManager.Instance.Open<TaldeTec.ActivityShowGui>(Activitys);
+                GuiManager.Instance.Open<global::TaldeTec.ActivityShowGui>(Activitys);
             }
         }
 

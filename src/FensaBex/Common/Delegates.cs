@@ -12,7 +12,7 @@ namespace FensaBex.Common
     public class Delegates
     {
         public delegate void Notifier ();
-        public delegate void NotifierPayType (TaldeTec.PayType payType);
+        public delegate void NotifierPayType (global::TaldeTec.PayType payType);
         public delegate void NotifierParamsObject(params object[] args);
         public delegate void NotifierObject(object v);
         public delegate void NotifierGameObjectObjects(GameObject gameObject, params object[] args);

@@ -3,7 +3,6 @@ using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
 using System;
-using Kernel;
 using UniRx;
 using UnityEngine.EventSystems;
 using System.Threading.Tasks;
@@ -23,7 +22,7 @@ namespace FensaBex.Common
         /// Otherwise it loads the object, places it at local position pos and caches it. If the
         /// loader returns null, nothing is cached.
         /// </summary>
-        public static async Task<GameObject> RourseGameObjectLocal(string name,Transform parent,Vector3 pos,bool isActive)
+        public static async Task<GameObject> RourseGameObjectLocal(string name,Transform parent,Vector3 pos,bool isActive = true)
         {
             var gameObj = ExistReourseGameObject(name);
             if (gameObj == null)
@@ -58,7 +57,7 @@ namespace FensaBex.Common
         /// <param name="parent">节点</param>
         /// <param name="pos">本地坐标</param>
         /// <returns></returns>
-        public static async Task<GameObject> ResourseGameObjectArea(string assetName, string name, Transform parent, Vector3 pos, bool isActive)
+        public static async Task<GameObject> ResourseGameObjectArea(string assetName, string name, Transform parent, Vector3 pos, bool isActive = true)
         {
             var gameObj = ExistReourseGameObject(name);
             if (gameObj == null)
@@ -91,7 +90,7 @@ namespace FensaBex.Common
         /// <param name="parent">节点</param>
         /// <param name="pos">世界坐标</param>
         /// <returns></returns>
-        public static async Task<GameObject> RourseGameObject(string name, Transform parent, Vector3 pos, bool isActive)
+        public static async Task<GameObject> RourseGameObject(string name, Transform parent, Vector3 pos, bool isActive = true)
         {
             // Uses the cache for lookup, but a newly loaded object is not added to it.
             var gameObj = ExistReourseGameObject(name);

@@ -1,7 +1,5 @@
 using System.Threading.Tasks;
-using FensaBex.UI;
 using UnityEngine;
-using UnityEngine.PostProcessing;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
@@ -17,7 +15,7 @@ namespace FensaBex.Common
         /// </summary>
         public static async Task<Material> GetGrayMaterialAsync()
         {
-            return await TaldeTec.ResourceService.Instance.LoadMaterialAsync("UIGray");
+            return await global::TaldeTec.ResourceService.Instance.LoadMaterialAsync("UIGray");
         }
 
         /// <summary>
@@ -25,7 +23,7 @@ namespace FensaBex.Common
         /// </summary>
         public static async Task<Material> GetDefaultMaterialAsync()
         {
-            return await TaldeTec.ResourceService.Instance.LoadMaterialAsync("White");
+            return await global::TaldeTec.ResourceService.Instance.LoadMaterialAsync("White");
         }
 
         /// <summary>
@@ -33,7 +31,7 @@ namespace FensaBex.Common
         /// </summary>
         public static async Task<Shader> GetGrayShaderAsync()
         {
-            return await TaldeTec.ResourceService.Instance.LoadShaderAsync("DefaultGray");
+            return await global::TaldeTec.ResourceService.Instance.LoadShaderAsync("DefaultGray");
         }
 
         /// <summary>
@@ -45,7 +43,7 @@ namespace FensaBex.Common
             // when no texture arrives.
             if (!string.IsNullOrEmpty(imageName))
             {
-                var image2d = await TaldeTec.AssetCacheService.Instance.LoadTexture2DFromServer(imageName);
+                var image2d = await global::TaldeTec.AssetCacheService.Instance.LoadTexture2DFromServer(imageName);
                 // The image may be destroyed during the download, so it is checked again after the
                 // await.
                 if (image2d != null && image != null)
@@ -72,7 +70,7 @@ namespace FensaBex.Common
         {
             // Bundle counterpart of ShowIcon. The image is returned whether or not a texture was
             // found.
-            var image2d = await TaldeTec.ResourceService.Instance.LoadTexture2DAsync(imageName);
+            var image2d = await global::TaldeTec.ResourceService.Instance.LoadTexture2DAsync(imageName);
             if (image2d != null)
             {
                 image.enabled = true;
@@ -88,7 +86,7 @@ namespace FensaBex.Common
         public static async Task<GameObject> SetPrefab(string name)
         {
             // Yields null when nothing loads under that name.
-            GameObject go = await TaldeTec.ResourceService.Instance.LoadModelAsync(name);
+            GameObject go = await global::TaldeTec.ResourceService.Instance.LoadModelAsync(name);
             if (go != null)
             {
                 return go;
@@ -101,7 +99,7 @@ namespace FensaBex.Common
         {
             // The bundle name selects the bundle and name selects the asset inside it. The result
             // is null when nothing loads.
-            GameObject go = await TaldeTec.ResourceService.Instance.LoadObjectAsync<GameObject>(assetBundleName, name);
+            GameObject go = await global::TaldeTec.ResourceService.Instance.LoadObjectAsync<GameObject>(assetBundleName, name);
             if (go != null)
             {
                 return go;

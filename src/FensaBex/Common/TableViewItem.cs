@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using System;
-using FensaBex.Common.Delegates;
+using static FensaBex.Common.Delegates;
 
 namespace FensaBex.Common
 {

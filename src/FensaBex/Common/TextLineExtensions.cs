@@ -79,7 +79,7 @@ namespace FensaBex.Common
             return 1 + linecount;
         }
 
-        public static string AstrictText(string inStr, int strSize)
+        public static string AstrictText(this string inStr, int strSize)
         {
             if (inStr.Length > strSize)
             {

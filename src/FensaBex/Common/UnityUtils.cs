@@ -8,8 +8,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Vuforia;
-using ZXing;
-using ZXing.QrCode;
 
 namespace FensaBex.Common
 {
@@ -120,7 +118,7 @@ namespace FensaBex.Common
     /// </summary>
     /// <param name="vectorString"></param>
     /// <returns></returns>
-    public static Vector2? ToVector2(string vectorString)
+    public static Vector2? ToVector2(this string vectorString)
     {
         // The input is "x,y", for example "1.5,2" gives (1.5, 2). Extra parts after the second are
         // ignored. Fewer than two parts, or a bad number, gives null.
@@ -562,5 +560,31 @@ namespace FensaBex.Common
         return isIphonx;
     }
 
-	}
+	
+
+    /// <summary>
+    /// 取 RectTransform
+    /// </summary>
+    public static RectTransform rectTransform(this Component component)
+    {
+        return component.GetComponent<RectTransform>();
+    }
+
+    /// <summary>
+    /// 移出屏幕（不隐藏物体，移到远处，与界面打开前的停放位置一样）或移回屏幕
+    /// </summary>
+    public static void IntheScreen(this Transform transform, bool inScreen)
+    {
+        var offset = Vector3.one * 10000;
+        bool isOut = transform.localPosition.x >= offset.x / 2;
+        if (inScreen && isOut)
+        {
+            transform.localPosition -= offset;
+        }
+        else if (!inScreen && !isOut)
+        {
+            transform.localPosition += offset;
+        }
+    }
+}
 }

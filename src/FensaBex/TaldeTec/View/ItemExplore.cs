@@ -6,8 +6,6 @@ using TaldeTec;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
-using Utils.Helper;
-using View.Dialog;
 
 namespace FensaBex.TaldeTec.View
 {
@@ -458,7 +456,7 @@ namespace FensaBex.TaldeTec.View
 
         private bool IsMerge()
         {
-            return data.otherPlaceType != PlaceType.None;
+            return data.otherPlaceType != PlaceType.Find;
         }
         //是否选中探索点
         private bool SelectExploreComplete(ExploreDto exploreDto)

@@ -6,7 +6,6 @@ using TaldeTec;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
-using View;
 
 namespace FensaBex.TaldeTec.View
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Debugger;
 using DG.Tweening;
 using FensaBex.Common;
 using TaldeTec;
@@ -8,7 +7,6 @@ using uFrame.Kernel;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
-using Utils.Helper;
 
 namespace FensaBex.TaldeTec.View
 {

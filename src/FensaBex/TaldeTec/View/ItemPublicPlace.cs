@@ -4,7 +4,6 @@ using FensaBex.Common;
 using TaldeTec;
 using UnityEngine;
 using UnityEngine.UI;
-using View;
 
 namespace FensaBex.TaldeTec.View
 {

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using FensaBex.Common;
 using DG.Tweening;
-using FensaBex.Common.Delegates;
+using static FensaBex.Common.Delegates;
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
@@ -258,7 +258,7 @@ namespace FensaBex.TaldeTec.View
                 ClickPlaceEvent(p.ItemId);
             }
 
-            if (p.ItemType == ClickPoiType.Explore)
+            if (p.ItemType == ClickPoiType.Find)
             {
                 ClickExploreItemEvent(p.ItemId);
             }

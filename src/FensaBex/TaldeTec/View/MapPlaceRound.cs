@@ -95,7 +95,7 @@ namespace FensaBex.TaldeTec.View
                 {
                     // Directions need a valid GPS fix, and the visitor has to be within reach of
                     // the scenic area.
-                    if (MapService.Instance.GetNearbyCenter() == NearbyCenterType.TxMapAPIError)
+                    if (MapService.Instance.GetNearbyCenter() == NearbyCenterType.NoGps)
                     {
                         TipManager.Instance.Toast("还未获得Gps数据");
                         return;

@@ -110,7 +110,7 @@ namespace FensaBex.TaldeTec.View
                 return;
             }
             gameObject.SetActive(false);
-            if (exploreDto.point_info_win_type == PointInfoWinType.Place)
+            if (exploreDto.point_info_win_type == PointInfoWinType.Info)
             {
                 GuiManager.Instance.Open<PlaceInfoGui>(PlaceInfoController.PlaceDataType.Place, placeDto.id);
             }

@@ -322,7 +322,7 @@ namespace FensaBex.TaldeTec.View
                 // A non-zero explore_id sends the click to the explore item with that id;
                 // otherwise it goes to the place's own id.
                 placeInfo.id = data.places[i].explore_id == 0 ? data.places[i].id : data.places[i].explore_id;
-                placeInfo.type = data.places[i].explore_id == 0 ? ClickPoiType.Place : ClickPoiType.Explore;
+                placeInfo.type = data.places[i].explore_id == 0 ? ClickPoiType.Place : ClickPoiType.Find;
                 placeInfo.name = data.places[i].name;
                 // The name is the dictionary key because hyperlink clicks return the visible name.
                 // A duplicate name across places or public places makes Add throw.

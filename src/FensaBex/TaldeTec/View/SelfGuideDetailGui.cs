@@ -1,7 +1,5 @@
 using FensaBex.Common;
-using FensaBex.Http;
 using FensaBex.UFrameComponent;
-using Plugins.ThreadPool.Scripts.Task;
 using TaldeTec;
 using System;
 using System.Collections.Generic;

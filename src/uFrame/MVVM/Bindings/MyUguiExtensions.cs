@@ -7,7 +7,6 @@ using uFrame.MVVM.Bindings;
 using uFrame.MVVM.ViewModels;
 using uFrame.MVVM.Views;
 using uFrame.Attributes;
-using uFrame.Kernel.Utils;
 using UniRx;
 using System.Linq.Expressions;
 

@@ -1,0 +1,11 @@
+using uFrame.Kernel;
+
+namespace TaldeTec
+{
+    public class MineLevelViewModel : MineLevelViewModelBase
+    {
+        public MineLevelViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using uFrame.Kernel;
+
+namespace TaldeTec
+{
+    public class PlayerSettingGuiViewModel : PlayerSettingGuiViewModelBase
+    {
+        public PlayerSettingGuiViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
+}

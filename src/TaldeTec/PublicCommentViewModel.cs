@@ -1,0 +1,11 @@
+using uFrame.Kernel;
+
+namespace TaldeTec
+{
+    public class PublicCommentViewModel : PublicCommentViewModelBase
+    {
+        public PublicCommentViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
+}
