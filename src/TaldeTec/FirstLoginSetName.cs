@@ -1,7 +1,4 @@
-using Debugger;
 using FensaBex.Common;
-using LocalModels.Bean;
-using TaldeTec.View;
 using UnityEngine;
 using UnityEngine.UI;
 using FensaBex.UFrameComponent;

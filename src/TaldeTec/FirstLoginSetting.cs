@@ -1,11 +1,8 @@
 using System.Threading.Tasks;
 using FensaBex.Common;
-using LocalModels.Bean;
-using Debugger;
 using TaldeTec;
 using UnityEngine.SceneManagement;
 using FensaBex.UFrameComponent;
-using TaldeTec.View;
 using System;
 using uFrame;
 using uFrame.Kernel;

@@ -4,7 +4,6 @@ using uFrame.Attributes;
 using uFrame.MVVM;
 using uFrame.MVVM.ViewModels;
 using uFrame.MVVM.Services;
-using uFrame.Serialization;
 
 namespace TaldeTec {
     /// <summary>

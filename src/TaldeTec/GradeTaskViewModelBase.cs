@@ -5,7 +5,6 @@ using uFrame.Attributes;
 using uFrame.MVVM;
 using uFrame.MVVM.ViewModels;
 using uFrame.MVVM.Services;
-using uFrame.Serialization;
 using TaldeTec;
 
 namespace TaldeTec {

@@ -1,4 +1,5 @@
 using FensaBex.Common;
+using uFrame.Kernel;
 using FensaBex.TaldeTec.View;
 using UnityEngine;
 

@@ -1,4 +1,5 @@
 using System;
+using uFrame.Kernel;
 using System.Collections;
 using FensaBex.Common;
 using UnityEngine;

@@ -9,8 +9,6 @@
 
 using System;
 using UnityEngine;
-using UFrame;
-using UFrame.Systems;
 using UnityEngine.Serialization;
 using UnityEngine.UI;
 using uFrame.Json;
@@ -21,11 +19,8 @@ using uFrame.MVVM.Bindings;
 using uFrame.MVVM.Services;
 using uFrame.Kernel;
 using uFrame.Attributes;
-using uFrame.Serialization;
-using uFrame.Logging;
 using uFrame.MVVM;
 using uFrame.IOC;
-using uFrame.Actions;
 using TaldeTec;
 using UniRx;
 

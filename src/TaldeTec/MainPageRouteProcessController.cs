@@ -1,4 +1,3 @@
-using PathologicalGames;
 using System;
 using UniRx;
 using uFrame.IOC;

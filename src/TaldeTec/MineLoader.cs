@@ -1,6 +1,5 @@
 using uFrame.IOC;
 using uFrame.Kernel;
-using uFrame.MVVM.EventDispatching;
 using Assets.Code.Mine.Services;
 
 namespace TaldeTec

@@ -5,15 +5,12 @@ using System.Runtime.CompilerServices;
 using uFrame.IOC;
 using uFrame.MVVM;
 using uFrame.MVVM.Services;
-using Assets.Code.AR;
 using UnityEngine.UI;
 using uFrame.Kernel;
 using UniRx;
 using Debug = UnityEngine.Debug;
 using Object = UnityEngine.Object;
 using Assets.Code.Mine.Services;
-using Assets.Code.AR.Services;
-using Assets.Code.Util;
 
 namespace TaldeTec
 {    

@@ -4,7 +4,6 @@ namespace TaldeTec
     using System;
     using System.Collections.Generic;
     using uFrame.MVVM;
-    using uFrame.MVVM.Collections;
     using uFrame.Kernel;
     using uFrame.Attributes;
     using UnityEngine;

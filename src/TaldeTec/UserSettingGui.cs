@@ -30,6 +30,8 @@ namespace TaldeTec
             EventTriggerListener.Get(refs["AboutUs"]).OnClick += AboutUs_OnClick;
             EventTriggerListener.Get(refs["Logout"]).OnClick += Logout_OnClick;
             logoutConfirmPanel = refs["LogoutConfirmPanel"];
+            // The confirm panel's LogoutView sends the logout command.
+            logoutConfirmPanel.GetComponent<LogoutView>();
             // Subscription lives as long as this GUI, so a logout raised from the confirm panel
             // lands here.
             this.OnEvent<LogoutEvent>().Subscribe(LogoutEnd).DisposeWith(this);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UniRx.Async;
 using uFrame.IOC;
 using uFrame.Kernel;
 using System.Threading.Tasks;

@@ -16,6 +16,7 @@ namespace TaldeTecPlayer
             for (int i = 0; i < args.Length - 1; i++)
                 if (args[i] == "--data") data = Path.GetFullPath(args[i + 1]);
             var log = Session.Prepare(data);
+            EngineHost.ErrorsToConsole = false;
             EngineHost.LogSink = (type, message) => log.WriteLine("[" + type + "] " + message);
             Console.WriteLine("TaldeTec Player: data in " + data + "; type 'help' for the commands.");
 

@@ -101,6 +101,7 @@ namespace TaldeTecPlayer
             var core = new GameObject("CoreMgr");
             core.AddComponent<FensaBex.Common.PerformanceManager>();
             core.AddComponent<FensaBex.Common.CoreMgr>();
+            core.AddComponent<TaldeTec.CtrlContainers>();
             Ui("CameraHelper", null, typeof(FensaBex.Common.CameraHelper));
         }
     }

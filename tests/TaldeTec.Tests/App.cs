@@ -30,11 +30,17 @@ namespace TaldeTec.Tests
         readonly Type m_Driver;
         readonly SynchronizationContext m_PreviousContext = SynchronizationContext.Current;
 
+        readonly bool m_OwnsFolder;
+
         public string DataFolder { get; }
 
+        public static string NewDataFolder() { return Path.Combine(Path.GetTempPath(), "taldetec-test-" + Guid.NewGuid().ToString("N")); }
+
+        /// <summary>A run on a new data folder (deleted afterwards), or on the given one (kept).</summary>
         public App(string dataFolder = null)
         {
-            DataFolder = dataFolder ?? Path.Combine(Path.GetTempPath(), "taldetec-test-" + Guid.NewGuid().ToString("N"));
+            m_OwnsFolder = dataFolder == null;
+            DataFolder = dataFolder ?? NewDataFolder();
             var dir = Path.GetDirectoryName(typeof(App).Assembly.Location);
             m_Context = new GameContext(dir);
             m_Driver = m_Context.LoadFromAssemblyName(new AssemblyName("Player")).GetType("TaldeTecPlayer.TestDriver", true);
@@ -55,11 +61,15 @@ namespace TaldeTec.Tests
         /// <summary>Runs frames until the screen shows the text; false when the seconds run out.</summary>
         public bool WaitFor(string text, float seconds = 30) { return (bool)Call("WaitForText", text, seconds); }
 
+        /// <summary>The app's buttons drop a second click within a second or two of wall-clock time; the stepped clock is faster.</summary>
+        public static void LetClickGuardPass() { Thread.Sleep(2100); }
+
         public void Dispose()
         {
             Call("Stop");
             SynchronizationContext.SetSynchronizationContext(m_PreviousContext);
             m_Context.Unload();
+            if (m_OwnsFolder) Directory.Delete(DataFolder, true);
         }
     }
 }

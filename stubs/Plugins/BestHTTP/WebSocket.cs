@@ -23,6 +23,8 @@ namespace BestHTTP.WebSocket
         ClientWebSocket m_Socket;
         readonly CancellationTokenSource m_Cancel = new CancellationTokenSource();
         readonly SemaphoreSlim m_SendLock = new SemaphoreSlim(1, 1);
+        // the stepped clock waits for the server's first word (its answer to the connect)
+        readonly TaskCompletionSource<bool> m_FirstWord = new TaskCompletionSource<bool>();
 
         public event OnWebSocketOpenDelegate OnOpen;
         public event OnWebSocketMessageDelegate OnMessage;
@@ -41,10 +43,12 @@ namespace BestHTTP.WebSocket
             m_Socket = new ClientWebSocket();
             var connect = m_Socket.ConnectAsync(m_Uri, m_Cancel.Token);
             EngineHost.TrackIO(connect.ContinueWith(_ => { }));
+            EngineHost.TrackIO(m_FirstWord.Task);
             connect.ContinueWith(t =>
             {
                 if (t.IsFaulted || t.IsCanceled)
                 {
+                    m_FirstWord.TrySetResult(false);
                     var ex = t.Exception?.GetBaseException() ?? new Exception("WebSocket connect canceled");
                     EngineHost.Post(() => { State = WebSocketStates.Closed; OnError?.Invoke(this, ex); });
                     return;
@@ -68,6 +72,7 @@ namespace BestHTTP.WebSocket
                         var code = (ushort)(r.CloseStatus ?? WebSocketCloseStatus.NormalClosure);
                         var desc = r.CloseStatusDescription ?? "";
                         EngineHost.Post(() => { State = WebSocketStates.Closed; OnClosed?.Invoke(this, code, desc); });
+                        m_FirstWord.TrySetResult(false);
                         return;
                     }
                     text.Append(Encoding.UTF8.GetString(buffer, 0, r.Count));
@@ -75,10 +80,12 @@ namespace BestHTTP.WebSocket
                     var message = text.ToString();
                     text.Clear();
                     EngineHost.Post(() => OnMessage?.Invoke(this, message));
+                    m_FirstWord.TrySetResult(true);
                 }
             }
             catch (Exception ex)
             {
+                m_FirstWord.TrySetResult(false);
                 if (m_Cancel.IsCancellationRequested) return;
                 EngineHost.Post(() => { State = WebSocketStates.Closed; OnError?.Invoke(this, ex); });
             }

@@ -55,21 +55,6 @@ namespace uFrame.MVVM
 
     public static class MVVMKernelExtensions
     {
-        public static void RegisterController<TController>(this IUFrameContainer container, TController controller) where TController : Controller
-        {
-            container.RegisterInstance(typeof(Controller), controller, controller.GetType().Name, false);
-            container.RegisterInstance(typeof(ISystemService), controller, controller.GetType().Name, false);
-            container.RegisterInstance(typeof(TController), controller, null, false);
-        }
-
-        public static void RegisterViewModelManager<TViewModel>(this IUFrameContainer container, IViewModelManager<TViewModel> manager) where TViewModel : ViewModel
-        {
-            var name = typeof(TViewModel).Name.Replace("ViewModel", "");
-            container.RegisterInstance(typeof(IViewModelManager), manager, name, false);
-            container.RegisterInstance(typeof(IViewModelManager<TViewModel>), manager, name, false);
-            container.RegisterInstance(typeof(IViewModelManager<TViewModel>), manager, null, false);
-        }
-
         /// <summary>Makes a view model of the type and lets its controller initialise it.</summary>
         public static ViewModel CreateViewModel(Type type, string identifier = null)
         {
@@ -88,5 +73,24 @@ namespace uFrame.MVVM
             viewModel.Disposer.Add(disposable);
             return disposable;
         }
+    }
+}
+
+/// <summary>Registration of controllers and view model managers; the loaders call these on their container with no using.</summary>
+public static class uFrameContainerExtensions
+{
+    public static void RegisterController<TController>(this IUFrameContainer container, TController controller) where TController : uFrame.MVVM.Controller
+    {
+        container.RegisterInstance(typeof(uFrame.MVVM.Controller), controller, controller.GetType().Name, false);
+        container.RegisterInstance(typeof(ISystemService), controller, controller.GetType().Name, false);
+        container.RegisterInstance(typeof(TController), controller, null, false);
+    }
+
+    public static void RegisterViewModelManager<TViewModel>(this IUFrameContainer container, IViewModelManager<TViewModel> manager) where TViewModel : ViewModel
+    {
+        var name = typeof(TViewModel).Name.Replace("ViewModel", "");
+        container.RegisterInstance(typeof(IViewModelManager), manager, name, false);
+        container.RegisterInstance(typeof(IViewModelManager<TViewModel>), manager, name, false);
+        container.RegisterInstance(typeof(IViewModelManager<TViewModel>), manager, null, false);
     }
 }

@@ -205,6 +205,16 @@ namespace uFrame.Kernel
         public IEventAggregator EventAggregator { get; set; }
         public virtual void Load() { }
         public virtual IEnumerator LoadAsync() { yield break; }
+
+        public void RegisterViewModelManager<TViewModel>(IUFrameContainer container, uFrame.MVVM.ViewModels.IViewModelManager<TViewModel> manager) where TViewModel : uFrame.MVVM.ViewModels.ViewModel
+        {
+            container.RegisterViewModelManager(manager);
+        }
+
+        public void RegisterController<TController>(IUFrameContainer container, TController controller) where TController : uFrame.MVVM.Controller
+        {
+            container.RegisterController(controller);
+        }
     }
 
     /// <summary>A plain-class service: injected, set up and loaded by the kernel.</summary>

@@ -57,7 +57,7 @@ namespace uFrame.MVVM.Views
     {
         ViewBase m_View;
 
-        public ViewBase View { get { return m_View ?? (m_View = GetComponent<ViewBase>()); } set { m_View = value; } }
+        public ViewBase View { get { return m_View ?? (m_View = GetComponentInParent<ViewBase>()); } set { m_View = value; } }
 
         public virtual void Awake() { }
         public virtual void Bind(ViewBase view) { }

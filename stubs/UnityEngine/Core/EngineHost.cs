@@ -790,6 +790,24 @@ namespace UnityEngine
             return go;
         }
 
+        /// <summary>An array of components told apart by an enum field (tabs, say) gets one blank per enum value, else none.</summary>
+        static Array EnumKeyedBlanks(Component c, string field, Type element)
+        {
+            if (!typeof(Component).IsAssignableFrom(element) || element.IsAbstract) return null;
+            var keys = element.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public).Where(k => k.FieldType.IsEnum).ToArray();
+            if (keys.Length != 1) return null;
+            var names = Enum.GetNames(keys[0].FieldType);
+            var array = Array.CreateInstance(element, names.Length);
+            var holder = MakeBlankChild(c.gameObject, field);
+            for (int i = 0; i < names.Length; i++)
+            {
+                var item = MakeBlankChild(holder, names[i]).AddComponent(element);
+                keys[0].SetValue(item, Enum.Parse(keys[0].FieldType, names[i]));
+                array.SetValue(item, i);
+            }
+            return array;
+        }
+
         /// <summary>What a prefab's deserialisation gives: empty strings and lists, blank objects for references.</summary>
         static void FillSerializedFields(Component c)
         {
@@ -805,7 +823,7 @@ namespace UnityEngine
                     var t = f.FieldType;
                     object value = null;
                     if (t == typeof(string)) value = "";
-                    else if (t.IsArray) value = Array.CreateInstance(t.GetElementType(), 0);
+                    else if (t.IsArray) value = EnumKeyedBlanks(c, f.Name, t.GetElementType()) ?? Array.CreateInstance(t.GetElementType(), 0);
                     else if (t.IsGenericType) value = Activator.CreateInstance(t);
                     else if (t == typeof(GameObject)) value = BlankFieldChild(c, f.Name);
                     else if (typeof(Transform).IsAssignableFrom(t)) value = BlankFieldChild(c, f.Name).transform;

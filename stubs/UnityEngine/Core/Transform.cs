@@ -52,7 +52,12 @@ namespace UnityEngine
 
         public bool hasChanged { get; set; }
 
-        public Transform GetChild(int index) { return m_Children[index]; }
+        /// <summary>The child at an index; on a placeholder the missing children up to it are made blank.</summary>
+        public Transform GetChild(int index)
+        {
+            while (index >= m_Children.Count && gameObject.IsPlaceholder && !m_Destroyed) EngineHost.MakeBlankChild(gameObject, "Child" + m_Children.Count);
+            return m_Children[index];
+        }
 
         public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
 

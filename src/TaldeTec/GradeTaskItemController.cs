@@ -1,0 +1,6 @@
+namespace TaldeTec
+{
+	public class GradeTaskItemController : GradeTaskItemControllerBase
+	{
+	}
+}

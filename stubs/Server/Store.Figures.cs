@@ -1,0 +1,131 @@
+// Stand-in for the app's backend (part of it): tour lines, figure cards, collection sets and exchanges. Writes change
+// the seed records that later screens read back (site done, card viewed, set reward claimed, exchange done), and a few
+// reads pick records out of those same records by a query value, so every copy stays the same.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+namespace TaldeTec.Server
+{
+    public partial class Store
+    {
+        private static readonly string[] LineSiteKeys = { "GET /line/map-line", "GET /line/line-detail" };
+        private static readonly string[] FigurePackageKeys = { "GET /figure/figure-package-info", "GET /figure/figure-package-info?user_travel_package_id" };
+        private static readonly string[] FigureListKeys =
+        {
+            "GET /figure/get-all-figures", "GET /figure/get-route-figures", "GET /figure/figure-package-info",
+            "GET /figure/figure-package-info?user_travel_package_id", "GET /exchange/exchange-list", "GET /explore/get-exploress"
+        };
+
+        private int siteCompletions;
+
+        /// <summary>Every object under these seed keys whose field equals value (compared as strings).</summary>
+        private List<JObject> SeedRecords(IEnumerable<string> keys, string field, string value) =>
+            keys.Select(Data).OfType<JContainer>().SelectMany(c => c.DescendantsAndSelf()).OfType<JObject>()
+                .Where(o => o[field] is JValue v && (string)v == value).ToList();
+
+        private static Reply RecordOrMissing(JToken record) => record == null ? Server.Reply.Fail("记录不存在") : Server.Reply.Of(record);
+
+        private static Reply ResultTrue() => Server.Reply.Of(new JObject { ["result"] = true });
+
+        [Answers("GET /line/site-detail")]
+        private Reply SiteDetail(Call call) => RecordOrMissing(SeedRecords(new[] { "GET /line/line-detail" }, "tourism_site_id", call.Q("site_id")).FirstOrDefault());
+
+        [Answers("GET /figure/get-figure-by-explore")]
+        private Reply FiguresByExplore(Call call) =>
+            Server.Reply.Of(new JArray(List("GET /figure/get-all-figures").Where(f => (string)f["explore_id"] == call.Q("explore_id"))));
+
+        [Answers("GET /figure/get-is-acquire")]
+        private Reply FigureAcquired(Call call) => Server.Reply.Of(new JObject
+        {
+            ["result"] = List("GET /figure/get-all-figures").Any(f => (string)f["id"] == call.Q("figure_id") && (bool)f["is_obtain"])
+        });
+
+        [Answers("GET /exchange/get-exchange-award")]
+        private Reply ExchangeAward(Call call) =>
+            RecordOrMissing(List("GET /exchange/exchange-list").Select(e => e["award"]).FirstOrDefault(a => (string)a["id"] == call.Q("award_id")));
+
+        /// <summary>The site's narration was played: it shows as done on the map, the station list and the line's progress.</summary>
+        [Answers("GET /line/site-complete")]
+        private Reply SiteComplete(Call call)
+        {
+            string line = call.Q("user_line_id"), site = call.Q("site_id");
+            var sites = SeedRecords(LineSiteKeys, "tourism_site_id", site);
+            if (sites.Count == 0) return Server.Reply.Fail("站点不存在");
+            foreach (var s in sites) s["is_complete"] = true;
+            var detail = Data("GET /line/line-detail");
+            int done = detail["sites"].Count(s => (bool)s["is_complete"]);
+            detail["user_site_num"] = done;
+            foreach (var myLine in List("GET /line/my-lines").Where(l => (string)l["user_line_id"] == line)) myLine["user_site_num"] = done;
+            return Server.Reply.Of(new JObject
+            {
+                ["id"] = ++siteCompletions, ["user_id"] = 1,
+                ["user_tourism_line_id"] = int.TryParse(line, out var lineId) ? lineId : 0, ["tourism_site_id"] = int.Parse(site)
+            });
+        }
+
+        /// <summary>The card was looked at: its "new" mark goes in every list that holds it.</summary>
+        [Answers("POST /figure/set-figure-check")]
+        private Reply SetFigureCheck(Call call)
+        {
+            var figures = SeedRecords(FigureListKeys, "id", call.Arg("figure_id")).Where(o => o["figure_type"] != null).ToList();
+            if (figures.Count == 0) return Server.Reply.Fail("图鉴不存在");
+            foreach (var figure in figures) figure["is_check"] = true;
+            return ResultTrue();
+        }
+
+        /// <summary>Claims a set's stage reward: a claimable one (1) becomes claimed (2).</summary>
+        [Answers("GET /figure/package-award-info")]
+        private Reply ClaimPackageAward(Call call)
+        {
+            var awards = SeedRecords(FigurePackageKeys, "package_award_id", call.Q("package_award_id"));
+            foreach (var award in awards.Where(a => (int)a["receive_type"] == 1)) award["receive_type"] = 2;
+            return RecordOrMissing(awards.FirstOrDefault());
+        }
+
+        /// <summary>Trades a complete collection (state 2) for its award: the tier becomes exchanged (0) and the award joins "my awards".</summary>
+        [Answers("POST /exchange/set-exchange")]
+        private Reply SetExchange(Call call)
+        {
+            var exchange = List("GET /exchange/exchange-list").FirstOrDefault(e => (string)e["id"] == call.Q("exchange_id"));
+            if (exchange == null) return Server.Reply.Fail("兑换不存在");
+            if ((int)exchange["state"] != 2) return Server.Reply.Fail("图鉴未集齐或已兑换");
+            string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            var award = exchange["award"];
+            exchange["state"] = 0;
+            award["get_time"] = now;
+            var mine = List("GET /my/exchange-award-list");
+            int id = NextId(mine);
+            mine.Add(new JObject
+            {
+                ["id"] = id, ["user_id"] = 1, ["award_id"] = award["id"], ["type"] = award["type"], ["name"] = award["name"],
+                ["image"] = award["image"], ["award_bg_image"] = award["award_bg_image"], ["intro"] = award["intro"],
+                ["volume_code"] = (string)award["code_prefix"] + DateTime.Now.ToString("MMdd") + id.ToString("D4"),
+                ["get_date"] = now, ["expire_date"] = award["effective_day"], ["is_use"] = false, ["store_id"] = 0,
+                ["is_souvenir"] = false, ["souvenir_url"] = ""
+            });
+            if (Data("GET /my/get-award-num") is JObject count) count["result"] = ((int?)count["result"] ?? 0) + 1;
+            return ResultTrue();
+        }
+
+        /// <summary>An explore finished: its completion shows in the explore lists.</summary>
+        [Answers("GET /event/explore-event")]
+        private Reply CompleteExplore(Call call)
+        {
+            foreach (var key in new[] { "GET /explore/get-exploress", "GET /route/get-explores", "GET /route/get-explores-state" })
+                foreach (var explore in List(key).Where(x => (string)(x["explore_id"] ?? x["id"]) == call.Q("explore")))
+                    explore["is_complete"] = true;
+            return Reply.Of(new JArray());
+        }
+
+        /// <summary>A trial place opened: one more of the user's tries is used.</summary>
+        [Answers("GET /event/place-trigger-event")]
+        private Reply PlaceTrigger(Call call)
+        {
+            var status = Data("GET /user/get-user-status");
+            status["place_trigger_num"] = (int)status["place_trigger_num"] + 1;
+            return Reply.Of(new JArray());
+        }
+    }
+}
