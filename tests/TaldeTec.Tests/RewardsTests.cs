@@ -101,5 +101,38 @@ namespace TaldeTec.Tests
                 Assert.DoesNotContain("get-task-award?id=2", backend.Console);
             }
         }
+
+        [Fact]
+        public void TheWheelSpendsGoldNamesThePrizeAndRefusesASpinWithoutEnoughGold()
+        {
+            using (var backend = new Backend())
+            using (var app = new App())
+            {
+                backend.Server.Store.Data("GET /user/info")["golds"][0]["amount"] = 15;
+                LogInToMine(app, backend);
+                app.Do("click MineGui/Lottery");
+                Assert.True(app.WaitFor("每次转转需消耗10神奇币", 5), app.Screen);
+                Assert.Contains("GradeSum  \"15\"", app.Do("screen LotteryGui"));
+
+                app.Do("click LotteryGui/Pointer");
+                Assert.True(app.WaitFor("获得日光岩咖啡优惠券1张", 5), app.Screen);
+                Assert.Contains("GradeSum  \"5\"", app.Do("screen LotteryGui"));
+                app.Do("wait 8");
+                app.Do("click LotteryGui/GetAwardBtn");
+
+                // Five gold left: the server answers 金币不足！ and the wheel does not turn.
+                App.LetClickGuardPass();
+                app.Do("click LotteryGui/Pointer");
+                Assert.True(app.WaitFor("神奇币不足", 5), app.Screen);
+                Assert.Contains("GradeSum  \"5\"", app.Do("screen LotteryGui"));
+                Assert.Equal(5, (int)backend.Server.Store.Data("GET /user/info")["golds"][0]["amount"]);
+
+                app.Do("click LotteryGui/RecordBtn");
+                Assert.True(app.WaitFor("LotteryRecordGui", 5), app.Screen);
+                var records = app.Do("screen LotteryRecordGui");
+                Assert.Contains("日光岩咖啡优惠券x1", records);
+                Assert.Contains("鼓浪屿明信片x1", records);
+            }
+        }
     }
 }
