@@ -1,5 +1,6 @@
 using uFrame.IOC;
 using uFrame.Kernel;
+using Assets.Code.MessageCenter.Services;
 
 namespace TaldeTec
 {
@@ -10,6 +11,8 @@ namespace TaldeTec
             base.Load();
 
             this.Container.RegisterService(new EmailServicer());
+            this.Container.RegisterService(new MessageService());
+            this.Container.RegisterService(new GetMessageService());
         }
     }
 }

@@ -64,6 +64,8 @@ namespace TaldeTec
             EventTriggerListener.Get(vipImage.gameObject).OnClick += Vip_OnClick;
 
             this.OnEvent<NewMessageEvent>().Subscribe(HaveNewMessage).DisposeWith(this);
+            // The unread mail count (a socket push, or the mailbox after reading) lights the red dot.
+            this.OnEvent<RefreshMainEmailRedPointEvent>().Where(p => p.UnReadNum > 0).Subscribe(p => NewMessageView.HaveNewMessaga()).DisposeWith(this);
             this.OnEvent<RefreshUserIconEvent>().Subscribe(async (o) => await RefreshUserIcon(o)).DisposeWith(this);
             this.OnEvent<RefreshMineLevelEvent>().Subscribe(async (o) => await RefreshUserLevel(o)).DisposeWith(this);
             this.OnEvent<RefreshUserGradeEvent>().Subscribe(async (o) => await RefreshUserGrade(o)).DisposeWith(this);

@@ -1,7 +1,8 @@
-// The Player's part of the game's prefabs that a blank placeholder cannot guess: how many entries
-// an array field holds where the game indexes them (slots of a row, wheel segments, level badges),
-// and the children of an object where the game walks them (a row of tabs). Unity's prefab files are
-// not here; each entry below is what the code that reads it expects.
+// The Player's part of the game's prefabs that a blank placeholder cannot guess: how many entries an
+// array field holds where the game indexes them (slots of a row, wheel segments, level badges), the
+// children of an object where the game walks them (a row of tabs), and the objects a prefab holds
+// hidden until the game shows them. Unity's prefab files are not here; each entry below is what the
+// code that reads it expects.
 using UnityEngine;
 
 namespace TaldeTecPlayer
@@ -18,6 +19,10 @@ namespace TaldeTecPlayer
             // (LotteyLight's own example: fourteen).
             EngineHost.PrefabArrayLengths["LotteryGui.AwardItemList"] = 8;
             EngineHost.PrefabArrayLengths["LotteyLight.LightImages"] = 14;
+            // A mail row has a read and an unread icon.
+            EngineHost.PrefabArrayLengths["EmailViewItem._readIcons"] = 2;
+            // The Mine page's new-message dot is hidden until HaveNewMessaga shows it.
+            EngineHost.PrefabHidden.Add("NewMessageView._redDot");
             // ActivityGui's tabs: child i opens GradeTaskType i.
             EngineHost.PrefabChildren["ActivityGui/Btns"] = new[] { "CommonTask", "Share", "Invite" };
         }

@@ -134,5 +134,51 @@ namespace TaldeTec.Tests
                 Assert.Contains("鼓浪屿明信片x1", records);
             }
         }
+
+        [Fact]
+        public void MailPushLightsTheDotAndTheMailboxOpensGetsAndClearsMail()
+        {
+            using (var backend = new Backend())
+            using (var app = new App())
+            {
+                LogInToMine(app, backend);
+                Assert.Contains("GET /api/message/NewMessage", backend.Console);
+                Assert.StartsWith("error", app.Do("screen NewMessageView/_redDot"));
+                Assert.Equal(1, backend.Server.Push("mail", 2).Result);
+                app.Do("wait 1");
+                Assert.Equal("_redDot", app.Do("screen NewMessageView/_redDot"));
+
+                app.Do("click MineGui/EmailEntry");
+                Assert.True(app.WaitFor("活动奖励：游览打卡", 5), app.Screen);
+                const string rows = "EmailGui/TableView/content/item(Clone)";
+                var first = app.Do("screen " + rows + "[0]");
+                Assert.Contains("_title  \"欢迎来到鼓浪屿\"", first);
+                Assert.Contains("_time  \"", first);
+
+                app.Do("click " + rows + "[0]/_onclickGo");
+                Assert.True(app.WaitFor("送您一张日光岩咖啡优惠券", 5), app.Screen);
+                var detail = app.Do("screen EmailGui/_view");
+                Assert.Contains("剩余领取时间", detail);
+                Assert.Contains("Num  \"1\"", detail);
+                app.Do("click EmailGui/_view/_getBtnImage");
+                app.Do("wait 1");
+                Assert.True((bool)Record(backend, "GET /mail/get-mail-list", 1)["is_get"]);
+                Assert.DoesNotContain("剩余领取时间", app.Do("screen EmailGui/_view"));
+
+                // Got already: a second tap sends nothing.
+                App.LetClickGuardPass();
+                app.Do("click EmailGui/_view/_getBtnImage");
+                app.Do("wait 1");
+                Assert.Single(System.Text.RegularExpressions.Regex.Matches(backend.Console, "get-mail-award"));
+
+                app.Do("click EmailGui/GetBtn");
+                app.Do("wait 1");
+                Assert.True((bool)Record(backend, "GET /mail/get-mail-list", 2)["is_get"]);
+                app.Do("click EmailGui/DeleteBtn");
+                app.Do("wait 1");
+                Assert.Empty(backend.Server.Store.List("GET /mail/get-mail-list"));
+                Assert.DoesNotContain("活动奖励：游览打卡", app.Do("screen EmailGui/TableView"));
+            }
+        }
     }
 }

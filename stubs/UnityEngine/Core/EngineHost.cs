@@ -48,6 +48,9 @@ namespace UnityEngine
         /// game walks the children a real prefab holds (a row of tabs, say).</summary>
         public static readonly Dictionary<string, string[]> PrefabChildren = new Dictionary<string, string[]>();
 
+        /// <summary>Reference fields ("Class.field") whose object a prefab holds hidden until the game shows it.</summary>
+        public static readonly HashSet<string> PrefabHidden = new HashSet<string>();
+
         internal static GameObject s_Constructing;
         internal static EngineScene ActiveScene;
         static EngineScene s_BuildingScene;
@@ -796,7 +799,7 @@ namespace UnityEngine
         static GameObject BlankFieldChild(Component c, string field)
         {
             var go = MakeBlankChild(c.gameObject, field);
-            if (field.EndsWith("Template")) go.m_ActiveSelf = false;
+            if (field.EndsWith("Template") || PrefabHidden.Contains(c.GetType().Name + "." + field)) go.m_ActiveSelf = false;
             return go;
         }
 
