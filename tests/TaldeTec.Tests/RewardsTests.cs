@@ -9,7 +9,7 @@ namespace TaldeTec.Tests
     {
         const string Phone = "13800000001";
 
-        /// <summary>From the first-run guide through the phone login to the Mine page.</summary>
+        /// <summary>From the first-run guide through the phone login, a name and an avatar, to the Mine page.</summary>
         static void LogInToMine(App app, Backend backend)
         {
             Assert.True(app.WaitFor("FirstGuideGui", 20), app.Screen);
@@ -20,6 +20,12 @@ namespace TaldeTec.Tests
             app.Do("wait 1");
             app.Do("type LoginGui/LoginByCode/_CodeInput " + backend.CodeFor(Phone));
             app.Do("click LoginGui/LoginBtn");
+            Assert.True(app.WaitFor("FirstLoginSetName", 10), app.Screen);
+            app.Do("click FirstLoginSetName/SetGuide");
+            app.Do("type FirstLoginSetName/InputField 小明");
+            app.Do("click FirstLoginSetName/SetName");
+            Assert.True(app.WaitFor("FirstLoginSetHeader", 5), app.Screen);
+            app.Do("click FirstLoginSetHeader/Btn");
             Assert.True(app.WaitFor("MainFooter", 10), app.Screen);
             app.Do("click MainFooter(Clone)/_footerBtns/Mine");
             Assert.True(app.WaitFor("我的兑换券", 5), app.Screen);
@@ -178,6 +184,50 @@ namespace TaldeTec.Tests
                 app.Do("wait 1");
                 Assert.Empty(backend.Server.Store.List("GET /mail/get-mail-list"));
                 Assert.DoesNotContain("活动奖励：游览打卡", app.Do("screen EmailGui/TableView"));
+            }
+        }
+
+        [Fact]
+        public void TheActivityCentreSharesInvitesAndAPushShowsTheActivity()
+        {
+            using (var backend = new Backend())
+            using (var app = new App())
+            {
+                var share = backend.Server.Store.Data("GET /activity/get-activity-share");
+                share["status"] = false;
+                LogInToMine(app, backend);
+                app.Do("click MineGui/Lottery");
+                Assert.True(app.WaitFor("GradeBg", 5), app.Screen);
+                app.Do("click LotteryGui/GradeBg");
+                Assert.True(app.WaitFor("GradeTaskTypeGui", 5), app.Screen);
+                app.Do("click GradeTaskTypeGui/Type1");
+                Assert.True(app.WaitFor("ActivityShareGui", 5), app.Screen);
+                Assert.Contains("Reward  \"5\"", app.Do("screen ActivityShareGui"));
+
+                // Today's shares are used up: a toast, and nothing is shared.
+                app.Do("click ActivityShareGui/ShareBtn");
+                Assert.True(app.WaitFor("今日分享次数已达到上限", 3), app.Screen);
+                Assert.DoesNotContain("ThirdShareGui", app.Screen);
+
+                share["status"] = true;
+                app.Do("toggle ActivityGui/Btns/Share off");
+                app.Do("toggle ActivityGui/Btns/Invite on");
+                Assert.True(app.WaitFor("金币*20", 5), app.Screen);
+                app.Do("toggle ActivityGui/Btns/Share on");
+                Assert.True(app.WaitFor("ActivityShareGui", 5), app.Screen);
+                App.LetClickGuardPass();
+                app.Do("click ActivityShareGui/ShareBtn");
+                Assert.True(app.WaitFor("ShareMoments", 5), app.Screen);
+                app.Do("click ThirdShareGui(Clone)/ShareMoments");
+                Assert.True(app.WaitFor("奖励已通过邮件发送", 5), app.Screen);
+                Assert.Contains("GET /api/event/share-event?type=3", backend.Console);
+
+                var activity = JArray.Parse("[{'type':'free_buy','poster':'images/poster1.png','awards':[{'id':1,'name':'日光岩咖啡优惠券','image':'images/award1.png'}]}]");
+                Assert.Equal(1, backend.Server.Push("activity", activity).Result);
+                Assert.True(app.WaitFor("ActivityShowGui", 5), app.Screen);
+                app.Do("click ActivityShowGui/GetSouvenirBtn");
+                app.Do("wait 1");
+                Assert.DoesNotContain("ActivityShowGui", app.Screen);
             }
         }
     }
