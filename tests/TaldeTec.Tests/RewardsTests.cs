@@ -54,7 +54,7 @@ namespace TaldeTec.Tests
                 Assert.Contains("Name  \"鼓浪屿明信片\"", screen);
                 Assert.Contains("Code  \"GLY20261205002\"", screen);
                 Assert.Contains("AvailableTime  \"每日 08:30-17:30\"", screen);
-                Assert.Contains("EffectiveTime  \"限2027.03.31前兑换\"", screen);
+                Assert.Contains("EffectiveTime  \"限2037.03.31前兑换\"", screen);
                 app.Do("click UseAwardGui/SendBtn01");
                 app.Do("click UseAwardGui/SendBtn02");
                 Assert.True(app.WaitFor("我的兑换券 1张", 5), app.Screen);
