@@ -1,7 +1,6 @@
     using uFrame.MVVM.Services;
     using uFrame.Json;
 	using UnityEngine;
-	using uFrame.Serialization;
 
 	namespace TaldeTec
 	{

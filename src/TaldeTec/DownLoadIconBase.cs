@@ -1,11 +1,9 @@
 using UnityEngine;
 using uFrame.Attributes;
 using uFrame.Kernel;
-using uFrame.Serialization;
 using uFrame.MVVM;
 using uFrame.MVVM.ViewModels;
 using uFrame.MVVM.Views;
-using uFrame.Injection;
 using uFrame.IOC;
 using UniRx;
 namespace TaldeTec

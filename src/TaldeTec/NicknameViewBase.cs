@@ -9,7 +9,6 @@ using uFrame.Kernel.Serialization;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Serialization;
-using uFrame.MVVM.Animations;
 using System;
 
 namespace TaldeTec

@@ -3,7 +3,6 @@ using uFrame.IOC;
 using uFrame.Kernel;
 using uFrame.MVVM;
 using uFrame.MVVM.ViewModels;
-using uFrame.Serialization;
 
 namespace TaldeTec
 {

@@ -3,10 +3,8 @@ using uFrame.IOC;
 using uFrame.Kernel;
 using uFrame.MVVM;
 using uFrame.MVVM.ViewModels;
-using uFrame.Serialization;
 using uFrame.MVVM.Services;
 using UniRx;
-using uFrame.EventDispatcher.Events;
 using UnityEngine;
 namespace TaldeTec
 {

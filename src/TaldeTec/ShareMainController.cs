@@ -1,10 +1,8 @@
 using System;
 using uFrame.Attributes;
 using uFrame.Kernel;
-using uFrame.Serialization;
 using uFrame.MVVM;
 using uFrame.MVVM.ViewModels;
-using uFrame.Injection;
 using uFrame.IOC;
 using FensaBex.Common;
 using UnityEngine;

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Collections;
 using uFrame.Attributes;
 using uFrame.Kernel;
-using uFrame.Serialization;
 using uFrame.MVVM;
 using uFrame.MVVM.ViewModels;
-using uFrame.Injection;
 using uFrame.IOC;
 using UniRx;
 

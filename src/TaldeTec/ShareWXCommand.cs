@@ -3,13 +3,8 @@ using uFrame.IOC;
 using uFrame.Kernel;
 using uFrame.MVVM;
 using uFrame.MVVM.ViewModels;
-using uFrame.Serialization;
 using uFrame.MVVM.Services;
 using uFrame.MVVM.Bindings;
-using uFrame.MVVM.Models;
-using uFrame.MVVM.EventDispatcher;
-using uFrame.MVVM.CommandSystem;
-using uFrame.MVVM.States;
 using UniRx;
 using UnityEngine;
 

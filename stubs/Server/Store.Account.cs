@@ -85,10 +85,18 @@ namespace TaldeTec.Server
             return Reply.Of(new JObject());
         }
 
+        /// <summary>The first name is free; a later change costs the nickname price in gold.</summary>
         [Answers("GET /user/set-nickname")]
         private Reply SetNickname(Call call)
         {
             var user = Data("GET /user/info");
+            if ((int?)user["is_change_nickname"] >= 1)
+            {
+                int cost = (int?)Data("GET /gold/get-gold-spend")?["amount"] ?? 0;
+                var gold = GoldRecord();
+                if (gold == null || (int)gold["amount"] < cost) return Reply.Fail("金币不足！");
+                gold["amount"] = (int)gold["amount"] - cost;
+            }
             user["nickname"] = call.Q("nickname");
             user["is_change_nickname"] = 1;
             return Reply.Of(new JObject());

@@ -73,6 +73,17 @@ namespace uFrame.MVVM
             viewModel.Disposer.Add(disposable);
             return disposable;
         }
+
+        /// <summary>The same registrations, called by their full name (a loader's generated code).</summary>
+        public static void RegisterController<TController>(IUFrameContainer container, TController controller) where TController : Controller
+        {
+            uFrameContainerExtensions.RegisterController(container, controller);
+        }
+
+        public static void RegisterViewModelManager<TViewModel>(IUFrameContainer container, IViewModelManager<TViewModel> manager) where TViewModel : ViewModel
+        {
+            uFrameContainerExtensions.RegisterViewModelManager(container, manager);
+        }
     }
 }
 
