@@ -11,7 +11,6 @@ using uFrame.Json;
 using uFrame.MVVM;
 using uFrame.MVVM.Services;
 using uFrame.MVVM.ViewModels;
-using uFrame.Serialization;
 using Random = UnityEngine.Random;
 
 

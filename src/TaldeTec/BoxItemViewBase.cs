@@ -2,19 +2,16 @@ using UnityEngine.Serialization;
 using UniRx;
 using uFrame.MVVM;
 using uFrame.MVVM.Bindings;
-using uFrame.MVVM.Commands;
 using uFrame.MVVM.Views;
 using uFrame.MVVM.ViewModels;
 using UnityEngine;
 using UnityEngine.Events;
 using System;
 using UnityEngine.UI;
-using uFrame.MVVM.Events;
 using uFrame.Kernel;
 using uFrame.MVVM.Services;
 using uFrame.Attributes;
 using uFrame.MVVM.Attributes;
-using uFrame.Serialization;
 using ReadOnlyAttribute = uFrame.MVVM.Attributes.ReadOnlyAttribute;
 
 

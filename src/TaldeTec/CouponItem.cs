@@ -1,5 +1,4 @@
 using DG.Tweening;
-using FensaBex.Config;
 using UnityEngine;
 using UnityEngine.UI;
 using uFrame.Kernel;

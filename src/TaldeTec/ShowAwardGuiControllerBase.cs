@@ -10,8 +10,6 @@ using uFrame.MVVM.ViewModels;
 using uFrame.Kernel;
 using uFrame.IOC;
 using uFrame.Json;
-using uFrame.Serialization;
-using Invert.Core.GraphDesigner;
 using TaldeTec;
 
 namespace TaldeTec {

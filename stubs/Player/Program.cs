@@ -54,6 +54,7 @@ namespace TaldeTecPlayer
             Directory.CreateDirectory(dataFolder);
             Application.persistentDataPath = dataFolder;
             Scenes.Register();
+            Prefabs.Register();
             return new StreamWriter(Path.Combine(dataFolder, "player.log"), true) { AutoFlush = false };
         }
     }

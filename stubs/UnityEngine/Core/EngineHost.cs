@@ -40,6 +40,10 @@ namespace UnityEngine
         /// <summary>Called when Application.OpenURL is asked to open an address.</summary>
         public static Action<string> UrlOpened;
 
+        /// <summary>How many entries a placeholder prefab gives an array field ("Class.field"), where the game
+        /// indexes the entries a real prefab holds; other arrays come empty.</summary>
+        public static readonly Dictionary<string, int> PrefabArrayLengths = new Dictionary<string, int>();
+
         internal static GameObject s_Constructing;
         internal static EngineScene ActiveScene;
         static EngineScene s_BuildingScene;
@@ -823,7 +827,7 @@ namespace UnityEngine
                     var t = f.FieldType;
                     object value = null;
                     if (t == typeof(string)) value = "";
-                    else if (t.IsArray) value = EnumKeyedBlanks(c, f.Name, t.GetElementType()) ?? Array.CreateInstance(t.GetElementType(), 0);
+                    else if (t.IsArray) value = EnumKeyedBlanks(c, f.Name, t.GetElementType()) ?? CountedBlanks(c, f) ?? Array.CreateInstance(t.GetElementType(), 0);
                     else if (t.IsGenericType) value = Activator.CreateInstance(t);
                     else if (t == typeof(GameObject)) value = BlankFieldChild(c, f.Name);
                     else if (typeof(Transform).IsAssignableFrom(t)) value = BlankFieldChild(c, f.Name).transform;
@@ -840,6 +844,22 @@ namespace UnityEngine
                 }
             }
             finally { s_FillDepth--; }
+        }
+
+        /// <summary>An array field named in PrefabArrayLengths: that many blank entries (objects, components or assets).</summary>
+        static Array CountedBlanks(Component c, FieldInfo f)
+        {
+            if (!PrefabArrayLengths.TryGetValue(c.GetType().Name + "." + f.Name, out int count)) return null;
+            var element = f.FieldType.GetElementType();
+            var array = Array.CreateInstance(element, count);
+            for (int i = 0; i < count; i++)
+            {
+                var name = f.Name + i;
+                if (element == typeof(GameObject)) array.SetValue(MakeBlankChild(c.gameObject, name), i);
+                else if (typeof(Component).IsAssignableFrom(element)) array.SetValue(MakeBlankChild(c.gameObject, name).AddComponent(element), i);
+                else if (typeof(Object).IsAssignableFrom(element)) array.SetValue(CreateBlankAsset(element, name), i);
+            }
+            return array;
         }
     }
 }

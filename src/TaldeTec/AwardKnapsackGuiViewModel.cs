@@ -1,0 +1,11 @@
+using uFrame.Kernel;
+
+namespace TaldeTec
+{
+    public class AwardKnapsackGuiViewModel : AwardKnapsackGuiViewModelBase
+    {
+        public AwardKnapsackGuiViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
+}
