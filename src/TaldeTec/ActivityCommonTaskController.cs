@@ -2,12 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using UFrame;
-using UFrame.Actions;
-using UFrame.Systems;
 using UniRx;
 using uFrame.IOC;
-using uFrame.Kernel.UnityCommands;
 using UnityEngine;
 
 namespace TaldeTec

@@ -2,7 +2,6 @@ using UnityEngine;
 using uFrame.Kernel;
 using uFrame.MVVM;
 using uFrame.MVVM.ViewModels;
-using uFrame.MVVM.Events;
 using uFrame.MVVM.Views;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

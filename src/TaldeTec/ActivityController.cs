@@ -1,8 +1,4 @@
 using System.Threading.Tasks;
-using UFrame;
-using UFrame.Actions;
-using UFrame.IOC;
-using UFrame.Systems;
 using UnityEngine;
 
 namespace TaldeTec

@@ -1,6 +1,5 @@
 // ReSharper disable All
 using System.Linq;
-using uFrame.ECS;
 using uFrame.IOC;
 using uFrame.Kernel;
 using TaldeTec;
@@ -9,7 +8,6 @@ using uFrame.MVVM;
 using uFrame.MVVM.Views;
 using uFrame.MVVM.ViewModels;
 using uFrame.Attributes;
-using uFrame.Serialization;
 using UniRx;
 using uFrame.Kernel.Serialization;
 using UnityEngine.EventSystems;
@@ -308,5 +306,20 @@ namespace TaldeTec {
     /// Command with no data; the sender is set by the view that sends it.
     /// </summary>
     public class ShareCommand : uFrame.MVVM.ViewModels.ViewModelCommand {
+    }
+
+    /// <summary>
+    /// Commands of the other activity tabs and of the common task list, with no data like ShareCommand.
+    /// </summary>
+    public class RewardCommand : uFrame.MVVM.ViewModels.ViewModelCommand {
+    }
+
+    public class InviteCommand : uFrame.MVVM.ViewModels.ViewModelCommand {
+    }
+
+    public class TaskCommand : uFrame.MVVM.ViewModels.ViewModelCommand {
+    }
+
+    public class GetTasksCommand : uFrame.MVVM.ViewModels.ViewModelCommand {
     }
 }

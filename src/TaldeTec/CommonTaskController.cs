@@ -1,6 +1,3 @@
-using UFrame;
-using UFrame.Actions;
-using UFrame.Systems;
 using UnityEngine;
 
 namespace TaldeTec

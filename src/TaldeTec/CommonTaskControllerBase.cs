@@ -10,15 +10,10 @@
 
 using System.Collections;
 using System.Collections.Generic;
-using UFrame;
-using UFrame.Systems;
 using uFrame.Json;
-using uFrame.Serialization;
 using uFrame.Attributes;
-using uFrame.Commands;
 using uFrame.Kernel;
 using uFrame.Kernel.Serialization;
-using uFrame.Serialization.Surrogates;
 using uFrame.MVVM.Services;
 using uFrame.MVVM.ViewModels;
 using uFrame.MVVM;
@@ -26,9 +21,7 @@ using uFrame.MVVM;
 using UniRx;
 using System;
 using Newtonsoft.Json;
-using UFrame.Actions;
 using UnityEngine;
-using uFrame.Kernel.UnityCommands;
 using uFrame.IOC;
 using UnityEngine.Networking;
 using System.Linq.Expressions;

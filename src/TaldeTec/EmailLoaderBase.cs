@@ -1,6 +1,5 @@
 using uFrame.IOC;
 using uFrame.MVVM;
-using uFrame.MVVM.Base;
 using uFrame.MVVM.Services;
 using uFrame.MVVM.ViewModels;
 using uFrame.Kernel;

@@ -7,7 +7,6 @@ using uFrame.Attributes;
 using uFrame.MVVM;
 using uFrame.MVVM.ViewModels;
 using uFrame.MVVM.Views;
-using uFrame.Serialization;
 using TaldeTec;
 
 

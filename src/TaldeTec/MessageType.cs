@@ -6,9 +6,9 @@ namespace TaldeTec
     public enum MessageType
     {
          /// <summary>
-         /// Award is 0, so an unset message type reads as Award.
+         /// Activity (an award reminder) is 0, so an unset message type reads as Activity.
          /// </summary>
-         Award,
+         Activity,
          Path,
          Signet,
          System

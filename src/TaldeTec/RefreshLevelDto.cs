@@ -1,7 +1,6 @@
 #region Using Directives
 
 using uFrame.MVVM.Services;
-using TaldeTec.Services;
 
 #endregion
 

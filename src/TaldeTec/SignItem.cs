@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using FensaBex.Common;
 using System;
-using FensaBex.Common.Event;
 
 namespace TaldeTec
 {

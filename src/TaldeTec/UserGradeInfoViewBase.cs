@@ -9,7 +9,6 @@ namespace TaldeTec
 	using uFrame.MVVM.Attributes;
 	using uFrame.MVVM.Bindings;
 	using uFrame.MVVM.ViewModels;
-	using uFrame.kernel;
 	
 	public partial class UserGradeInfoViewBase : uFrame.MVVM.Views.ViewBase
 	{

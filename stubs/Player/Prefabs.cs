@@ -1,6 +1,7 @@
 // The Player's part of the game's prefabs that a blank placeholder cannot guess: how many entries
-// an array field holds where the game indexes them (slots of a row, wheel segments, level badges).
-// Unity's prefab files are not here; each count below is the one the code that reads it expects.
+// an array field holds where the game indexes them (slots of a row, wheel segments, level badges),
+// and the children of an object where the game walks them (a row of tabs). Unity's prefab files are
+// not here; each entry below is what the code that reads it expects.
 using UnityEngine;
 
 namespace TaldeTecPlayer
@@ -11,6 +12,14 @@ namespace TaldeTecPlayer
         {
             // MineAwardView lays two awards to a row (ItemCount).
             EngineHost.PrefabArrayLengths["AwardGroupItem.Awards"] = 2;
+            // PlayLevelGui has a badge for each level the server names (the seed's three).
+            EngineHost.PrefabArrayLengths["PlayLevelGui.LevelItems"] = 3;
+            // The lucky wheel has a segment for each prize of the list (the seed's eight), and its lamps
+            // (LotteyLight's own example: fourteen).
+            EngineHost.PrefabArrayLengths["LotteryGui.AwardItemList"] = 8;
+            EngineHost.PrefabArrayLengths["LotteyLight.LightImages"] = 14;
+            // ActivityGui's tabs: child i opens GradeTaskType i.
+            EngineHost.PrefabChildren["ActivityGui/Btns"] = new[] { "CommonTask", "Share", "Invite" };
         }
     }
 }

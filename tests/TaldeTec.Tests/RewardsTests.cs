@@ -65,5 +65,41 @@ namespace TaldeTec.Tests
                 Assert.Contains("我的兑换券 1张", app.Screen);
             }
         }
+
+        [Fact]
+        public void LevelsShowTheirConditionsAndADoneTaskPaysItsGold()
+        {
+            using (var backend = new Backend())
+            using (var app = new App())
+            {
+                LogInToMine(app, backend);
+                Assert.Contains("GradeSum  \"100\"", app.Screen);
+                app.Do("click MineGui/UserLevel");
+                Assert.True(app.WaitFor("鼓浪屿达人", 5), app.Screen);
+                app.Do("click PlayLevelGui/CloseFrame");
+                app.Do("click PlayLevelGui/LevelItems1");
+                Assert.True(app.WaitFor("游览景点", 5), app.Screen);
+                Assert.Contains("Sum  \" (2/3)\"", app.Do("screen PlayLevelGui/FrameView"));
+                app.Do("click PlayLevelGui/Header/GuiHeader(Clone)/_backBtnGo");
+
+                app.Do("click MineGui/Lottery");
+                Assert.True(app.WaitFor("GradeBg", 5), app.Screen);
+                app.Do("click LotteryGui/GradeBg");
+                Assert.True(app.WaitFor("GradeTaskTypeGui", 5), app.Screen);
+                app.Do("click GradeTaskTypeGui/Type2");
+                Assert.True(app.WaitFor("分享一次游览照片", 5), app.Screen);
+                const string rows = "ActivityCommonTaskGui/View/content/item(Clone)";
+                Assert.Contains("CurrentText  \"0/1\"", app.Do("screen " + rows + "[1]"));
+
+                // A task not done yet pays nothing; a done one pays its ten gold.
+                app.Do("click " + rows + "[1]");
+                app.Do("wait 1");
+                Assert.DoesNotContain("get-task-award", backend.Console);
+                app.Do("click " + rows + "[0]");
+                Assert.True(app.WaitFor("GradeSum  \"110\"", 5), app.Screen);
+                Assert.Contains("GET /api/task/get-task-award?id=1", backend.Console);
+                Assert.DoesNotContain("get-task-award?id=2", backend.Console);
+            }
+        }
     }
 }

@@ -44,6 +44,10 @@ namespace UnityEngine
         /// indexes the entries a real prefab holds; other arrays come empty.</summary>
         public static readonly Dictionary<string, int> PrefabArrayLengths = new Dictionary<string, int>();
 
+        /// <summary>The children a placeholder object gets when it is made ("Parent/Name" to their names), where the
+        /// game walks the children a real prefab holds (a row of tabs, say).</summary>
+        public static readonly Dictionary<string, string[]> PrefabChildren = new Dictionary<string, string[]>();
+
         internal static GameObject s_Constructing;
         internal static EngineScene ActiveScene;
         static EngineScene s_BuildingScene;
@@ -779,6 +783,8 @@ namespace UnityEngine
                 var go = new GameObject(name) { IsPlaceholder = true };
                 go.transform.SetParentRaw(parent.transform);
                 go.m_Scene = parent.m_Scene;
+                if (PrefabChildren.TryGetValue(parent.name.Replace("(Clone)", "") + "/" + name, out var children))
+                    foreach (var child in children) MakeBlankChild(go, child);
                 return go;
             }
             finally { if (asset) s_CreatingAsset = false; }
@@ -831,6 +837,7 @@ namespace UnityEngine
                     else if (t.IsGenericType) value = Activator.CreateInstance(t);
                     else if (t == typeof(GameObject)) value = BlankFieldChild(c, f.Name);
                     else if (typeof(Transform).IsAssignableFrom(t)) value = BlankFieldChild(c, f.Name).transform;
+                    else if (typeof(Component).IsAssignableFrom(t) && (value = OwnerInParents(c, t)) != null) { }
                     else if (typeof(Component).IsAssignableFrom(t))
                     {
                         if (t.IsAbstract || s_FillDepth > 3) continue;
@@ -844,6 +851,19 @@ namespace UnityEngine
                 }
             }
             finally { s_FillDepth--; }
+        }
+
+        /// <summary>A field of one of the game's component types that an object above already carries refers to
+        /// that one, as a prefab's reference to the screen that holds it does.</summary>
+        static Component OwnerInParents(Component c, Type t)
+        {
+            if (t.Assembly == typeof(EngineHost).Assembly) return null;
+            for (var p = c.transform.parent; p != null; p = p.parent)
+            {
+                var owner = p.gameObject.GetComponentRaw(t);
+                if (owner != null) return owner;
+            }
+            return null;
         }
 
         /// <summary>An array field named in PrefabArrayLengths: that many blank entries (objects, components or assets).</summary>

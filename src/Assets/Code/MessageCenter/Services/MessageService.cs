@@ -49,7 +49,7 @@ namespace Assets.Code.MessageCenter.Services
                 return;
             }
 
-            "开始添加印章消息----".Log();
+            Debugger.Log("开始添加印章消息----");
             this.SignetMessage(evt.LeaveId);
         }
 
@@ -64,7 +64,7 @@ namespace Assets.Code.MessageCenter.Services
             // into the new-message flag.
             if (result)
             {
-                "添加印章提醒信息成功".Log();
+                Debugger.Log("添加印章提醒信息成功");
                 this.Publish<ChangeMessage>(new ChangeMessage());
             }
         }
@@ -79,7 +79,7 @@ namespace Assets.Code.MessageCenter.Services
             // As with stamps, a false result publishes nothing.
             if (result)
             {
-                "添加了路线提醒信息".Log();
+                Debugger.Log("添加了路线提醒信息");
                 this.Publish<ChangeMessage>(new ChangeMessage());
             }
         }

@@ -1,0 +1,11 @@
+using uFrame.Kernel;
+
+namespace TaldeTec
+{
+    public class ActivityCommonTaskViewModel : ActivityCommonTaskViewModelBase
+    {
+        public ActivityCommonTaskViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
+}

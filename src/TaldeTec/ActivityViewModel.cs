@@ -1,0 +1,11 @@
+using uFrame.Kernel;
+
+namespace TaldeTec
+{
+    public class ActivityViewModel : ActivityViewModelBase
+    {
+        public ActivityViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+        }
+    }
+}
