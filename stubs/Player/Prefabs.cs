@@ -18,6 +18,12 @@ namespace TaldeTecPlayer
             // (LotteyLight's own example: fourteen).
             EngineHost.PrefabArrayLengths["LotteryGui.AwardItemList"] = 8;
             EngineHost.PrefabArrayLengths["LotteyLight.LightImages"] = 14;
+            // MineGui's level badges are indexed by the level id (the seed's 1 to 3).
+            EngineHost.PrefabArrayLengths["MineGui.levelTexs"] = 4;
+            // The avatar picker has a choice for each head picture the server lists (the seed's four).
+            EngineHost.PrefabArrayLengths["CheckBox.objs"] = 4;
+            EngineHost.PrefabArrayLengths["CheckBox.selects"] = 4;
+            EngineHost.PrefabArrayLengths["CheckBox.Icons"] = 4;
             // ActivityGui's tabs: child i opens GradeTaskType i.
             EngineHost.PrefabChildren["ActivityGui/Btns"] = new[] { "CommonTask", "Share", "Invite" };
         }

@@ -38,6 +38,7 @@ namespace TaldeTec.Tests
             {
                 LogInAndOpenMine(app, backend);
                 Assert.True(app.WaitFor("GradeSum  \"100\"", 5), app.Screen);
+                Assert.True(app.WaitFor("AwardCount  \"我的兑换券 2张\"", 5), app.Screen);
                 var mine = app.Do("screen MineGui");
                 Assert.Contains("UserName  \"小明\"", mine);
                 Assert.Contains("NonPayMent", app.Do("screen MineGui/MineOrderFrame"));
@@ -58,6 +59,15 @@ namespace TaldeTec.Tests
                 app.Do("click SetUserInfoGui/NicknameBtn");
                 Assert.True(app.WaitFor("神奇币不够", 5), app.Screen);
                 Assert.Equal("大明", (string)backend.Server.Store.Data("GET /user/info")["nickname"]);
+
+                app.Do("click SetUserInfoGui/UserIcon");
+                Assert.True(app.WaitFor("objs3", 5), app.Screen);
+                app.Do("click FirstLoginSetHeader/Heads/objs2");
+                app.Do("click FirstLoginSetHeader/Btn");
+                app.Do("wait 1");
+                Assert.DoesNotContain("FirstLoginSetHeader", app.Screen);
+                Assert.Contains("GET /images/head3.png", backend.Console);
+                Assert.Equal("images/head3.png", (string)backend.Server.Store.Data("GET /user/info")["headimg"]);
 
                 app.Do("type SetUserInfoGui/Signature 你好鼓浪屿");
                 app.Do("click SetUserInfoGui/SetUserInfoBtn");
