@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using uFrame.Attributes;
 using uFrame.Kernel;
-using uFrame.Unity;
 using uFrame.MVVM;
-using uFrame.MVVM.Commands;
 using uFrame.IOC;
 using uFrame.MVVM.ViewModels;
 namespace TaldeTec

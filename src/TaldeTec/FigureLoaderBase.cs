@@ -3,7 +3,6 @@ using uFrame.MVVM;
 using uFrame.MVVM.ViewModels;
 using uFrame.MVVM.Services;
 using uFrame.IOC;
-using uFrame.Serialization;
 
 namespace TaldeTec
 {

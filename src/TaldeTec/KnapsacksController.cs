@@ -9,7 +9,6 @@ using uFrame.MVVM.ViewModels;
 using uFrame.Kernel;
 using uFrame.IOC;
 using uFrame.MVVM.Views;
-using uFrame.Serialization;
 
 namespace TaldeTec 
 {

@@ -6,7 +6,6 @@ using uFrame.MVVM;
 using uFrame.MVVM.Services;
 using uFrame.MVVM.ViewModels;
 using UniRx;
-using UniRx.Triggers;
 namespace TaldeTec
 {
     /// <summary>

@@ -4,19 +4,15 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using UnityEngine;
-using System.Reactive;
 using UniRx;
-using UniRx.Triggers;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using uFrame.Attributes;
 using uFrame.Kernel;
-using uFrame.Systems;
 using uFrame.MVVM;
 using uFrame.MVVM.Services;
 //custom usings
 using ICSharpCode.SharpZipLib.Zip;
-using uFrame.MVVM.Models;
 using UnityEngine.EventSystems;
 using uFrame.MVVM.ViewModels;
 

@@ -8,7 +8,7 @@ namespace TaldeTec.Tests
         const string Phone = "13800000001";
 
         /// <summary>A new user's first login: the phone code, then the first name and avatar, then the Mine tab.</summary>
-        static void LogInAndOpenMine(App app, Backend backend)
+        internal static void LogInAndOpenMine(App app, Backend backend)
         {
             Assert.True(app.WaitFor("FirstGuideGui", 20), app.Screen);
             app.Do("click FirstGuideGui/Btn");

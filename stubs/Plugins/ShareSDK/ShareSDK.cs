@@ -1,7 +1,9 @@
 // Stand-in for Mob's ShareSDK Unity plug-in (cn.sharesdk.unity3d), written from the game's calls.
 // There is no WeChat, QQ or Weibo here: a share succeeds, and a sign-in (authorise) succeeds with
 // the platform's user id for this device; each answer comes on the next frame, as the SDK's
-// callback would.
+// callback would. What the user does in the other app can be told first, as a native callback to
+// the object that holds the SDK: `send ShareService AnswerNext Cancel` (or Fail) for the next share
+// or sign-in.
 using System.Collections;
 using UnityEngine;
 
@@ -43,6 +45,19 @@ namespace cn.sharesdk.unity3d
 
         int m_ReqId;
         readonly Hashtable m_Authorized = new Hashtable();
+        ResponseState m_Next = ResponseState.Success;
+
+        /// <summary>The user's answer in the other app to the next share or sign-in: Success, Cancel or Fail.</summary>
+        public void AnswerNext(string state) { m_Next = (ResponseState)System.Enum.Parse(typeof(ResponseState), state, true); }
+
+        ResponseState TakeAnswer()
+        {
+            var state = m_Next;
+            m_Next = ResponseState.Success;
+            return state;
+        }
+
+        static Hashtable Failure() { return new Hashtable { { "msg", "failed in the other app" }, { "stack", "" } }; }
 
         /// <summary>What was last shared, for the host to read.</summary>
         public static Hashtable LastShared { get; private set; }
@@ -52,16 +67,20 @@ namespace cn.sharesdk.unity3d
         public int ShareContent(PlatformType platform, ShareContent content)
         {
             int id = ++m_ReqId;
-            LastShared = content.GetContent();
-            EngineHost.Post(() => shareHandler?.Invoke(id, ResponseState.Success, platform, new Hashtable(content.GetContent())));
+            var state = TakeAnswer();
+            if (state == ResponseState.Success) LastShared = content.GetContent();
+            var data = state == ResponseState.Fail ? Failure() : new Hashtable(content.GetContent());
+            EngineHost.Post(() => shareHandler?.Invoke(id, state, platform, data));
             return id;
         }
 
         public int Authorize(PlatformType platform)
         {
             int id = ++m_ReqId;
-            m_Authorized[platform] = true;
-            EngineHost.Post(() => authHandler?.Invoke(id, ResponseState.Success, platform, GetAuthInfo(platform)));
+            var state = TakeAnswer();
+            if (state == ResponseState.Success) m_Authorized[platform] = true;
+            var data = state == ResponseState.Success ? GetAuthInfo(platform) : state == ResponseState.Fail ? Failure() : new Hashtable();
+            EngineHost.Post(() => authHandler?.Invoke(id, state, platform, data));
             return id;
         }
 

@@ -1,0 +1,40 @@
+using System.IO;
+using Xunit;
+
+namespace TaldeTec.Tests
+{
+    public class ShareTests
+    {
+        [Fact]
+        public void ALevelIsSharedAfterACancelAndItsCardSavedToTheGallery()
+        {
+            using (var backend = new Backend())
+            using (var app = new App())
+            {
+                MineTests.LogInAndOpenMine(app, backend);
+                app.Do("click Mine/PanelParent/MineGui");
+                Assert.True(app.WaitFor("PlayLevelGui", 5), app.Screen);
+                app.Do("click PlayLevelGui/Share");
+                Assert.True(app.WaitFor("SharePanel(Clone)", 5), app.Screen);
+                const string panel = "PlayLevelGui/ShareView/Bottom/SharePanel(Clone)/";
+
+                // The user cancels in the other app: nothing is reported, nothing is shown.
+                app.Do("send ShareService AnswerNext Cancel");
+                app.Do("click " + panel + "ShareWXBtn");
+                app.Do("wait 2");
+                Assert.DoesNotContain("share-event", backend.Console);
+                Assert.DoesNotContain("分享成功", app.Screen);
+
+                App.LetClickGuardPass();
+                app.Do("click " + panel + "ShareWXBtn");
+                Assert.True(app.WaitFor("分享成功！True", 5), app.Screen);
+                Assert.Contains("GET /api/event/share-event?type=2", backend.Console);
+
+                app.Do("wait 2");
+                app.Do("click " + panel + "DownloadBtn");
+                Assert.True(app.WaitFor("保存到本地相册", 5), app.Screen);
+                Assert.Single(Directory.GetFiles(Path.Combine(app.DataFolder, "Gallery"), "*.png", SearchOption.AllDirectories));
+            }
+        }
+    }
+}
