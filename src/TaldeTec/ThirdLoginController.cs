@@ -1,13 +1,14 @@
 using System;
 using System.Collections.Generic;
 using cn.sharesdk.unity3d;
+using FensaBex.Common;
 using uFrame.IOC;
 using uFrame.MVVM.ViewModels;
 
 namespace TaldeTec
 {
     /// <summary>
-    /// 第三方登录：平台授权拿到 openid，检查是否已绑定，已绑定则用 openid 登录
+    /// 第三方登录：平台授权拿到 openid，检查是否已绑定，已绑定则用 openid 登录，未绑定则先绑定手机
     /// </summary>
     public class ThirdLoginController : uFrame.MVVM.Controller
     {
@@ -81,8 +82,14 @@ namespace TaldeTec
         {
             ShareService.Instance.LoginSuccess -= OnAuthorized;
             var bind = await UserService.CheckThirdLogin(loginType, openid);
-            if (bind == null || !bind.result)
+            if (bind == null)
             {
+                return;
+            }
+            if (!bind.result)
+            {
+                // 尚未绑定手机：先绑定，绑定即登录
+                GuiManager.Instance.Open<BindPhoneGui>(loginType, openid);
                 return;
             }
             var result = await UserService.LoginByThirdToken(loginType, openid);
