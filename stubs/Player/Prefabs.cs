@@ -1,6 +1,7 @@
 // The Player's part of the game's prefabs that a blank placeholder cannot guess: how many entries
-// an array field holds where the game indexes them (slots of a row, wheel segments, level badges),
-// and the children of an object where the game walks them (a row of tabs). Unity's prefab files are
+// an array or list field holds where the game indexes them (slots of a row, wheel segments, level badges),
+// the class of a list's cell template where the game casts it, and the children of an object where
+// the game walks them (a row of tabs). Unity's prefab files are
 // not here; each entry below is what the code that reads it expects.
 using UnityEngine;
 
@@ -24,6 +25,9 @@ namespace TaldeTecPlayer
             EngineHost.PrefabArrayLengths["CheckBox.objs"] = 4;
             EngineHost.PrefabArrayLengths["CheckBox.selects"] = 4;
             EngineHost.PrefabArrayLengths["CheckBox.Icons"] = 4;
+            // A figure set's cards lie three to a page (PathKnapsacksView): the table clones a CardItemGroup.
+            EngineHost.PrefabFieldClasses["tableViewGo.cellTemplate"] = typeof(TaldeTec.CardItemGroup);
+            EngineHost.PrefabArrayLengths["cellTemplate.Items"] = 3;
             // ActivityGui's tabs: child i opens GradeTaskType i.
             EngineHost.PrefabChildren["ActivityGui/Btns"] = new[] { "CommonTask", "Share", "Invite" };
         }

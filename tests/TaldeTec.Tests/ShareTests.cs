@@ -36,5 +36,35 @@ namespace TaldeTec.Tests
                 Assert.Single(Directory.GetFiles(Path.Combine(app.DataFolder, "Gallery"), "*.png", SearchOption.AllDirectories));
             }
         }
+
+        [Fact]
+        public void AFigureCardAndAFigureSetAreSharedFromTheSet()
+        {
+            using (var backend = new Backend())
+            using (var app = new App())
+            {
+                MineTests.LogInAndOpenMine(app, backend);
+                app.Do("click MainGui/FigureSetMealBtn");
+                Assert.True(app.WaitFor("琴岛地标", 5), app.Screen);
+                app.Do("click FigureSetMealGui/_setMealList/ItemTemplate(Clone)");
+                Assert.True(app.WaitFor("菽庄花园", 5), app.Screen);
+
+                app.Do("click PathKnapsackGui/View/tableViewGo/ScrollRect/Content/cellTemplate(Clone)/Items0/_icon");
+                Assert.True(app.WaitFor("FigureDetailGui", 5), app.Screen);
+                app.Do("click FigureDetailGui/ShareBtn");
+                Assert.True(app.WaitFor("FigureShareInfoView(Clone)", 5), app.Screen);
+                app.Do("click ShareGui/Bottom/SharePanel(Clone)/ShareQQBtn");
+                app.Do("wait 1");
+                Assert.Contains("GET /api/event/share-event?type=2", backend.Console);
+                app.Do("click ShareGui/Bottom/SharePanel(Clone)/Cancle");
+                app.Do("click FigureDetailGui/Close");
+
+                app.Do("click PathKnapsackGui/ShareBtn");
+                Assert.True(app.WaitFor("收集进度2/4", 5), app.Screen);
+                app.Do("click RouteFigureShareGui/Bottom/SharePanel(Clone)/ShareWXBtn");
+                app.Do("wait 1");
+                Assert.Contains("GET /api/event/share-event?type=1", backend.Console);
+            }
+        }
     }
 }

@@ -48,6 +48,10 @@ namespace UnityEngine
         /// game walks the children a real prefab holds (a row of tabs, say).</summary>
         public static readonly Dictionary<string, string[]> PrefabChildren = new Dictionary<string, string[]>();
 
+        /// <summary>The class a prefab's object carries for a reference field declared as its base class
+        /// ("Object.field", the object that holds the field's component), such as a list's cell template.</summary>
+        public static readonly Dictionary<string, Type> PrefabFieldClasses = new Dictionary<string, Type>();
+
         internal static GameObject s_Constructing;
         internal static EngineScene ActiveScene;
         static EngineScene s_BuildingScene;
@@ -834,7 +838,7 @@ namespace UnityEngine
                     object value = null;
                     if (t == typeof(string)) value = "";
                     else if (t.IsArray) value = EnumKeyedBlanks(c, f.Name, t.GetElementType()) ?? CountedBlanks(c, f) ?? Array.CreateInstance(t.GetElementType(), 0);
-                    else if (t.IsGenericType) value = Activator.CreateInstance(t);
+                    else if (t.IsGenericType) value = CountedList(c, f) ?? Activator.CreateInstance(t);
                     else if (t == typeof(GameObject)) value = BlankFieldChild(c, f.Name);
                     else if (typeof(Transform).IsAssignableFrom(t)) value = BlankFieldChild(c, f.Name).transform;
                     else if (typeof(Component).IsAssignableFrom(t) && (value = OwnerInParents(c, t)) != null) { }
@@ -843,7 +847,7 @@ namespace UnityEngine
                         if (t.IsAbstract || s_FillDepth > 3) continue;
                         var holder = BlankFieldChild(c, f.Name);
                         holder.IsComponentFieldBlank = true;
-                        value = holder.AddComponent(t);
+                        value = holder.AddComponent(PrefabFieldClasses.TryGetValue(c.gameObject.name.Replace("(Clone)", "") + "." + f.Name, out var cls) ? cls : t);
                     }
                     else if (typeof(Object).IsAssignableFrom(t)) value = t.IsAbstract ? null : CreateBlankAsset(t, f.Name);
                     else if (!t.IsValueType && t.GetConstructor(Type.EmptyTypes) != null) value = Activator.CreateInstance(t);
@@ -864,6 +868,15 @@ namespace UnityEngine
                 if (owner != null) return owner;
             }
             return null;
+        }
+
+        /// <summary>A list of components named in PrefabArrayLengths by its object ("Object.field"): that many blank components.</summary>
+        static object CountedList(Component c, FieldInfo f)
+        {
+            if (!PrefabArrayLengths.TryGetValue(c.gameObject.name.Replace("(Clone)", "") + "." + f.Name, out int count)) return null;
+            var list = (System.Collections.IList)Activator.CreateInstance(f.FieldType);
+            for (int i = 0; i < count; i++) list.Add(MakeBlankChild(c.gameObject, f.Name + i).AddComponent(f.FieldType.GetGenericArguments()[0]));
+            return list;
         }
 
         /// <summary>An array field named in PrefabArrayLengths: that many blank entries (objects, components or assets).</summary>
