@@ -1,8 +1,8 @@
-// The Player's part of the game's prefabs that a blank placeholder cannot guess: how many entries an
-// array field holds where the game indexes them (slots of a row, wheel segments, level badges), the
-// children of an object where the game walks them (a row of tabs), and the objects a prefab holds
-// hidden until the game shows them. Unity's prefab files are not here; each entry below is what the
-// code that reads it expects.
+// The Player's part of the game's prefabs that a blank placeholder cannot guess: how many entries
+// an array or list field holds where the game indexes them (slots of a row, wheel segments, level badges),
+// the class of a list's cell template where the game casts it, and the children of an object where
+// the game walks them (a row of tabs). Unity's prefab files are
+// not here; each entry below is what the code that reads it expects.
 using UnityEngine;
 
 namespace TaldeTecPlayer
@@ -23,6 +23,15 @@ namespace TaldeTecPlayer
             EngineHost.PrefabArrayLengths["EmailViewItem._readIcons"] = 2;
             // The Mine page's new-message dot is hidden until HaveNewMessaga shows it.
             EngineHost.PrefabHidden.Add("NewMessageView._redDot");
+            // MineGui's level badges are indexed by the level id (the seed's 1 to 3).
+            EngineHost.PrefabArrayLengths["MineGui.levelTexs"] = 4;
+            // The avatar picker has a choice for each head picture the server lists (the seed's four).
+            EngineHost.PrefabArrayLengths["CheckBox.objs"] = 4;
+            EngineHost.PrefabArrayLengths["CheckBox.selects"] = 4;
+            EngineHost.PrefabArrayLengths["CheckBox.Icons"] = 4;
+            // A figure set's cards lie three to a page (PathKnapsacksView): the table clones a CardItemGroup.
+            EngineHost.PrefabFieldClasses["tableViewGo.cellTemplate"] = typeof(TaldeTec.CardItemGroup);
+            EngineHost.PrefabArrayLengths["cellTemplate.Items"] = 3;
             // ActivityGui's tabs: child i opens GradeTaskType i.
             EngineHost.PrefabChildren["ActivityGui/Btns"] = new[] { "CommonTask", "Share", "Invite" };
         }
