@@ -1,15 +1,11 @@
 using uFrame.Kernel;
 using uFrame.Attributes;
 using uFrame.MVVM;
-using uFrame.MVVM.Commands;
 using uFrame.MVVM.Services;
 using uFrame.MVVM.ViewModels;
 using uFrame.MVVM.Views;
 using uFrame.IOC;
-using Invert.Data;
-using uFrame.Serialization;
 using TaldeTec;
-using uFrame.MVVM.Events;
 namespace TaldeTec {
     /// <summary>
     /// Concrete view model. All of its state and binding come from ClickPlaceViewModelBase.

@@ -1,16 +1,12 @@
 using uFrame.Kernel;
 using uFrame.Attributes;
 using uFrame.MVVM;
-using uFrame.MVVM.Commands;
 using uFrame.MVVM.Services;
 using uFrame.MVVM.ViewModels;
 using uFrame.MVVM.Views;
 using uFrame.IOC;
-using Invert.Data;
-using uFrame.Serialization;
 using System.Collections.Generic;
 using TaldeTec;
-using uFrame.MVVM.Events;
 namespace TaldeTec {
     /// <summary>
     /// View model holding a single PlaceId, which is serialized under the key "PlaceId".

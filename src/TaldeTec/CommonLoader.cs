@@ -29,6 +29,9 @@ namespace TaldeTec
             //lbs 服务
             this.Container.RegisterService(new LBSService());
 
+            //天气 服务
+            this.Container.RegisterService(new WeatherService());
+
             //加载到AR场景
             this.Container.RegisterService(new LoadToARSceneService());
 

@@ -1,12 +1,6 @@
 using Debug = UnityEngine.Debug;
 using UnityEngine;
-using Accord.Video.FFMPEG;
-using WebCamLib;
 using UnityEngine.UI;
-using SimpleJson;
-using com.ootii.Messages;
-using M2MqttUnity;
-using Crosstales.FB;
 using TaldeTec;
 using uFrame.IOC;
 using uFrame.Kernel;
@@ -15,8 +9,6 @@ using UniRx;
 using uFrame.MVVM.Bindings;
 using uFrame.MVVM.Views;
 using uFrame.MVVM.Services;
-using uFrame.MVVM.Commands;
-using uFrame.Serialization;
 using uFrame.MVVM.ViewModels;
 using uFrame.Json;
 

@@ -2,13 +2,7 @@ using System;
 using System.Collections.Generic;
 using Debug = UnityEngine.Debug;
 using UnityEngine;
-using Accord.Video.FFMPEG;
-using WebCamLib;
 using UnityEngine.UI;
-using SimpleJson;
-using com.ootii.Messages;
-using M2MqttUnity;
-using Crosstales.FB;
 using TaldeTec;
 using uFrame.IOC;
 using uFrame.Kernel;
@@ -17,12 +11,9 @@ using UniRx;
 using uFrame.MVVM.Bindings;
 using uFrame.MVVM.Views;
 using uFrame.MVVM.Services;
-using uFrame.MVVM.Commands;
-using uFrame.Serialization;
 using uFrame.Attributes;
 using uFrame.MVVM.ViewModels;
 using uFrame.Json;
-using uFrame.Logging;
 using uFrame.MVVM;
 
 namespace TaldeTec

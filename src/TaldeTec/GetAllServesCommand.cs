@@ -5,8 +5,6 @@ namespace TaldeTec
     using uFrame.Kernel;
     using uFrame.Kernel.Serialization;
     using uFrame.MVVM;
-    using uFrame.MVVM.Commands;
-    using uFrame.MVVM.Models;
     using uFrame.MVVM.Services;
     using uFrame.MVVM.ViewModels;
 

@@ -2,14 +2,10 @@ using UnityEngine;
 using uFrame.Kernel;
 using uFrame.Attributes;
 using uFrame.MVVM.ViewModels;
-using uFrame.MVVM.Commands;
 using uFrame.MVVM.Services;
 using uFrame.MVVM.Views;
 using uFrame.IOC;
-using uFrame.Injection;
-using Invert.Data;
 using uFrame.Kernel.Serialization;
-using uFrame.MVVM.Events;
 namespace TaldeTec {
     /// <summary>
     /// Registers the map's view model managers and controllers in the container.

@@ -3,7 +3,6 @@ using uFrame.Attributes;
 using UniRx;
 using uFrame.Json;
 using uFrame.MVVM;
-using Invert.Core.GraphDesigner;
 using TaldeTec;
 
 namespace TaldeTec {

@@ -5,8 +5,6 @@ using uFrame.MVVM;
 using uFrame.Kernel;
 using uFrame.IOC;
 using uFrame.Json;
-using uFrame.Serialization;
-using Invert.Core.GraphDesigner;
 using TaldeTec;
 
 namespace TaldeTec {

@@ -2,9 +2,6 @@ using System;
 using System.Threading.Tasks;
 using uFrame.MVVM;
 using uFrame.MVVM.Bindings;
-using uFrame.MVVM.Commands;
-using uFrame.MVVM.EventDispatcher;
-using uFrame.MVVM.Events;
 using uFrame.MVVM.ViewModels;
 using uFrame.MVVM.Views;
 using uFrame.Kernel;
@@ -15,6 +12,7 @@ using UnityEngine.EventSystems;
 using System.Collections.Generic;
 using System.Linq;
 using uFrame.MVVM.Services;
+using TaldeTec.ViewModels;
 using Newtonsoft.Json.Linq;
 using UniRx;
 

@@ -1,8 +1,5 @@
 using uFrame.MVVM;
 using uFrame.MVVM.Bindings;
-using uFrame.MVVM.Commands;
-using uFrame.MVVM.EventDispatcher;
-using uFrame.MVVM.Events;
 using uFrame.MVVM.ViewModels;
 using uFrame.MVVM.Views;
 using uFrame.Kernel;
@@ -11,6 +8,7 @@ using uFrame.IOC;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using uFrame.MVVM.Services;
+using TaldeTec.ViewModels;
 using Newtonsoft.Json.Linq;
 
 namespace TaldeTec {

@@ -1,9 +1,6 @@
 using System;
 using uFrame.MVVM;
 using uFrame.MVVM.Bindings;
-using uFrame.MVVM.Commands;
-using uFrame.MVVM.EventDispatcher;
-using uFrame.MVVM.Events;
 using uFrame.MVVM.ViewModels;
 using uFrame.MVVM.Views;
 using uFrame.Kernel;
@@ -14,6 +11,7 @@ using UnityEngine.EventSystems;
 using System.Collections.Generic;
 using System.Collections;
 using uFrame.MVVM.Services;
+using TaldeTec.ViewModels;
 using Newtonsoft.Json.Linq;
 
 namespace TaldeTec {

@@ -3,6 +3,7 @@ using System;
 using uFrame.Kernel;
 using UnityEngine;
 using UnityEngine.UI;
+using TaldeTec.ViewModels;
 
 namespace TaldeTec
 {

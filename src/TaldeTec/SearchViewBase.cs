@@ -3,11 +3,12 @@ namespace TaldeTec
     using System;
     using uFrame.Kernel;
     using uFrame.MVVM;
-    using uFrame.MVVM.Events;
     using uFrame.MVVM.Views;
     using uFrame.MVVM.Bindings;
     using UnityEngine;
     using UnityEngine.Serialization;
+    using uFrame.MVVM.Attributes;
+    using uFrame.MVVM.ViewModels;
     
 
     /// <summary>

@@ -6,9 +6,9 @@ namespace TaldeTec
     using uFrame.Kernel;
     using uFrame.Kernel.Serialization;
     using uFrame.MVVM;
-    using uFrame.MVVM.Models;
     using uFrame.MVVM.Services;
     using uFrame.MVVM.ViewModels;
+    using TaldeTec.ViewModels;
     using UniRx;
 
     /// <summary>

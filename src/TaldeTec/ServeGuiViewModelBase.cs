@@ -6,7 +6,6 @@ namespace TaldeTec
     using uFrame.Kernel;
     using uFrame.Kernel.Serialization;
     using uFrame.MVVM;
-    using uFrame.MVVM.Models;
     using uFrame.MVVM.Services;
     using uFrame.MVVM.ViewModels;
     using UniRx;

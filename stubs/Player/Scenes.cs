@@ -17,6 +17,12 @@ namespace TaldeTecPlayer
             EngineHost.Scenes["Startup"] = Startup;
             EngineHost.Scenes["TaldeTecKernelScene"] = Kernel;
             EngineHost.Scenes["main"] = MainScene;
+            // The map puts its weather effect into its content itself, the first time it opens.
+            EngineHost.MadeByGame.Add("mapContent/MapWeatherEffect");
+            // The map holds one list of points for each of its four map levels.
+            EngineHost.PrefabListSizes["MapControl.mapPosStateList"] = 4;
+            // The map's point card follows a point of the map's content, not one of its own children.
+            EngineHost.PrefabRefs["InstructionPop.GoMap"] = "../mapContent";
         }
 
         static GameObject Ui(string name, Transform parent, params Type[] components)

@@ -68,7 +68,8 @@ namespace TaldeTec.Server
             string body;
             using (var reader = new StreamReader(request.Body, Encoding.UTF8)) body = await reader.ReadToEndAsync();
             string path = request.Path.Value ?? "/";
-            if (Verbose) Log.WriteLine(request.Method + " " + path + request.QueryString + (body.Length > 0 ? " " + body : ""));
+            string scenic = request.Headers["Scenic"].ToString();
+            if (Verbose) Log.WriteLine(request.Method + " " + path + request.QueryString + (body.Length > 0 ? " " + body : "") + (scenic.Length > 0 ? " [Scenic " + scenic + "]" : ""));
             if (path.StartsWith("/api"))
             {
                 var call = new Call(request.Method, path.Substring(4), request.Query.ToDictionary(q => q.Key.Trim(), q => q.Value.ToString()),
@@ -81,13 +82,38 @@ namespace TaldeTec.Server
             await ServeResource(context, path);
         }
 
+        /// <summary>The blank placeholder of a scenic area's map bundle or of its manifest; not empty, so its download has a size.</summary>
+        public static byte[] AreaFile(string name)
+        {
+            return name.EndsWith(".manifest") ? Encoding.UTF8.GetBytes("ManifestFileVersion: 0\n") : new byte[64 * 1024];
+        }
+
+        /// <summary>The asset-bundle list: each scenic area's bundle and manifest, with the size and MD5 of the placeholder served.</summary>
+        private string CloudInfos()
+        {
+            var infos = new JArray();
+            long total = 0;
+            foreach (var area in Store.List("LIST /index/scenics"))
+                foreach (var name in new[] { "area_" + area["id"], "area_" + area["id"] + ".manifest" })
+                {
+                    var bytes = AreaFile(name);
+                    var md5 = string.Concat(System.Security.Cryptography.MD5.HashData(bytes).Select(b => b.ToString("x2")));
+                    infos.Add(new JObject { ["FileName"] = name, ["FileSize"] = bytes.Length, ["MD5"] = md5 });
+                    total += bytes.Length;
+                }
+            return new JObject { ["TotalSize"] = total, ["CreateTimestamp"] = 0, ["AbFileInfos"] = infos }.ToString(Formatting.None);
+        }
+
         /// <summary>The resource host and the web pages: blank placeholders of the kind the path names.</summary>
-        private static async Task ServeResource(HttpContext context, string path)
+        private async Task ServeResource(HttpContext context, string path)
         {
             string ext = Path.GetExtension(path).ToLowerInvariant();
+            string file = Path.GetFileName(path);
             byte[] bytes;
             if (path.EndsWith("/AbCloudInfos.json"))
-                bytes = Encoding.UTF8.GetBytes("{\"TotalSize\":0,\"CreateTimestamp\":0,\"AbFileInfos\":[]}");
+                bytes = Encoding.UTF8.GetBytes(CloudInfos());
+            else if (path.StartsWith("/assetBundles/") && file.StartsWith("area_"))
+                bytes = AreaFile(file);
             else if (ext == ".json")
                 bytes = Encoding.UTF8.GetBytes("{\"Content\":[]}");
             else if (ext == ".png" || ext == ".jpg" || ext == ".jpeg")

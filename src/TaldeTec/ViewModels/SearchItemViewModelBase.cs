@@ -1,14 +1,10 @@
 using uFrame.Attributes;
 using uFrame.Kernel;
 using uFrame.MVVM;
-using uFrame.MVVM.Models;
 using uFrame.MVVM.Services;
 using uFrame.MVVM.ViewModels;
-using uFrame.Serialization;
 using uFrame.Kernel.Serialization;
 using uFrame.IOC;
-using uFrame.MVVM.Events;
-using uFrame.MVVM.Services.ViewModels;
 using TaldeTec;
 using TaldeTec.ViewModels;
 

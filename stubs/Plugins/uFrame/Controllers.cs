@@ -68,6 +68,11 @@ namespace uFrame.MVVM
 
         public static T CreateViewModel<T>(this ISystemService service, string identifier = null) where T : ViewModel { return CreateViewModel<T>(identifier); }
 
+        /// <summary>The loaders' registration of a view model manager and of a controller, called in their static form.</summary>
+        public static void RegisterViewModelManager<TViewModel>(IUFrameContainer container, IViewModelManager<TViewModel> manager) where TViewModel : ViewModel { container.RegisterViewModelManager(manager); }
+
+        public static void RegisterController<TController>(IUFrameContainer container, TController controller) where TController : Controller { container.RegisterController(controller); }
+
         public static IDisposable DisposeWith(this IDisposable disposable, ViewModel viewModel)
         {
             viewModel.Disposer.Add(disposable);

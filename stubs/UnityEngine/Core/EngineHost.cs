@@ -28,6 +28,15 @@ namespace UnityEngine
         /// <summary>The scenes the host can load: name to the code that builds its objects.</summary>
         public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
 
+        /// <summary>Children ("parent/child" names) that no prefab holds because the game makes them: a lookup finds none until then.</summary>
+        public static readonly HashSet<string> MadeByGame = new HashSet<string>();
+
+        /// <summary>Lists of components ("Class.field") that a prefab fills with so many entries; other lists start empty.</summary>
+        public static readonly Dictionary<string, int> PrefabListSizes = new Dictionary<string, int>();
+
+        /// <summary>Reference fields ("Class.field") that a prefab points at another of its objects (a path from the component's object); others get a blank child.</summary>
+        public static readonly Dictionary<string, string> PrefabRefs = new Dictionary<string, string>();
+
         /// <summary>True: a virtual clock that advances one frame per Step (tests). False: real time.</summary>
         public static bool Stepped { get; private set; }
 
@@ -808,6 +817,15 @@ namespace UnityEngine
             return array;
         }
 
+        /// <summary>A list field: empty, or the blank components the prefab holds for it.</summary>
+        static object BlankList(Component c, string field, Type t)
+        {
+            var list = (System.Collections.IList)Activator.CreateInstance(t);
+            if (!PrefabListSizes.TryGetValue(c.GetType().Name + "." + field, out var size)) return list;
+            for (int i = 0; i < size; i++) list.Add(BlankFieldChild(c, field + i).AddComponent(t.GetGenericArguments()[0]));
+            return list;
+        }
+
         /// <summary>What a prefab's deserialisation gives: empty strings and lists, blank objects for references.</summary>
         static void FillSerializedFields(Component c)
         {
@@ -824,7 +842,9 @@ namespace UnityEngine
                     object value = null;
                     if (t == typeof(string)) value = "";
                     else if (t.IsArray) value = EnumKeyedBlanks(c, f.Name, t.GetElementType()) ?? Array.CreateInstance(t.GetElementType(), 0);
-                    else if (t.IsGenericType) value = Activator.CreateInstance(t);
+                    else if (t.IsGenericType) value = BlankList(c, f.Name, t);
+                    else if (PrefabRefs.TryGetValue(c.GetType().Name + "." + f.Name, out var path) && c.transform.Find(path) is Transform target)
+                        value = t == typeof(GameObject) ? target.gameObject : typeof(Transform).IsAssignableFrom(t) ? (object)target : target.GetComponent(t);
                     else if (t == typeof(GameObject)) value = BlankFieldChild(c, f.Name);
                     else if (typeof(Transform).IsAssignableFrom(t)) value = BlankFieldChild(c, f.Name).transform;
                     else if (typeof(Component).IsAssignableFrom(t))

@@ -137,7 +137,7 @@ namespace UnityEngine
                 Transform next = null;
                 if (part == "..") next = t.m_Parent;
                 else foreach (var c in t.m_Children) if (c.name == part && !c.m_Destroyed) { next = c; break; }
-                if (next == null && t.gameObject.IsPlaceholder && !t.m_Destroyed) next = EngineHost.MakeBlankChild(t.gameObject, part).transform;
+                if (next == null && t.gameObject.IsPlaceholder && !t.m_Destroyed && !EngineHost.MadeByGame.Contains(t.name + "/" + part)) next = EngineHost.MakeBlankChild(t.gameObject, part).transform;
                 if (next == null) return null;
                 t = next;
             }

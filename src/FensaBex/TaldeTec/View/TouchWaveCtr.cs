@@ -5,7 +5,6 @@ using System;
 using System.Collections;
 
 using UnityEngine;
-using UnityEngine.Rendering;
 using UnityEngine.UI;
 
 namespace FensaBex.TaldeTec.View

@@ -1,0 +1,81 @@
+using Xunit;
+
+namespace TaldeTec.Tests
+{
+    public class MapTests
+    {
+        const string Phone = "13800000001";
+
+        /// <summary>A first login, as in LoginTests, up to the main page.</summary>
+        internal static void LogIn(App app, Backend backend)
+        {
+            Assert.True(app.WaitFor("FirstGuideGui", 20), app.Screen);
+            app.Do("click FirstGuideGui/Btn");
+            Assert.True(app.WaitFor("LoginGui", 5), app.Screen);
+            app.Do("type LoginGui/LoginByCode/_UsernameInput " + Phone);
+            app.Do("click LoginGui/LoginByCode/_GetCodeButton/QtButton");
+            app.Do("wait 1");
+            app.Do("type LoginGui/LoginByCode/_CodeInput " + backend.CodeFor(Phone));
+            app.Do("click LoginGui/LoginBtn");
+            Assert.True(app.WaitFor("MainGui", 10), app.Screen);
+        }
+
+        /// <summary>Logs in, picks the first city (its first scenic area) in the chooser that opens by itself, and opens the Main tab's map.</summary>
+        internal static void OpenMap(App app, Backend backend)
+        {
+            LogIn(app, backend);
+            Assert.True(app.WaitFor("ChangeCityGui", 10), app.Screen);
+            app.Do("click ChangeCityGui/AllCityView/350203");
+            Assert.True(app.WaitFor("鼓浪屿", 5), app.Screen);
+            app.Do("click MainFooter(Clone)/_footerBtns/Main");
+            Assert.True(app.WaitFor("皓月园", 10), app.Screen);
+        }
+
+        [Fact]
+        public void MainPageShowsTheMapItsCardsCategoriesAndLocation()
+        {
+            using (var backend = new Backend())
+            using (var app = new App())
+            {
+                OpenMap(app, backend);
+                var map = app.Do("screen MapControl(Clone)");
+                Assert.Contains("日光岩探秘", map);
+                Assert.Contains("内厝澳码头", map);
+
+                const string toilet = "click MapControl(Clone)/mapPosStateList2/PublicItem1/PublicState(Clone)";
+                app.Do(toilet);
+                app.Do("wait 1");
+                var card = app.Do("screen MapControl(Clone)/instructionPop");
+                Assert.Contains("日光岩公厕", card);
+                Assert.Contains("168米|", card);
+
+                // A fix off the island gives no distance; one on it moves the user and the distances.
+                app.Do("send LocationManager LocResult 24.4800|118.1000");
+                App.LetClickGuardPass();
+                app.Do(toilet);
+                app.Do("wait 1");
+                card = app.Do("screen MapControl(Clone)/instructionPop");
+                Assert.DoesNotContain("米|", card);
+                Assert.Contains("鼓浪屿晃岩路", card);
+                app.Do("send LocationManager LocResult 24.4470|118.0640");
+                App.LetClickGuardPass();
+                app.Do(toilet);
+                app.Do("wait 1");
+                Assert.Contains("91米|", app.Do("screen MapControl(Clone)/instructionPop"));
+
+                app.Do("click GuideBtnList(Clone)/BtnList/ItemTemplate(Clone)");
+                app.Do("wait 1");
+                var list = app.Do("screen PPlaceBottomViewGui(Clone)");
+                Assert.Contains("已开启【美食】点位", list);
+                Assert.True(list.IndexOf("叶氏麻糍") < list.IndexOf("龙头路海鲜餐厅"), list);
+                Assert.Contains("55米|", list);
+
+                app.Do("click MainGui/DirectionHint");
+                Assert.DoesNotContain("DirectionHint", app.Screen);
+
+                app.Do("click MainFooter(Clone)/_footerBtns/Mine");
+                Assert.True(app.WaitFor("MineGui", 5), app.Screen);
+            }
+        }
+    }
+}
