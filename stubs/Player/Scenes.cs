@@ -20,7 +20,7 @@ namespace TaldeTecPlayer
             // The map puts its weather effect into its content itself, the first time it opens.
             EngineHost.MadeByGame.Add("mapContent/MapWeatherEffect");
             // The map holds one list of points for each of its four map levels.
-            EngineHost.PrefabListSizes["MapControl.mapPosStateList"] = 4;
+            EngineHost.PrefabArrayLengths["MapControl.mapPosStateList"] = 4;
             // The map's point card follows a point of the map's content, not one of its own children.
             EngineHost.PrefabRefs["InstructionPop.GoMap"] = "../mapContent";
         }

@@ -31,9 +31,6 @@ namespace UnityEngine
         /// <summary>Children ("parent/child" names) that no prefab holds because the game makes them: a lookup finds none until then.</summary>
         public static readonly HashSet<string> MadeByGame = new HashSet<string>();
 
-        /// <summary>Lists of components ("Class.field") that a prefab fills with so many entries; other lists start empty.</summary>
-        public static readonly Dictionary<string, int> PrefabListSizes = new Dictionary<string, int>();
-
         /// <summary>Reference fields ("Class.field") that a prefab points at another of its objects (a path from the component's object); others get a blank child.</summary>
         public static readonly Dictionary<string, string> PrefabRefs = new Dictionary<string, string>();
 
@@ -48,6 +45,10 @@ namespace UnityEngine
 
         /// <summary>Called when Application.OpenURL is asked to open an address.</summary>
         public static Action<string> UrlOpened;
+
+        /// <summary>How many entries a placeholder prefab gives an array field ("Class.field"), where the game
+        /// indexes the entries a real prefab holds; other arrays come empty.</summary>
+        public static readonly Dictionary<string, int> PrefabArrayLengths = new Dictionary<string, int>();
 
         internal static GameObject s_Constructing;
         internal static EngineScene ActiveScene;
@@ -817,13 +818,23 @@ namespace UnityEngine
             return array;
         }
 
-        /// <summary>A list field: empty, or the blank components the prefab holds for it.</summary>
-        static object BlankList(Component c, string field, Type t)
+        /// <summary>A blank field value as the prefab shapes it: a list of components gets its PrefabArrayLengths
+        /// entries, a reference named in PrefabRefs points at that object of the prefab.</summary>
+        static object PrefabShaped(Component c, string field, object value)
         {
-            var list = (System.Collections.IList)Activator.CreateInstance(t);
-            if (!PrefabListSizes.TryGetValue(c.GetType().Name + "." + field, out var size)) return list;
-            for (int i = 0; i < size; i++) list.Add(BlankFieldChild(c, field + i).AddComponent(t.GetGenericArguments()[0]));
-            return list;
+            var key = c.GetType().Name + "." + field;
+            if (value is System.Collections.IList list && !(value is Array) && PrefabArrayLengths.TryGetValue(key, out var count))
+            {
+                var element = value.GetType().GetGenericArguments()[0];
+                for (int i = 0; i < count; i++) list.Add(BlankFieldChild(c, field + i).AddComponent(element));
+            }
+            else if (PrefabRefs.TryGetValue(key, out var path) && c.transform.Find(path) is Transform target)
+            {
+                if (value is GameObject) return target.gameObject;
+                if (value is Transform) return target;
+                if (value is Component) return target.GetComponent(value.GetType());
+            }
+            return value;
         }
 
         /// <summary>What a prefab's deserialisation gives: empty strings and lists, blank objects for references.</summary>
@@ -842,9 +853,7 @@ namespace UnityEngine
                     object value = null;
                     if (t == typeof(string)) value = "";
                     else if (t.IsArray) value = EnumKeyedBlanks(c, f.Name, t.GetElementType()) ?? Array.CreateInstance(t.GetElementType(), 0);
-                    else if (t.IsGenericType) value = BlankList(c, f.Name, t);
-                    else if (PrefabRefs.TryGetValue(c.GetType().Name + "." + f.Name, out var path) && c.transform.Find(path) is Transform target)
-                        value = t == typeof(GameObject) ? target.gameObject : typeof(Transform).IsAssignableFrom(t) ? (object)target : target.GetComponent(t);
+                    else if (t.IsGenericType) value = Activator.CreateInstance(t);
                     else if (t == typeof(GameObject)) value = BlankFieldChild(c, f.Name);
                     else if (typeof(Transform).IsAssignableFrom(t)) value = BlankFieldChild(c, f.Name).transform;
                     else if (typeof(Component).IsAssignableFrom(t))
@@ -856,6 +865,7 @@ namespace UnityEngine
                     }
                     else if (typeof(Object).IsAssignableFrom(t)) value = t.IsAbstract ? null : CreateBlankAsset(t, f.Name);
                     else if (!t.IsValueType && t.GetConstructor(Type.EmptyTypes) != null) value = Activator.CreateInstance(t);
+                    value = PrefabShaped(c, f.Name, value);
                     if (value != null) f.SetValue(c, value);
                 }
             }
