@@ -31,6 +31,8 @@ namespace TaldeTec
 
             //天气 服务
             this.Container.RegisterService(new WeatherService());
+            this.Container.RegisterViewModelManager<WeatherViewModel>(new uFrame.MVVM.ViewModels.ViewModelManager<WeatherViewModel>());
+            this.Container.RegisterController(this.Container.CreateInstance<WeatherController>());
 
             //加载到AR场景
             this.Container.RegisterService(new LoadToARSceneService());

@@ -23,7 +23,8 @@ swipe <path> <dx> <dy> drag a finger across an object by dx, dy pixels
 send <object> <method> [arg]  a native plug-in's callback (UnitySendMessage)
 wait <seconds>         let the app run
 quit                   leave
-A path is object names joined by '/', from a root or from anywhere (the first match).";
+A path is object names joined by '/', from a root or from anywhere (the first match);
+name[n] is the n-th (from 0) of several objects with that name.";
 
         /// <summary>Runs one command; 'wait' asks the caller to run frames for that long.</summary>
         public static string Execute(string line, out float wait)
@@ -154,10 +155,27 @@ A path is object names joined by '/', from a root or from anywhere (the first ma
             var t = go.transform;
             for (int i = names.Length - 1; i >= 0; i--)
             {
-                if (t == null || t.name != names[i]) return false;
+                if (t == null || !NameMatches(t, names[i])) return false;
                 t = t.parent;
             }
             return true;
+        }
+
+        /// <summary>A name, or name[n]: the n-th (from 0) active sibling of that name, as in a list of clones.</summary>
+        static bool NameMatches(Transform t, string name)
+        {
+            int open = name.LastIndexOf('[');
+            if (open < 0 || !name.EndsWith("]") || !int.TryParse(name.Substring(open + 1, name.Length - open - 2), out int n))
+                return t.name == name;
+            name = name.Substring(0, open);
+            if (t.name != name || t.parent == null) return false;
+            int k = 0;
+            foreach (Transform s in t.parent)
+            {
+                if (s == t) return k == n;
+                if (s.name == name && s.gameObject.activeInHierarchy) k++;
+            }
+            return false;
         }
 
         static IEnumerable<GameObject> Descendants(GameObject root)

@@ -23,6 +23,15 @@ namespace TaldeTecPlayer
             EngineHost.PrefabArrayLengths["MapControl.mapPosStateList"] = 4;
             // The map's point card follows a point of the map's content, not one of its own children.
             EngineHost.PrefabRefs["InstructionPop.GoMap"] = "../mapContent";
+            // A header's back button has a look for each BackType.
+            EngineHost.PrefabArrayLengths["GuiHeader._backType"] = 3;
+            // The scenic areas of a city are chosen one at a time.
+            EngineHost.ToggleGroupParents.Add("ScenicSpotList");
+            // The weather icons are indexed by WeatherType (eight); the weather page shows the four days the forecast gives.
+            EngineHost.PrefabArrayLengths["SelfGuidedTourGui.weatherIcons"] = 8;
+            EngineHost.PrefabArrayLengths["WeatherView._weatherTexs"] = 8;
+            EngineHost.PrefabArrayLengths["WeatherView._weatherSmallTexs"] = 8;
+            EngineHost.PrefabArrayLengths["WeatherView._weatherItemViews"] = 4;
         }
 
         static GameObject Ui(string name, Transform parent, params Type[] components)

@@ -34,6 +34,9 @@ namespace UnityEngine
         /// <summary>Reference fields ("Class.field") that a prefab points at another of its objects (a path from the component's object); others get a blank child.</summary>
         public static readonly Dictionary<string, string> PrefabRefs = new Dictionary<string, string>();
 
+        /// <summary>Objects whose child toggles a prefab puts in their toggle group (one of them on at a time).</summary>
+        public static readonly HashSet<string> ToggleGroupParents = new HashSet<string>();
+
         /// <summary>True: a virtual clock that advances one frame per Step (tests). False: real time.</summary>
         public static bool Stepped { get; private set; }
 
@@ -800,6 +803,33 @@ namespace UnityEngine
             return go;
         }
 
+        /// <summary>A blank field value as the prefab shapes it: an array or a list gets its PrefabArrayLengths
+        /// blank entries, a reference named in PrefabRefs points at that object of the prefab.</summary>
+        static object PrefabShaped(Component c, string field, object value)
+        {
+            var key = c.GetType().Name + "." + field;
+            if (value is System.Collections.IList list && list.Count == 0 && PrefabArrayLengths.TryGetValue(key, out var count))
+            {
+                var element = value is Array ? value.GetType().GetElementType() : value.GetType().GetGenericArguments()[0];
+                var entries = Array.CreateInstance(element, count);
+                for (int i = 0; i < count; i++)
+                {
+                    if (element == typeof(GameObject)) entries.SetValue(BlankFieldChild(c, field + i), i);
+                    else if (typeof(Component).IsAssignableFrom(element)) entries.SetValue(BlankFieldChild(c, field + i).AddComponent(element), i);
+                    else entries.SetValue(CreateBlankAsset(element, field + i), i);
+                }
+                if (value is Array) return entries;
+                foreach (var entry in entries) list.Add(entry);
+            }
+            else if (PrefabRefs.TryGetValue(key, out var path) && c.transform.Find(path) is Transform target)
+            {
+                if (value is GameObject) return target.gameObject;
+                if (value is Transform) return target;
+                if (value is Component) return target.GetComponent(value.GetType());
+            }
+            return value;
+        }
+
         /// <summary>An array of components told apart by an enum field (tabs, say) gets one blank per enum value, else none.</summary>
         static Array EnumKeyedBlanks(Component c, string field, Type element)
         {
@@ -816,25 +846,6 @@ namespace UnityEngine
                 array.SetValue(item, i);
             }
             return array;
-        }
-
-        /// <summary>A blank field value as the prefab shapes it: a list of components gets its PrefabArrayLengths
-        /// entries, a reference named in PrefabRefs points at that object of the prefab.</summary>
-        static object PrefabShaped(Component c, string field, object value)
-        {
-            var key = c.GetType().Name + "." + field;
-            if (value is System.Collections.IList list && !(value is Array) && PrefabArrayLengths.TryGetValue(key, out var count))
-            {
-                var element = value.GetType().GetGenericArguments()[0];
-                for (int i = 0; i < count; i++) list.Add(BlankFieldChild(c, field + i).AddComponent(element));
-            }
-            else if (PrefabRefs.TryGetValue(key, out var path) && c.transform.Find(path) is Transform target)
-            {
-                if (value is GameObject) return target.gameObject;
-                if (value is Transform) return target;
-                if (value is Component) return target.GetComponent(value.GetType());
-            }
-            return value;
         }
 
         /// <summary>What a prefab's deserialisation gives: empty strings and lists, blank objects for references.</summary>

@@ -237,6 +237,8 @@ namespace UnityEngine.UI
         protected override void OnEnable()
         {
             base.OnEnable();
+            if (m_Group == null && gameObject.IsPlaceholder && transform.parent != null && EngineHost.ToggleGroupParents.Contains(transform.parent.name))
+                m_Group = transform.parent.GetComponent<ToggleGroup>();
             if (m_Group != null) m_Group.RegisterToggle(this);
         }
 
