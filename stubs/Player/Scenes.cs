@@ -27,6 +27,8 @@ namespace TaldeTecPlayer
             EngineHost.PrefabArrayLengths["GuiHeader._backType"] = 3;
             // The scenic areas of a city are chosen one at a time.
             EngineHost.ToggleGroupParents.Add("ScenicSpotList");
+            // The main page's header (its search button) is part of the page; no code makes it.
+            EngineHost.PrefabParts["MainGui"] = new[] { typeof(TaldeTec.MainHeader) };
             // The weather icons are indexed by WeatherType (eight); the weather page shows the four days the forecast gives.
             EngineHost.PrefabArrayLengths["SelfGuidedTourGui.weatherIcons"] = 8;
             EngineHost.PrefabArrayLengths["WeatherView._weatherTexs"] = 8;

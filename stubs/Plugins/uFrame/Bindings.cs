@@ -27,11 +27,12 @@ namespace uFrame.MVVM.Bindings
             return go.GetComponent<T>() ?? go.AddComponent<T>();
         }
 
-        /// <summary>Calls the handler on each new value, and at once with the current one unless onlyWhenChanged.</summary>
+        /// <summary>Calls the handler on every set and at once with the current value; onlyWhenChanged: only when the value changes.</summary>
         public static IDisposable BindProperty<T>(this IBindable bindable, P<T> property, Action<T> changed, bool onlyWhenChanged = true)
         {
             if (!onlyWhenChanged) changed(property.Value);
-            return bindable.AddBinding(property.Subscribe(changed));
+            var sets = onlyWhenChanged ? property.Where(v => !EqualityComparer<T>.Default.Equals(property.LastValue, v)) : property;
+            return bindable.AddBinding(sets.Subscribe(changed));
         }
 
         public static IDisposable BindCommandExecuted<T>(this ViewBase view, Signal<T> command, Action<T> executed) where T : ViewModelCommand, new()

@@ -62,7 +62,8 @@ namespace uFrame.MVVM.ViewModels
     public struct ViewModelCreatedEvent { public ViewModel ViewModel; }
     public struct ViewModelDestroyedEvent { public ViewModel ViewModel; }
 
-    /// <summary>An observable property of a view model: setting a new value notifies the subscribers.</summary>
+    /// <summary>An observable property of a view model: every set notifies the subscribers, even with the same
+    /// value (the game sets a flag to true again to ask for a refresh); bindings made onlyWhenChanged skip those.</summary>
     public class P<T> : ISubject<T>, IObservableProperty
     {
         readonly Subject<T> m_Subject = new Subject<T>();
@@ -82,7 +83,6 @@ namespace uFrame.MVVM.ViewModels
             get { return m_Value; }
             set
             {
-                if (EqualityComparer<T>.Default.Equals(m_Value, value)) return;
                 LastValue = m_Value;
                 m_Value = value;
                 Owner?.RaisePropertyChanged(PropertyName);

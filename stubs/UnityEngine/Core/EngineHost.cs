@@ -37,6 +37,9 @@ namespace UnityEngine
         /// <summary>Objects whose child toggles a prefab puts in their toggle group (one of them on at a time).</summary>
         public static readonly HashSet<string> ToggleGroupParents = new HashSet<string>();
 
+        /// <summary>Parts a prefab holds that no code looks up or makes: prefab name to components, each on a child named after it.</summary>
+        public static readonly Dictionary<string, Type[]> PrefabParts = new Dictionary<string, Type[]>();
+
         /// <summary>True: a virtual clock that advances one frame per Step (tests). False: real time.</summary>
         public static bool Stepped { get; private set; }
 
@@ -756,6 +759,8 @@ namespace UnityEngine
             {
                 var go = new GameObject(name) { IsPlaceholder = true };
                 if (component != null) go.AddComponent(component);
+                if (PrefabParts.TryGetValue(name, out var parts))
+                    foreach (var part in parts) go.transform.Find(part.Name).gameObject.AddComponent(part);
                 return go;
             }
             finally { s_CreatingAsset = false; s_Deserializing--; }
