@@ -29,6 +29,11 @@ namespace TaldeTec
             //lbs 服务
             this.Container.RegisterService(new LBSService());
 
+            //天气 服务
+            this.Container.RegisterService(new WeatherService());
+            this.Container.RegisterViewModelManager<WeatherViewModel>(new uFrame.MVVM.ViewModels.ViewModelManager<WeatherViewModel>());
+            this.Container.RegisterController(this.Container.CreateInstance<WeatherController>());
+
             //加载到AR场景
             this.Container.RegisterService(new LoadToARSceneService());
 

@@ -28,6 +28,18 @@ namespace UnityEngine
         /// <summary>The scenes the host can load: name to the code that builds its objects.</summary>
         public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
 
+        /// <summary>Children ("parent/child" names) that no prefab holds because the game makes them: a lookup finds none until then.</summary>
+        public static readonly HashSet<string> MadeByGame = new HashSet<string>();
+
+        /// <summary>Reference fields ("Class.field") that a prefab points at another of its objects (a path from the component's object); others get a blank child.</summary>
+        public static readonly Dictionary<string, string> PrefabRefs = new Dictionary<string, string>();
+
+        /// <summary>Objects whose child toggles a prefab puts in their toggle group (one of them on at a time).</summary>
+        public static readonly HashSet<string> ToggleGroupParents = new HashSet<string>();
+
+        /// <summary>Parts a prefab holds that no code looks up or makes: prefab name to components, each on a child named after it.</summary>
+        public static readonly Dictionary<string, Type[]> PrefabParts = new Dictionary<string, Type[]>();
+
         /// <summary>True: a virtual clock that advances one frame per Step (tests). False: real time.</summary>
         public static bool Stepped { get; private set; }
 
@@ -758,6 +770,8 @@ namespace UnityEngine
             {
                 var go = new GameObject(name) { IsPlaceholder = true };
                 if (component != null) go.AddComponent(component);
+                if (PrefabParts.TryGetValue(name, out var parts))
+                    foreach (var part in parts) go.transform.Find(part.Name).gameObject.AddComponent(part);
                 return go;
             }
             finally { s_CreatingAsset = false; s_Deserializing--; }
@@ -807,6 +821,33 @@ namespace UnityEngine
             return go;
         }
 
+        /// <summary>A blank field value as the prefab shapes it: an array or a list gets its PrefabArrayLengths
+        /// blank entries, a reference named in PrefabRefs points at that object of the prefab.</summary>
+        static object PrefabShaped(Component c, string field, object value)
+        {
+            var key = c.GetType().Name + "." + field;
+            if (value is System.Collections.IList list && list.Count == 0 && PrefabArrayLengths.TryGetValue(key, out var count))
+            {
+                var element = value is Array ? value.GetType().GetElementType() : value.GetType().GetGenericArguments()[0];
+                var entries = Array.CreateInstance(element, count);
+                for (int i = 0; i < count; i++)
+                {
+                    if (element == typeof(GameObject)) entries.SetValue(BlankFieldChild(c, field + i), i);
+                    else if (typeof(Component).IsAssignableFrom(element)) entries.SetValue(BlankFieldChild(c, field + i).AddComponent(element), i);
+                    else entries.SetValue(CreateBlankAsset(element, field + i), i);
+                }
+                if (value is Array) return entries;
+                foreach (var entry in entries) list.Add(entry);
+            }
+            else if (PrefabRefs.TryGetValue(key, out var path) && c.transform.Find(path) is Transform target)
+            {
+                if (value is GameObject) return target.gameObject;
+                if (value is Transform) return target;
+                if (value is Component) return target.GetComponent(value.GetType());
+            }
+            return value;
+        }
+
         /// <summary>An array of components told apart by an enum field (tabs, say) gets one blank per enum value, else none.</summary>
         static Array EnumKeyedBlanks(Component c, string field, Type element)
         {
@@ -854,6 +895,7 @@ namespace UnityEngine
                     }
                     else if (typeof(Object).IsAssignableFrom(t)) value = t.IsAbstract ? null : CreateBlankAsset(t, f.Name);
                     else if (!t.IsValueType && t.GetConstructor(Type.EmptyTypes) != null) value = Activator.CreateInstance(t);
+                    value = PrefabShaped(c, f.Name, value);
                     if (value != null) f.SetValue(c, value);
                 }
             }
