@@ -1,6 +1,5 @@
 using UnityEngine;
 using FensaBex.Common;
-using FensaBex.Unity;
 using TaldeTec;
 using UniRx;
 using UnityEngine.UI;

@@ -1,7 +1,5 @@
 using uFrame.Kernel;
-using UIExpandMenuList;
 using UnityEngine;
-using FensaBex.Unity;
 /// <summary>
 /// Awake is empty, so this item only carries uFrameComponent behaviour.
 /// </summary>

@@ -104,7 +104,7 @@ namespace TaldeTec
 
         private async void OpenUiGameobject(GameObjectRef refs)
         {
-            var tan = GuiManager.Instance.CreateUIGameObject<GuiHeader>(refs["Header"].transform, loadHead: true);
+            var tan = GuiManager.Instance.CreateUIGameObject<GuiHeader>(refs["Header"].transform, true);
             var temp = await tan;
             temp.Init(this, "船票");
         }

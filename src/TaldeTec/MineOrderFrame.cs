@@ -3,7 +3,7 @@ using uFrame.Kernel;
 using UnityEngine;
 using UnityEngine.UI;
 using FensaBex.Common;
-using FensaBex.Common.Delegates;
+using static FensaBex.Common.Delegates;
 using FensaBex.UFrameComponent;
 
 namespace TaldeTec

@@ -151,7 +151,7 @@ namespace TaldeTec
 
         public void OnPointerClick(PointerEventData eventData)
         {
-
+            GuiManager.Instance.Open<PackageStatusGui>(dto);
         }
     }
 }

@@ -43,7 +43,8 @@ namespace TaldeTec
     {
       {UserPackageItemStatus.UnUse, "未使用" },
       {UserPackageItemStatus.Used, "已使用" },
-      {UserPackageItemStatus.Expired, "已过期" }
+      {UserPackageItemStatus.Expired, "已过期" },
+      {UserPackageItemStatus.None, "" }
     };
 
     /// <summary>

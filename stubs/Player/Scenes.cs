@@ -17,6 +17,7 @@ namespace TaldeTecPlayer
             EngineHost.Scenes["Startup"] = Startup;
             EngineHost.Scenes["TaldeTecKernelScene"] = Kernel;
             EngineHost.Scenes["main"] = MainScene;
+            Prefabs.Register();
         }
 
         static GameObject Ui(string name, Transform parent, params Type[] components)

@@ -37,6 +37,9 @@ namespace UnityEngine
         public static Action<LogType, string> LogSink;
         public static bool ErrorsToConsole = true;
 
+        /// <summary>Called when a placeholder's component has its fields filled, before it wakes: the host's prefab facts.</summary>
+        public static Action<Component> BlankFilled;
+
         /// <summary>Called when Application.OpenURL is asked to open an address.</summary>
         public static Action<string> UrlOpened;
 
@@ -327,7 +330,7 @@ namespace UnityEngine
 
         internal static void ComponentAdded(Component c)
         {
-            if (c.gameObject.IsPlaceholder && s_Deserializing > 0) FillSerializedFields(c);
+            if (c.gameObject.IsPlaceholder && s_Deserializing > 0) { FillSerializedFields(c); BlankFilled?.Invoke(c); }
             if (c.gameObject.m_IsAsset) return;
             if (s_SuspendAwake > 0) { s_AwakeQueue.Add(c); return; }
             Activate(c);
@@ -793,6 +796,8 @@ namespace UnityEngine
         /// <summary>An array of components told apart by an enum field (tabs, say) gets one blank per enum value, else none.</summary>
         static Array EnumKeyedBlanks(Component c, string field, Type element)
         {
+            if (element == typeof(GameObject)) return EnumNamedBlanks(c, field);
+            if (element.IsClass && !element.IsAbstract && element.IsSerializable && !typeof(Object).IsAssignableFrom(element)) return EnumKeyedEntries(c, field, element);
             if (!typeof(Component).IsAssignableFrom(element) || element.IsAbstract) return null;
             var keys = element.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public).Where(k => k.FieldType.IsEnum).ToArray();
             if (keys.Length != 1) return null;
@@ -805,6 +810,44 @@ namespace UnityEngine
                 keys[0].SetValue(item, Enum.Parse(keys[0].FieldType, names[i]));
                 array.SetValue(item, i);
             }
+            return array;
+        }
+
+        /// <summary>An array of plain serialised entries told apart by an enum field: one per enum value, its object references blank.</summary>
+        static Array EnumKeyedEntries(Component c, string field, Type element)
+        {
+            var fields = element.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
+            var keys = fields.Where(k => k.FieldType.IsEnum).ToArray();
+            if (keys.Length != 1 || element.GetConstructor(Type.EmptyTypes) == null) return null;
+            var names = Enum.GetNames(keys[0].FieldType);
+            var array = Array.CreateInstance(element, names.Length);
+            var holder = MakeBlankChild(c.gameObject, field);
+            for (int i = 0; i < names.Length; i++)
+            {
+                var entry = Activator.CreateInstance(element);
+                keys[0].SetValue(entry, Enum.Parse(keys[0].FieldType, names[i]));
+                var item = MakeBlankChild(holder, names[i]);
+                foreach (var f in fields)
+                {
+                    if (f.FieldType == typeof(GameObject)) f.SetValue(entry, MakeBlankChild(item, f.Name));
+                    else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)
+                        f.SetValue(entry, MakeBlankChild(item, f.Name).AddComponent(f.FieldType));
+                }
+                array.SetValue(entry, i);
+            }
+            return array;
+        }
+
+        /// <summary>A GameObject array named after an enum of its class (_backType, BackType): one blank per member.</summary>
+        static Array EnumNamedBlanks(Component c, string field)
+        {
+            var key = field.TrimStart('_').Replace("_", "");
+            var e = c.GetType().GetNestedTypes().FirstOrDefault(t => t.IsEnum && string.Equals(t.Name, key, StringComparison.OrdinalIgnoreCase));
+            if (e == null) return null;
+            var names = Enum.GetNames(e);
+            var holder = MakeBlankChild(c.gameObject, field);
+            var array = new GameObject[names.Length];
+            for (int i = 0; i < names.Length; i++) array[i] = MakeBlankChild(holder, names[i]);
             return array;
         }
 
@@ -824,7 +867,12 @@ namespace UnityEngine
                     object value = null;
                     if (t == typeof(string)) value = "";
                     else if (t.IsArray) value = EnumKeyedBlanks(c, f.Name, t.GetElementType()) ?? Array.CreateInstance(t.GetElementType(), 0);
-                    else if (t.IsGenericType) value = Activator.CreateInstance(t);
+                    else if (t.IsGenericType)
+                    {
+                        value = Activator.CreateInstance(t);
+                        var keyed = t.GetGenericTypeDefinition() == typeof(List<>) ? EnumKeyedBlanks(c, f.Name, t.GetGenericArguments()[0]) : null;
+                        if (keyed != null) foreach (var e in keyed) ((System.Collections.IList)value).Add(e);
+                    }
                     else if (t == typeof(GameObject)) value = BlankFieldChild(c, f.Name);
                     else if (typeof(Transform).IsAssignableFrom(t)) value = BlankFieldChild(c, f.Name).transform;
                     else if (typeof(Component).IsAssignableFrom(t))

@@ -29,7 +29,7 @@ namespace UnityEngine
         public override bool Equals(object other)
         {
             var o = other as Object;
-            if (other != null && o == null) return false;
+            if (other != null && ReferenceEquals(o, null)) return false;
             return this == o;
         }
 

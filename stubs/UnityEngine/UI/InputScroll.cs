@@ -103,7 +103,16 @@ namespace UnityEngine.UI
         [SerializeField] ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
         Vector2 m_DragStartContent, m_DragStartPointer;
 
-        public RectTransform content { get { return m_Content; } set { m_Content = value; } }
+        public RectTransform content
+        {
+            get
+            {
+                // A placeholder scroll view holds a blank content, as every scroll view in a prefab does.
+                if (m_Content == null && gameObject.IsPlaceholder) m_Content = (RectTransform)transform.Find("Content");
+                return m_Content;
+            }
+            set { m_Content = value; }
+        }
         public RectTransform viewport { get { return m_Viewport; } set { m_Viewport = value; } }
         public bool horizontal { get; set; } = true;
         public bool vertical { get; set; } = true;
