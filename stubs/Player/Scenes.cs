@@ -18,6 +18,7 @@ namespace TaldeTecPlayer
             EngineHost.Scenes["TaldeTecKernelScene"] = Kernel;
             EngineHost.Scenes["main"] = MainScene;
             Prefabs.Register();
+            PayBridge.Register();
         }
 
         static GameObject Ui(string name, Transform parent, params Type[] components)
