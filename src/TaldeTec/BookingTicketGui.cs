@@ -99,11 +99,11 @@ namespace TaldeTec
             myTicketDtos = new List<MyTicketDto>();
             ticketInfoDtos = new List<TicketInfoDto>();
             realNameDtos = new List<RealNameDto>();
-            // args[0] holds the book type in a form that parses as an int. args[1] holds the
+            // args[0] holds the book type, as a BookType or its number. args[1] holds the
             // package id for packages, or a MyTicketDto for tickets.
             if (args.Length != 0) //初始化参数 是门票预约还是套餐预约
             {
-                bookType = (BookType)int.Parse(args[0].ToString());
+                bookType = (BookType)System.Enum.Parse(typeof(BookType), args[0].ToString());
             }
 
             if (args.Length > 1) //获取门票或者套餐ID

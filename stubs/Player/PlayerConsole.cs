@@ -23,7 +23,8 @@ swipe <path> <dx> <dy> drag a finger across an object by dx, dy pixels
 send <object> <method> [arg]  a native plug-in's callback (UnitySendMessage)
 wait <seconds>         let the app run
 quit                   leave
-A path is object names joined by '/', from a root or from anywhere (the first match).";
+A path is object names joined by '/', from a root or from anywhere (the first match);
+Name#2 is the second active object of that name under its parent.";
 
         /// <summary>Runs one command; 'wait' asks the caller to run frames for that long.</summary>
         public static string Execute(string line, out float wait)
@@ -154,10 +155,26 @@ A path is object names joined by '/', from a root or from anywhere (the first ma
             var t = go.transform;
             for (int i = names.Length - 1; i >= 0; i--)
             {
-                if (t == null || t.name != names[i]) return false;
+                if (t == null || !NameMatches(t, names[i])) return false;
                 t = t.parent;
             }
             return true;
+        }
+
+        /// <summary>"Name" or "Name#n": the n-th active sibling of that name.</summary>
+        static bool NameMatches(Transform t, string name)
+        {
+            int hash = name.LastIndexOf('#');
+            if (hash < 0 || !int.TryParse(name.Substring(hash + 1), out int n)) return t.name == name;
+            name = name.Substring(0, hash);
+            if (t.name != name || t.parent == null) return false;
+            int k = 0;
+            foreach (Transform sibling in t.parent)
+            {
+                if (sibling.name != name || !sibling.gameObject.activeInHierarchy) continue;
+                if (++k == n) return sibling == t;
+            }
+            return false;
         }
 
         static IEnumerable<GameObject> Descendants(GameObject root)

@@ -1,6 +1,7 @@
 // Stands in for what the game's prefabs (not here) hold and the code cannot show: the class of the
-// cell a list clones, which of its two table views a paged list holds, and the parts a screen holds
-// that no code looks up. Applied to placeholder screens as they are made; the rest stays blank.
+// cell a list clones, which of its two table views a paged list holds, the parts a screen holds
+// that no code looks up, and references between parts of a screen. Applied to placeholder screens
+// as they are made; the rest stays blank.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -46,7 +47,28 @@ namespace TaldeTecPlayer
             { "SelfGuideTourContenItem/locationGo", "LocationGroup" },
         };
 
-        public static void Register() { EngineHost.BlankFilled = Apply; }
+        /// <summary>"Component/field" references to another part of the same screen: the screen itself or its part of the field's type.</summary>
+        static readonly HashSet<string> Links = new HashSet<string>
+        {
+            "TouristInfoItem/EditTouristPage", "EditTouristPage/AddTouristInfoGui",
+        };
+
+        public static void Register()
+        {
+            EngineHost.BlankFilling = Link;
+            EngineHost.BlankFilled = Apply;
+        }
+
+        static void Link(Component part)
+        {
+            foreach (var f in part.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                if (!Links.Contains(part.GetType().Name + "/" + f.Name)) continue;
+                var screen = part.GetComponentInParent<FensaBex.Common.BaseGui>();
+                if (screen == null) continue;
+                f.SetValue(part, f.FieldType.IsInstanceOfType(screen) ? screen : screen.transform.Find(f.FieldType.Name).gameObject.GetComponent(f.FieldType));
+            }
+        }
 
         static void Apply(Component list)
         {

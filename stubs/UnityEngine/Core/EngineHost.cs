@@ -37,8 +37,8 @@ namespace UnityEngine
         public static Action<LogType, string> LogSink;
         public static bool ErrorsToConsole = true;
 
-        /// <summary>Called when a placeholder's component has its fields filled, before it wakes: the host's prefab facts.</summary>
-        public static Action<Component> BlankFilled;
+        /// <summary>Called before and after a placeholder's component has its fields filled, before it wakes: the host's prefab facts.</summary>
+        public static Action<Component> BlankFilling, BlankFilled;
 
         /// <summary>Called when Application.OpenURL is asked to open an address.</summary>
         public static Action<string> UrlOpened;
@@ -330,7 +330,7 @@ namespace UnityEngine
 
         internal static void ComponentAdded(Component c)
         {
-            if (c.gameObject.IsPlaceholder && s_Deserializing > 0) { FillSerializedFields(c); BlankFilled?.Invoke(c); }
+            if (c.gameObject.IsPlaceholder && s_Deserializing > 0) { BlankFilling?.Invoke(c); FillSerializedFields(c); BlankFilled?.Invoke(c); }
             if (c.gameObject.m_IsAsset) return;
             if (s_SuspendAwake > 0) { s_AwakeQueue.Add(c); return; }
             Activate(c);
