@@ -54,7 +54,6 @@ namespace TaldeTecPlayer
             Directory.CreateDirectory(dataFolder);
             Application.persistentDataPath = dataFolder;
             Scenes.Register();
-            Prefabs.Register();
             return new StreamWriter(Path.Combine(dataFolder, "player.log"), true) { AutoFlush = false };
         }
     }
