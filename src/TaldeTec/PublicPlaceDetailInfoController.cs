@@ -38,7 +38,7 @@ namespace TaldeTec
         public override void BackBtn(PublicPlaceDetailInfoViewModel viewModel)
         {
             base.BackBtn(viewModel);
-            GuiManager.Instance.Close("PublicPlaceDetailGui");
+            GuiManager.Instance.Close("PublicPlaceInfoGui");
         }
     }
 }

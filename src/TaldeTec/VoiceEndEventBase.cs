@@ -2,15 +2,11 @@ using UnityEngine;
 using uFrame.Kernel;
 using uFrame.Attributes;
 using uFrame.MVVM;
-using uFrame.MVVM.Commands;
 using uFrame.MVVM.Services;
 using uFrame.MVVM.ViewModels;
 using uFrame.MVVM.Views;
 using uFrame.IOC;
-using Invert.Data;
-using uFrame.Serialization;
 using TaldeTec;
-using uFrame.MVVM.Events;
 using uFrame.Json;
 namespace TaldeTec {
     /// <summary>

@@ -245,6 +245,8 @@ name[n] is the n-th (from 0) of several objects with that name.";
             go.TryGetComponent<InputField>(out var input);
             if (input != null) parts.Add("[input \"" + input.text + "\"]");
             if (input == null && go.TryGetComponent<Text>(out var text) && !string.IsNullOrEmpty(text.text)) parts.Add("\"" + text.text.Replace("\n", "\\n") + "\"");
+            // An image the game fills part way (a progress bar, say) shows how far.
+            if (go.TryGetComponent<Image>(out var image) && image.fillAmount < 1) parts.Add("[fill " + image.fillAmount.ToString("0.##", CultureInfo.InvariantCulture) + "]");
             if (go.TryGetComponent<Toggle>(out var toggle)) parts.Add(toggle.isOn ? "[on]" : "[off]");
             if (go.TryGetComponent<Slider>(out var slider)) parts.Add("[slider " + slider.value.ToString("0.##", CultureInfo.InvariantCulture) + "]");
             if (go.TryGetComponent<Button>(out _)) parts.Add("[button]");

@@ -167,7 +167,7 @@ namespace FensaBex.Common
                     for (int i = 0; i < args.Length; i++)
                     {
                         if (i < args.Length)
-                            output = output + i + ":" + args[i].ToString() + ",";
+                            output = output + i + ":" + args[i] + ",";
                         else
                             output = output + i + ":" + args[i].ToString();
                     }

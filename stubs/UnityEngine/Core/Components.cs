@@ -110,7 +110,8 @@ namespace UnityEngine
 
         public float time
         {
-            get { return m_StartedAt < 0 ? m_PausedAt : (clip == null || clip.length <= 0 ? 0 : Math.Min(Time.time - m_StartedAt, clip.length)); }
+            // A clip played to its end is back at its start, as Unity's source is.
+            get { return m_StartedAt < 0 ? m_PausedAt : (clip == null || clip.length <= 0 || !isPlaying ? 0 : (Time.time - m_StartedAt) % clip.length); }
             set { if (m_StartedAt >= 0) m_StartedAt = Time.time - value; else m_PausedAt = value; }
         }
 
