@@ -16,6 +16,10 @@ namespace TaldeTec
             Container.RegisterService(new MapInfoService());
             Container.RegisterService(new PlaceService());
             Container.RegisterService(new PublicPlaceService());
+
+            // 评论面板（详情页内的评论列表）
+            Container.RegisterViewModelManager<PublicCommentViewModel>(new uFrame.MVVM.ViewModels.ViewModelManager<PublicCommentViewModel>());
+            Container.RegisterController(Container.CreateInstance<PublicCommentController>());
         }
 
     }

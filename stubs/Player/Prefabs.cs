@@ -29,6 +29,7 @@ namespace TaldeTecPlayer
             { "MyTicketGui/ScrollView", "MyTicketItem" },
             { "SelfGuideOrderGui/ScrollView", "SelfGuideOrderItem" },
             { "SelfGuideOrderItem/itemList", "SelfGuideOrderGoodItem" },
+            { "PublicCommentPanel/table", "PublicCommentItem" },
         };
 
         /// <summary>Paged lists laid out as a waterfall (the others are irregular tables).</summary>
