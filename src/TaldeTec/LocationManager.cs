@@ -1,6 +1,7 @@
 using FensaBex.Common;
 using Newtonsoft.Json;
 using System.Collections.Generic;
+using uFrame.Kernel;
 using UnityEngine;
 
 namespace TaldeTec
@@ -41,8 +42,9 @@ namespace TaldeTec
         }
 
         /// <summary>
-        /// locationStr is ignored; only the start signal matters, and it is skipped while no
-        /// AutoVoiceCtrl exists.
+        /// locationStr is the narration's state as VoiceBackGroundEvent JSON (Type, IsPlay,
+        /// PlaceId, ExploreId), passed on to the main screen; the playing signal is skipped while
+        /// no AutoVoiceCtrl exists.
         /// </summary>
         public void StartResult(string locationStr)
         {
@@ -51,6 +53,7 @@ namespace TaldeTec
             {
                 CoreMgr.Instance.GetController<AutoVoiceCtrl>("AutoVoiceCtrl").ExecuteCommand("Voice_IsPlaying", true);
             }
+            BackGroundVoice(locationStr);
         }
         public void EndResult(string locationStr)
         {
@@ -59,6 +62,15 @@ namespace TaldeTec
             {
                 CoreMgr.Instance.GetController<AutoVoiceCtrl>("AutoVoiceCtrl").ExecuteCommand("Voice_IsPlaying", false);
             }
+            BackGroundVoice(locationStr);
+        }
+
+        //后台讲解状态（主界面的讲解标志）
+        private void BackGroundVoice(string info)
+        {
+            var evt = new VoiceBackGroundEvent();
+            evt.Deserialize(info);
+            uFrameKernel.Instance.Publish(evt);
         }
         public void OnLoctionState(int state, string url)
         {

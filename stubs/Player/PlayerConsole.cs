@@ -26,6 +26,10 @@ quit                   leave
 A path is object names joined by '/', from a root or from anywhere (the first match);
 name[n] is the n-th (from 0) of several objects with that name.";
 
+        /// <summary>A native callback the console has sent (object, method, argument), for the phone's other
+        /// stand-ins that see the same event (its location fix, say).</summary>
+        public static event Action<string, string, string> Sent;
+
         /// <summary>Runs one command; 'wait' asks the caller to run frames for that long.</summary>
         public static string Execute(string line, out float wait)
         {
@@ -88,6 +92,7 @@ name[n] is the n-th (from 0) of several objects with that name.";
                     {
                         var args = rest.Split(new[] { ' ' }, 3);
                         EngineHost.UnitySendMessage(args[0], args[1], args.Length > 2 ? args[2] : "");
+                        Sent?.Invoke(args[0], args[1], args.Length > 2 ? args[2] : "");
                         return "sent " + args[1] + " to " + args[0];
                     }
                     default: return "unknown command '" + cmd + "' (help lists them)";

@@ -44,6 +44,12 @@ namespace TaldeTecPlayer
             { "SelfGuideTourContenItem/locationGo", "LocationGroup" },
         };
 
+        /// <summary>"Component/child": a child the prefab holds hidden until the code shows it.</summary>
+        static readonly HashSet<string> Hidden = new HashSet<string>
+        {
+            "MainGui/VoicePlaySign",
+        };
+
         /// <summary>"Component/field" references to another part of the same screen: the screen itself or its part of the field's type.</summary>
         static readonly HashSet<string> Links = new HashSet<string>
         {
@@ -85,8 +91,10 @@ namespace TaldeTecPlayer
             EngineHost.PrefabArrayLengths["GuiHeader._backType"] = 3;
             // The scenic areas of a city are chosen one at a time.
             EngineHost.ToggleGroupParents.Add("ScenicSpotList");
-            // The main page's header (its search button) is part of the page; no code makes it.
-            EngineHost.PrefabParts["MainGui"] = new[] { typeof(TaldeTec.MainHeader) };
+            // The main page's header (its search button) and its auto-voice panel (four kinds of narration) are
+            // parts of the page; no code makes them.
+            EngineHost.PrefabParts["MainGui"] = new[] { typeof(TaldeTec.MainHeader), typeof(TaldeTec.IntelligentVoiceSelect) };
+            EngineHost.PrefabArrayLengths["IntelligentVoiceSelect.voiceToggles"] = 4;
             // The weather icons are indexed by WeatherType (eight); the weather page shows the four days the forecast gives.
             EngineHost.PrefabArrayLengths["SelfGuidedTourGui.weatherIcons"] = 8;
             EngineHost.PrefabArrayLengths["WeatherView._weatherTexs"] = 8;
@@ -114,6 +122,8 @@ namespace TaldeTecPlayer
                 var part = (GameObject)list.GetType().GetField(group.Key.Split('/')[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(list);
                 part.transform.SetParent(list.transform.Find(group.Value), false);
             }
+            foreach (var hidden in Hidden.Where(h => h.StartsWith(list.GetType().Name + "/")))
+                list.transform.Find(hidden.Substring(hidden.IndexOf('/') + 1)).gameObject.SetActive(false);
             if (!(list is PageTableView || list is IrregularTableView || list is WaterfallTableView || list is IrregularItemList)) return;
             var key = Key(list);
             if (key == null) return;

@@ -19,6 +19,7 @@ namespace TaldeTecPlayer
             EngineHost.Scenes["main"] = MainScene;
             Prefabs.Register();
             PayBridge.Register();
+            NarrationHost.Register();
         }
 
         static GameObject Ui(string name, Transform parent, params Type[] components)

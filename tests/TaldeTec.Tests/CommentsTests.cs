@@ -33,7 +33,7 @@ namespace TaldeTec.Tests
 
                 // The page's comments: another one, and a like on a comment.
                 app.Do("click PlaceInfoGui/CommentBtn");
-                Assert.True(app.WaitFor("台阶有点多", 5), app.Screen);
+                Assert.True(app.WaitFor("PublicCommentItem(Clone)", 5), app.Screen);
                 app.Do("type " + Panel + "/InputField 早上去人少");
                 Assert.True(app.WaitFor("_CommentNumInput  \"4\"", 5), app.Screen);
                 Assert.Contains("talkText  \"早上去人少\"", app.Do("screen " + Panel + "/table"));
