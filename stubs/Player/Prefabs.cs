@@ -44,6 +44,12 @@ namespace TaldeTecPlayer
             { "SelfGuideTourContenItem/locationGo", "LocationGroup" },
         };
 
+        /// <summary>"Component/field": a switch the prefab turns on (a carousel whose tapped image opens full screen).</summary>
+        static readonly HashSet<string> On = new HashSet<string>
+        {
+            "Carousel/IsClick",
+        };
+
         /// <summary>"Component/child": a child the prefab holds hidden until the code shows it.</summary>
         static readonly HashSet<string> Hidden = new HashSet<string>
         {
@@ -95,6 +101,9 @@ namespace TaldeTecPlayer
             // parts of the page; no code makes them.
             EngineHost.PrefabParts["MainGui"] = new[] { typeof(TaldeTec.MainHeader), typeof(TaldeTec.IntelligentVoiceSelect) };
             EngineHost.PrefabArrayLengths["IntelligentVoiceSelect.voiceToggles"] = 4;
+            // A carousel (in a package's image-text rows, themselves a list) holds its own lists of images and page dots.
+            EngineHost.PrefabRefs["Carousel.ContentItemlist"] = "ContentItemlist";
+            EngineHost.PrefabRefs["Carousel.BarsItemlist"] = "BarsItemlist";
             // The weather icons are indexed by WeatherType (eight); the weather page shows the four days the forecast gives.
             EngineHost.PrefabArrayLengths["SelfGuidedTourGui.weatherIcons"] = 8;
             EngineHost.PrefabArrayLengths["WeatherView._weatherTexs"] = 8;
@@ -122,6 +131,8 @@ namespace TaldeTecPlayer
                 var part = (GameObject)list.GetType().GetField(group.Key.Split('/')[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(list);
                 part.transform.SetParent(list.transform.Find(group.Value), false);
             }
+            foreach (var on in On.Where(h => h.StartsWith(list.GetType().Name + "/")))
+                list.GetType().GetField(on.Substring(on.IndexOf('/') + 1)).SetValue(list, true);
             foreach (var hidden in Hidden.Where(h => h.StartsWith(list.GetType().Name + "/")))
                 list.transform.Find(hidden.Substring(hidden.IndexOf('/') + 1)).gameObject.SetActive(false);
             if (!(list is PageTableView || list is IrregularTableView || list is WaterfallTableView || list is IrregularItemList)) return;
