@@ -1,5 +1,4 @@
 using uFrame.Kernel;
-using UIExpandMenuList;
 using UnityEngine;
 /// <summary>
 /// Base for layout items that hold a height; OnHeight does nothing unless overridden.

@@ -9,7 +9,6 @@ using UnityEngine.UI;
 using uFrame;
 using uFrame.Kernel;
 using System.Collections.Generic;
-using BestHttp.Extensions;
 using System.Threading.Tasks;
 
 /// <summary>

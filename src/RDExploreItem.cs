@@ -6,7 +6,6 @@ using TaldeTec;
 using UnityEngine;
 using UnityEngine.UI;
 using uFrame.Kernel;
-using uFrame.Serialization;
 
 /// <summary>
 /// One explore-point row. InitUI must run before InitData because it resolves the child references

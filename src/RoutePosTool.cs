@@ -8,7 +8,6 @@ using uFrame.Kernel;
 using UniRx;
 using ICSharpCode.SharpZipLib.Zip;
 using uFrame;
-using BestHttp;
 using FensaBex;
 
 /// <summary>

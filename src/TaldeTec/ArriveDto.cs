@@ -2,7 +2,6 @@
 
 using FensaBex.Common;
 using uFrame.MVVM.Services;
-using TaldeTec.Services;
 
 #endregion
 

@@ -2,9 +2,7 @@ using uFrame.Attributes;
 using uFrame.Json;
 using uFrame.MVVM;
 using uFrame.MVVM.ViewModels;
-using uFrame.Serialization;
 using UnityEngine;
-using uFrame.Recorder;
 
 namespace TaldeTec
 {

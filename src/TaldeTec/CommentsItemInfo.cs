@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using FensaBex.Base;
 using FensaBex.Common;
 using uFrame.Kernel;
 using UnityEngine;

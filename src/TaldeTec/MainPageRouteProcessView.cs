@@ -1,7 +1,6 @@
 // ReSharper disable once CheckNamespace
 
 using TaldeTec;
-using System.Interfaces.TangJingyao;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -11,6 +10,7 @@ using uFrame.MVVM;
 using uFrame.MVVM.Attributes;
 using uFrame.MVVM.Bindings;
 using uFrame.MVVM.Views;
+using uFrame.MVVM.ViewModels;
 
 namespace TaldeTec
 {

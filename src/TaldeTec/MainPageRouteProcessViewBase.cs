@@ -2,6 +2,7 @@
 
 using uFrame.MVVM;
 using uFrame.MVVM.Views;
+using uFrame.MVVM.ViewModels;
 using UnityEngine.Serialization;
 using UnityEngine;
 using uFrame.MVVM.Bindings;

@@ -1,13 +1,9 @@
-using Invert.Common;
-using Invert.Core.GraphDesigner;
-using Invert.IOC;
 using UnityEngine;
 using uFrame.Kernel;
 using uFrame.IOC;
 using uFrame.MVVM;
 using uFrame.MVVM.ViewModels;
 using uFrame.MVVM.Views;
-using uFrame.Systems.InputSystem.Desktop.Drivers.Gesture.Gestures;
 using UniRx;
 
 

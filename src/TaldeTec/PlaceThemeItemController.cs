@@ -5,7 +5,6 @@ using uFrame.MVVM.Services;
 using uFrame.Attributes;
 using uFrame.Kernel;
 using uFrame.IOC;
-using Invert.Common;
 
 namespace TaldeTec
 {

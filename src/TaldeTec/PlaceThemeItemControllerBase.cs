@@ -7,7 +7,6 @@ using uFrame.MVVM.Services;
 using uFrame.Attributes;
 using uFrame.Kernel;
 using uFrame.IOC;
-using Invert.Common;
 
 namespace TaldeTec
 {

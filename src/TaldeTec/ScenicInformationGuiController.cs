@@ -1,8 +1,6 @@
-using AbpTaldeTec.ScenicAreas.Dto;
 using UniRx;
 using UnityEngine;
 using uFrame.IOC;
-using UnityEngine.Assertions;
 using uFrame.Kernel;
 
 namespace TaldeTec

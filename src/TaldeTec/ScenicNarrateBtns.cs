@@ -1,4 +1,3 @@
-using AbpTaldeTec.Localization.Dto;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

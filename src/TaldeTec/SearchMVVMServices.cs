@@ -1,7 +1,6 @@
 namespace TaldeTec
 {
     using System;
-    using uFrame.Configuration;
     using System.Linq;
     using uFrame.IOC;
     using uFrame.Kernel;

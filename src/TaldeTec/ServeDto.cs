@@ -1,7 +1,5 @@
 using System;
-using Assets.framework.event_aggregator;
 using FensaBex.Common;
-using LitJson;
 using UnityEngine;
 using UnityEngine.Networking;
 

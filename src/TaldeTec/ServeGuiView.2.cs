@@ -4,11 +4,9 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using uFrame.Attributes;
 using uFrame.Kernel;
-using uFrame.Serialization;
 using uFrame.MVVM;
 using uFrame.MVVM.ViewModels;
 using uFrame.MVVM.Views;
-using uFrame.Injection;
 using uFrame.IOC;
 using UniRx;
 

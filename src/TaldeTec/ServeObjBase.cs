@@ -2,7 +2,6 @@ namespace TaldeTec
 {
     using uFrame.Kernel;
     using uFrame.MVVM;
-    using uFrame.MVVM.Events;
     using uFrame.MVVM.Services;
     using uFrame.MVVM.Views;
     using uFrame.MVVM.Bindings;

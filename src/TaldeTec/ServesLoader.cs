@@ -1,5 +1,4 @@
 using uFrame.Attributes;
-using uFrame.Configuration;
 using uFrame.IOC;
 using uFrame.Kernel;
 using uFrame.MVVM;

@@ -1,8 +1,4 @@
-using RouteNavigator.Common.Service;
-using RouteNavigator.Common.Caches;
-using RouteNavigator.Common;
 
-using Debug = RouteNavigator.Common.Tools.MyDebug;
 
 namespace TaldeTec
 {

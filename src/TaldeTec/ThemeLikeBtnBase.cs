@@ -4,20 +4,7 @@ using UnityEngine;
 using uFrame.Attributes;
 using uFrame.Kernel;
 using uFrame.IOC;
-using Invert.Common;
 using uFrame.MVVM;
-using uFrame.Systems.InputSystem;
-using uFrame.Systems.InputSystem.Desktop;
-using uFrame.Systems.InputSystem.Desktop.Drivers;
-using uFrame.Systems.InputSystem.Desktop.Drivers.Gesture;
-using uFrame.Systems.InputSystem.Desktop.Drivers.Gesture.Gestures;
-using uFrame.Systems.InputSystem.Mobile;
-using uFrame.Systems.InputSystem.Mobile.Drivers;
-using uFrame.Systems.InputSystem.Mobile.Drivers.Gesture;
-using uFrame.Systems.InputSystem.Mobile.Drivers.Gesture.Gestures;
-using uFrame.Systems.JavascriptBridge;
-using uFrame.Systems.JavascriptBridge.MVVM;
-using uFrame.Systems.JavascriptBridge.MVVM.Drivers;
 
 namespace TaldeTec
 {

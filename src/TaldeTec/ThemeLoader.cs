@@ -1,8 +1,5 @@
 using uFrame.Kernel;
-using uFrame.Systems;
 using UnityEngine;
-using Invert.Common;
-using Invert.IOC;
 using uFrame.MVVM.ViewModels;
 using uFrame.MVVM;
 using uFrame.MVVM.Services;

@@ -1,7 +1,4 @@
-using Invert.Common;
-using Invert.IOC;
 using uFrame.Kernel;
-using uFrame.Systems;
 using UnityEngine;
 using uFrame.MVVM.ViewModels;
 using uFrame.MVVM;

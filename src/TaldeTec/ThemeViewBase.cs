@@ -8,8 +8,6 @@ using uFrame.Attributes;
 using uFrame.Kernel.Serialization;
 using uFrame.MVVM.Attributes;
 using uFrame.Kernel;
-using UFrameAttribute = uFrame.Attributes.uFrameAttribute;
-using ViewAttribute = uFrame.Attributes.ViewAttribute;
 
 namespace TaldeTec
 {

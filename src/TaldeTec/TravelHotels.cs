@@ -1,5 +1,4 @@
 using System.Linq;
-using AbpTaldeTec.Localization.Dto;
 using UnityEngine;
 using UnityEngine.UI;
 using FensaBex.Common;

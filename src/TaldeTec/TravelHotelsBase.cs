@@ -1,13 +1,9 @@
 namespace TaldeTec
 {
-    using AbpTaldeTec.ScenicAreas.Dto;
     using uFrame.Kernel;
-    using uFrame.MVVM.EventsToCommands;
     using UnityEngine.EventSystems;
     using UnityEngine.Serialization;
     using UnityEngine.UI;
-    using FensaBex.TaldeTec.Sound;
-    using FensaBex.TaldeTec.Utilities;
     using uFrame.MVVM.Services;
     using uFrame.Attributes;
     using UnityEngine;
@@ -15,7 +11,6 @@ namespace TaldeTec
     using uFrame.MVVM.ViewModels;
     using uFrame.MVVM.Views;
     using uFrame.IOC;
-    using ModestTree;
     using uFrame.MVVM;
 
     /// <summary>

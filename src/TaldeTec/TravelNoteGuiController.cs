@@ -1,6 +1,5 @@
 using DG.Tweening;
 using FensaBex.Common;
-using FensaBex.TaldeTec.Gui.Animations;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,3 @@
-using AbpTaldeTec.AuthorizeNets.Dto;
-using FensaBex.TaldeTec.View.ScenicAreas.BoatTickets;
 using UnityEngine;
 using UnityEngine.UI;
 using uFrame.IOC;

@@ -1,8 +1,5 @@
 using uFrame.MVVM;
 using uFrame.MVVM.Bindings;
-using uFrame.MVVM.Commands;
-using uFrame.MVVM.EventDispatcher;
-using uFrame.MVVM.Events;
 using uFrame.MVVM.ViewModels;
 using uFrame.MVVM.Views;
 using uFrame.Kernel;

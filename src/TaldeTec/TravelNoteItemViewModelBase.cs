@@ -1,17 +1,12 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UniRx;
-using ModestTree;
-using Zenject;
 using Debug = UnityEngine.Debug;
 using UnityEngine.EventSystems;
-using UnityEngine.Scripting;
 using uFrame.Attributes;
 using uFrame.Kernel;
 using uFrame.Kernel.Serialization;
-using uFrame.Serialization;
 using uFrame.IOC;
-using uFrame.Logging;
 using uFrame.Json;
 using uFrame.MVVM;
 using uFrame.MVVM.Bindings;

@@ -1,7 +1,6 @@
 using System.Linq;
 using FensaBex.Common;
 using FensaBex.TaldeTec.View;
-using FensaBex.TaldeTec.ViewModel;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;

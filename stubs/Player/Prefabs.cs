@@ -32,6 +32,15 @@ namespace TaldeTecPlayer
             // A figure set's cards lie three to a page (PathKnapsacksView): the table clones a CardItemGroup.
             EngineHost.PrefabFieldClasses["tableViewGo.cellTemplate"] = typeof(TaldeTec.CardItemGroup);
             EngineHost.PrefabArrayLengths["cellTemplate.Items"] = 3;
+            // A line's stations (RouteStationDetailView) are RouteStationItem rows, set up while the detail is still hidden.
+            EngineHost.PrefabFieldClasses["itemlist.ItemTemplate"] = typeof(RouteStationItem);
+            // The route notice on the main page holds a view of its own class for each NearbyCenterType.
+            EngineHost.PrefabFieldClasses["RouteStationNotice.views/NoGps"] = typeof(TaldeTec.RouteStationNoGpsView);
+            EngineHost.PrefabFieldClasses["RouteStationNotice.views/Unreachable"] = typeof(TaldeTec.RouteStationNoticeUnreachableView);
+            EngineHost.PrefabFieldClasses["RouteStationNotice.views/JustArrived"] = typeof(TaldeTec.RouteStationNoticeJustArriveView);
+            EngineHost.PrefabFieldClasses["RouteStationNotice.views/WithinRange"] = typeof(TaldeTec.RouteStationNoticeWhithinRangeView);
+            // Those views wait out of the screen until the notice brings the one for the state in.
+            EngineHost.PrefabOffScreen.Add("RouteStationNotice.views");
             // ActivityGui's tabs: child i opens GradeTaskType i.
             EngineHost.PrefabChildren["ActivityGui/Btns"] = new[] { "CommonTask", "Share", "Invite" };
         }

@@ -63,8 +63,13 @@ namespace UnityEngine
         /// <summary>Reference fields ("Class.field") whose object a prefab holds hidden until the game shows it.</summary>
         public static readonly HashSet<string> PrefabHidden = new HashSet<string>();
 
-        /// <summary>The class a prefab's object carries for a reference field declared as its base class
-        /// ("Object.field", the object that holds the field's component), such as a list's cell template.</summary>
+        /// <summary>Arrays of views told apart by an enum ("Object.field") whose entries a prefab holds out of the screen
+        /// (10000 to the right and up, where the game's IntheScreen puts them) until the game brings one in.</summary>
+        public static readonly HashSet<string> PrefabOffScreen = new HashSet<string>();
+
+        /// <summary>The class a prefab's object carries for a reference field declared as its base class or as a
+        /// GameObject ("Object.field", the object that holds the field's component), such as a list's cell template;
+        /// "Object.field/Value" for one entry of an array told apart by an enum.</summary>
         public static readonly Dictionary<string, Type> PrefabFieldClasses = new Dictionary<string, Type>();
 
         internal static GameObject s_Constructing;
@@ -848,7 +853,20 @@ namespace UnityEngine
             return value;
         }
 
-        /// <summary>An array of components told apart by an enum field (tabs, say) gets one blank per enum value, else none.</summary>
+        /// <summary>The class the Player's table names for an object: a part of its own (a list's template, one of a set
+        /// of views), whose fields fill from the top and refer to nothing above it.</summary>
+        static Component AddCarried(GameObject go, Type type)
+        {
+            int depth = s_FillDepth;
+            var holder = go.transform.m_Parent;
+            s_FillDepth = 0;
+            go.transform.m_Parent = null;
+            try { return go.AddComponent(type); }
+            finally { s_FillDepth = depth; go.transform.m_Parent = holder; }
+        }
+
+        /// <summary>An array of components told apart by an enum field (tabs, say) gets one blank per enum value, else none;
+        /// PrefabFieldClasses ("Object.field/Value") names the subclass an entry carries.</summary>
         static Array EnumKeyedBlanks(Component c, string field, Type element)
         {
             if (!typeof(Component).IsAssignableFrom(element) || element.IsAbstract) return null;
@@ -859,8 +877,11 @@ namespace UnityEngine
             var holder = MakeBlankChild(c.gameObject, field);
             for (int i = 0; i < names.Length; i++)
             {
-                var item = MakeBlankChild(holder, names[i]).AddComponent(element);
+                var entry = MakeBlankChild(holder, names[i]);
+                var item = PrefabFieldClasses.TryGetValue(c.gameObject.name.Replace("(Clone)", "") + "." + field + "/" + names[i], out var cls)
+                    ? AddCarried(entry, cls) : entry.AddComponent(element);
                 keys[0].SetValue(item, Enum.Parse(keys[0].FieldType, names[i]));
+                if (PrefabOffScreen.Contains(c.gameObject.name.Replace("(Clone)", "") + "." + field)) entry.transform.localPosition += Vector3.one * 10000;
                 array.SetValue(item, i);
             }
             return array;
@@ -883,7 +904,12 @@ namespace UnityEngine
                     if (t == typeof(string)) value = "";
                     else if (t.IsArray) value = EnumKeyedBlanks(c, f.Name, t.GetElementType()) ?? CountedBlanks(c, f) ?? Array.CreateInstance(t.GetElementType(), 0);
                     else if (t.IsGenericType) value = CountedList(c, f) ?? Activator.CreateInstance(t);
-                    else if (t == typeof(GameObject)) value = BlankFieldChild(c, f.Name);
+                    else if (t == typeof(GameObject))
+                    {
+                        var child = BlankFieldChild(c, f.Name);
+                        if (PrefabFieldClasses.TryGetValue(c.gameObject.name.Replace("(Clone)", "") + "." + f.Name, out var carried)) AddCarried(child, carried);
+                        value = child;
+                    }
                     else if (typeof(Transform).IsAssignableFrom(t)) value = BlankFieldChild(c, f.Name).transform;
                     else if (typeof(Component).IsAssignableFrom(t) && (value = OwnerInParents(c, t)) != null) { }
                     else if (typeof(Component).IsAssignableFrom(t))

@@ -1,0 +1,90 @@
+using Xunit;
+
+namespace TaldeTec.Tests
+{
+    public class TourLineTests
+    {
+        const string Phone = "13800000006";
+
+        /// <summary>A first login, the first city (its first scenic area) and the Main tab's map, as in MapTests.</summary>
+        internal static void OpenMap(App app, Backend backend)
+        {
+            Assert.True(app.WaitFor("FirstGuideGui", 20), app.Screen);
+            app.Do("click FirstGuideGui/Btn");
+            Assert.True(app.WaitFor("LoginGui", 5), app.Screen);
+            app.Do("type LoginGui/LoginByCode/_UsernameInput " + Phone);
+            app.Do("click LoginGui/LoginByCode/_GetCodeButton/QtButton");
+            app.Do("wait 1");
+            app.Do("type LoginGui/LoginByCode/_CodeInput " + backend.CodeFor(Phone));
+            app.Do("click LoginGui/LoginBtn");
+            Assert.True(app.WaitFor("ChangeCityGui", 10), app.Screen);
+            app.Do("click ChangeCityGui/AllCityView/350203");
+            Assert.True(app.WaitFor("鼓浪屿", 5), app.Screen);
+            app.Do("click MainFooter(Clone)/_footerBtns/Main");
+            Assert.True(app.WaitFor("皓月园", 10), app.Screen);
+        }
+
+        [Fact]
+        public void ALineIsChosenByItsPierDrawnAndFollowedStationByStation()
+        {
+            using (var backend = new Backend())
+            using (var app = new App())
+            {
+                OpenMap(app, backend);
+                app.Do("click MainGui/ScenicSpotListsBtn");
+                Assert.True(app.WaitFor("琴岛半日游", 5), app.Screen);
+                var lines = app.Do("screen RouteStationsGui/ListView");
+                Assert.Contains("routeNameText  \"经典一日游\"\n      processText  \"1/3\"", lines);
+                Assert.Contains("placeCountText  \"3\"\n      timeText  \"约6小时\"", lines);
+
+                app.Do("click RouteStationsGui/ListView/itemList/ItemTemplate(Clone)/detailBtnGo");
+                Assert.True(app.WaitFor("路线详情", 5), app.Screen);
+                var detail = app.Do("screen ThemeGui/Content");
+                Assert.Contains("playTimeText  \"建议游玩约6小时\"", detail);
+                Assert.Contains("orderText  \"第二站\"\n      nameText  \"钢琴博物馆\"", detail);
+                app.Do("click ThemeGui/Header/GuiHeader(Clone)/_backBtnGo");
+                app.Do("wait 1");
+
+                // The pier must be chosen first.
+                app.Do("click RouteStationsGui/ListView/itemList/ItemTemplate(Clone)/openBtnGo");
+                Assert.True(app.WaitFor("内厝澳码头", 5), app.Screen);
+                app.Do("click ChooseWharfGui/GetBtn");
+                Assert.True(app.WaitFor("请选择您登岛的码头", 2), app.Screen);
+                Assert.DoesNotContain("my-line-cutover", backend.Console);
+                app.Do("click ChooseWharfGui/routeList/ItemTemplate(Clone)[1]/OnClick");
+                App.LetClickGuardPass();
+                app.Do("click ChooseWharfGui/GetBtn");
+                Assert.True(app.WaitFor("是否使用会员权益激活？", 5), app.Screen);
+                app.Do("click newShowpop3/cancleBtn");
+                Assert.True(app.WaitFor("(1/3)", 5), app.Screen);
+                Assert.Contains("/line/my-line-cutover?user_line_id=1&start_point=2", backend.Console);
+                Assert.Contains("routeLine", app.Do("screen MapControl(Clone)/Direction"));
+
+                const string notice = "screen RouteStationNotice(Clone)/views";
+                app.Do("send LocationManager LocResult 24.4800|118.1000");
+                app.Do("wait 8");
+                Assert.Contains("detail  \"您还未登岛。", app.Do(notice));
+                app.Do("send LocationManager LocResult 24.4470|118.0640");
+                app.Do("wait 3");
+                var arrived = app.Do(notice);
+                Assert.Contains("JustArrived", arrived);
+                Assert.Contains("siteNameText  \"钢琴博物馆\"\n      minuteText  \"约40分钟\"", arrived);
+                app.Do("send LocationManager LocResult 24.4425|118.0680");
+                app.Do("wait 3");
+                var within = app.Do(notice);
+                Assert.Contains("curSiteName  \"钢琴博物馆\"\n    nextSiteName  \"皓月园\"", within);
+                Assert.DoesNotContain("JustArrived", within);
+                Assert.Contains("(2/3)", app.Do("screen RouteStationsGui/DetailView"));
+
+                // The next stop's card on the map opens the stop.
+                app.Do("click RouteStationNotice(Clone)/views/WithinRange/goNextSiteView/siteNameText");
+                Assert.True(app.WaitFor("PoiSiteView", 5), app.Screen);
+                app.Do("click instructionPop/PoiSiteView(Clone)/StateDetail");
+                Assert.True(app.WaitFor("第三站", 5), app.Screen);
+                var site = app.Do("screen SiteInfoGui");
+                Assert.Contains("Name  \"皓月园\"\n  Complete  \"未到达\"\n  Intro  \"海边的郑成功纪念园", site);
+                Assert.Contains("_numText  \"公共卫生间\"", site);
+            }
+        }
+    }
+}
