@@ -17,23 +17,8 @@ namespace TaldeTecPlayer
             EngineHost.Scenes["Startup"] = Startup;
             EngineHost.Scenes["TaldeTecKernelScene"] = Kernel;
             EngineHost.Scenes["main"] = MainScene;
-            // The map puts its weather effect into its content itself, the first time it opens.
-            EngineHost.MadeByGame.Add("mapContent/MapWeatherEffect");
-            // The map holds one list of points for each of its four map levels.
-            EngineHost.PrefabArrayLengths["MapControl.mapPosStateList"] = 4;
-            // The map's point card follows a point of the map's content, not one of its own children.
-            EngineHost.PrefabRefs["InstructionPop.GoMap"] = "../mapContent";
-            // A header's back button has a look for each BackType.
-            EngineHost.PrefabArrayLengths["GuiHeader._backType"] = 3;
-            // The scenic areas of a city are chosen one at a time.
-            EngineHost.ToggleGroupParents.Add("ScenicSpotList");
-            // The main page's header (its search button) is part of the page; no code makes it.
-            EngineHost.PrefabParts["MainGui"] = new[] { typeof(TaldeTec.MainHeader) };
-            // The weather icons are indexed by WeatherType (eight); the weather page shows the four days the forecast gives.
-            EngineHost.PrefabArrayLengths["SelfGuidedTourGui.weatherIcons"] = 8;
-            EngineHost.PrefabArrayLengths["WeatherView._weatherTexs"] = 8;
-            EngineHost.PrefabArrayLengths["WeatherView._weatherSmallTexs"] = 8;
-            EngineHost.PrefabArrayLengths["WeatherView._weatherItemViews"] = 4;
+            Prefabs.Register();
+            PayBridge.Register();
         }
 
         static GameObject Ui(string name, Transform parent, params Type[] components)
