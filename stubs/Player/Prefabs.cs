@@ -29,12 +29,16 @@ namespace TaldeTecPlayer
             { "MyTicketGui/ScrollView", "MyTicketItem" },
             { "SelfGuideOrderGui/ScrollView", "SelfGuideOrderItem" },
             { "SelfGuideOrderItem/itemList", "SelfGuideOrderGoodItem" },
+            { "SelfGuidedTourGui/PlacesTable", "ScenicSpotItem" },
+            { "ScenicSpotAllPlaceGui/TableView", "ScenicSpotPlaceItemView" },
+            { "ScenicInformationGui/View", "ScenicNoteItem" },
         };
 
         /// <summary>Paged lists laid out as a waterfall (the others are irregular tables).</summary>
         static readonly HashSet<string> Waterfalls = new HashSet<string>
         {
             "SelfGuidePackageGui/WaterFlowView", "SelfGuidePackageNextGui/WaterFlowView",
+            "SelfGuidedTourGui/PlacesTable", "ScenicSpotAllPlaceGui/TableView",
         };
 
         /// <summary>Parts that sit in a group of their own, which the code shows and hides: "Component/field" to the group.</summary>
@@ -95,6 +99,10 @@ namespace TaldeTecPlayer
             EngineHost.ToggleGroupParents.Add("ScenicSpotList");
             // The main page's header (its search button) is part of the page; no code makes it.
             EngineHost.PrefabParts["MainGui"] = new[] { typeof(TaldeTec.MainHeader) };
+            // The scenic information page holds the view of its view model (narration, foods, hotels, notes).
+            EngineHost.PrefabParts["ScenicInformationGui"] = new[] { typeof(TaldeTec.ScenicInformationView) };
+            // Its travel note row is a template, held hidden.
+            EngineHost.PrefabHidden.Add("ScenicInformationView._TravelNoteObj");
             // The weather icons are indexed by WeatherType (eight); the weather page shows the four days the forecast gives.
             EngineHost.PrefabArrayLengths["SelfGuidedTourGui.weatherIcons"] = 8;
             EngineHost.PrefabArrayLengths["WeatherView._weatherTexs"] = 8;

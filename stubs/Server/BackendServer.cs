@@ -104,7 +104,8 @@ namespace TaldeTec.Server
             return new JObject { ["TotalSize"] = total, ["CreateTimestamp"] = 0, ["AbFileInfos"] = infos }.ToString(Formatting.None);
         }
 
-        /// <summary>The resource host and the web pages: blank placeholders of the kind the path names.</summary>
+        /// <summary>The resource host and the web pages: blank placeholders of the kind the path names; an image-text
+        /// article that the seed holds under "FILE /path".</summary>
         private async Task ServeResource(HttpContext context, string path)
         {
             string ext = Path.GetExtension(path).ToLowerInvariant();
@@ -115,7 +116,7 @@ namespace TaldeTec.Server
             else if (path.StartsWith("/assetBundles/") && file.StartsWith("area_"))
                 bytes = AreaFile(file);
             else if (ext == ".json")
-                bytes = Encoding.UTF8.GetBytes("{\"Content\":[]}");
+                bytes = Encoding.UTF8.GetBytes(Store.Data("FILE " + path)?.ToString(Formatting.None) ?? "{\"Content\":[]}");
             else if (ext == ".png" || ext == ".jpg" || ext == ".jpeg")
                 bytes = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAQAAAC1HAwCAAAAC0lEQVR42mP8/x8AAwMCAO+ip1sAAAAASUVORK5CYII=");
             else if (path == "/travel-report" || path == "/package-agreement")

@@ -38,7 +38,8 @@ namespace uFrame.MVVM.Views
         {
             var go = Instantiate(prefab);
             go.transform.SetParent(transform, false);
-            var view = go.GetComponent<ViewBase>();
+            // A blank prefab carries the view class that binds the model.
+            var view = go.GetComponent<ViewBase>() ?? (ViewBase)go.GetComponent(ViewService.ViewTypeFor(model.GetType()));
             view.ViewModelObject = model;
             return view;
         }
