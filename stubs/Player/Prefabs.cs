@@ -1,6 +1,6 @@
 // Stands in for what the game's prefabs (not here) hold and the code cannot show: how many entries an
 // array or list field holds where the game indexes them (slots of a row, wheel segments, level badges),
-// the children of an object the game walks (a row of tabs), objects held hidden, the class of the cell
+// the children of an object the game walks (a row of tabs), objects held hidden or out of the screen, the class of the cell
 // a list clones and which of its two table views a paged list holds, and references between parts of a
 // screen. Applied to placeholder objects as they are made; the rest stays blank. Each entry is what the
 // code that reads it expects.
