@@ -2,7 +2,6 @@ using uFrame.Attributes;
 using uFrame.Json;
 using uFrame.MVVM;
 using uFrame.MVVM.ViewModels;
-using uFrame.Serialization;
 using UnityEngine;
 
 

@@ -1,7 +1,5 @@
 using uFrame.Json;
-using uFrame.MVVM.Events;
 using uFrame.MVVM.ViewModels;
-using uFrame.Serialization;
 using UnityEngine;
 
 namespace TaldeTec

@@ -2,14 +2,10 @@ using uFrame.Attributes;
 using uFrame.Kernel;
 using uFrame.Kernel.Serialization;
 using uFrame.MVVM.ViewModels;
-using uFrame.MVVM.EventDispatching;
 using uFrame.MVVM.Services;
 using uFrame.MVVM;
-using uFrame.ECS;
-using TaldeTec.Services;
 using UniRx;
 using uFrame.IOC;
-using TaldeTec.Services.Client;
 namespace TaldeTec {
     /// <summary>
     /// Registers a view model manager and a controller for each of the five collect-exchange

@@ -5,14 +5,10 @@ using uFrame.Attributes;
 using uFrame.Kernel;
 using uFrame.Kernel.Serialization;
 using uFrame.MVVM.ViewModels;
-using uFrame.MVVM.EventDispatching;
 using uFrame.MVVM.Services;
 using uFrame.MVVM;
-using uFrame.ECS;
-using TaldeTec.Services;
 using UniRx;
 using uFrame.IOC;
-using TaldeTec.Services.Client;
 namespace TaldeTec {
     /// <summary>
     /// Base controller for material entries. It only tracks view models and has no commands.

@@ -1,4 +1,3 @@
-using Best.HTTP.Request.Settings;
 using FensaBex.Common;
 using FensaBex.TaldeTec.View;
 using UnityEngine;

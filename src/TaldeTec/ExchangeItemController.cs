@@ -1,9 +1,7 @@
 using uFrame.IOC;
 using uFrame.MVVM;
-using uFrame.MVVM.EventDispatching;
 using uFrame.MVVM.ViewModels;
 using uFrame.MVVM.Views;
-using uFrame.ECS;
 using uFrame.Kernel;
 using UniRx;
 

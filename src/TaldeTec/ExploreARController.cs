@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using TaldeTec;
-using UFrame.MVVM.Routing;
 using uFrame.IOC;
 using uFrame.Kernel;
 using uFrame.MVVM;

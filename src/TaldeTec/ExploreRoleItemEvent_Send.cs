@@ -1,5 +1,3 @@
-using SimpleJson;
-using Misano.Client.Models;
 
 namespace TaldeTec
 {

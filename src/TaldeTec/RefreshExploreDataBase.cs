@@ -1,12 +1,9 @@
-using uFrame.MVVM.Commands;
 using uFrame.Attributes;
 using uFrame.MVVM.Bindings;
 using uFrame.MVVM.Views;
 using uFrame.MVVM.ViewModels;
-using uFrame.Serialization;
 using uFrame.Kernel;
 using uFrame.Json;
-using uFrame.Logging;
 using TaldeTec;
 using UniRx;
 using uFrame.MVVM;

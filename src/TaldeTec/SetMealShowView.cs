@@ -8,17 +8,13 @@ namespace TaldeTec
     using uFrame.MVVM.Attributes;
     using uFrame.MVVM;
     using uFrame.MVVM.Services;
-    using uFrame.MVVM.Services.Events;
     using uFrame.MVVM.Views;
     using uFrame.MVVM.ViewModels;
     using uFrame.MVVM.Bindings;
-    using uFrame.Serialization;
     using System;
     using UnityEngine;
-    using System.Reactive.Linq;
     using uFrame.IOC;
     using UniRx;
-    using UniRx.Triggers;
     //这个类没有被生成，但它可以被扩展或用于开发目的
     //这个类将是基类的一个特化，它有一些用于额外的ui反应
     public class SetMealShowView : SetMealShowViewBase

@@ -5,18 +5,14 @@ namespace TaldeTec
     using uFrame.MVVM.Attributes;
     using uFrame.MVVM;
     using uFrame.MVVM.Services;
-    using uFrame.MVVM.Services.Events;
     using uFrame.MVVM.Views;
     using uFrame.MVVM.ViewModels;
     using uFrame.MVVM.Bindings;
-    using uFrame.Serialization;
     using System;
     using UnityEngine;
     using UnityEngine.Serialization;
-    using System.Reactive.Linq;
     using uFrame.IOC;
     using UniRx;
-    using UniRx.Triggers;
     /// <summary>
     ///  SetMealShowView 基类
     /// </summary>

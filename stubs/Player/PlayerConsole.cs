@@ -20,6 +20,7 @@ type <path> <text>     type into an input field and end the edit
 toggle <path> [on|off] set a toggle (flips it without on/off)
 slider <path> <value>  set a slider
 swipe <path> <dx> <dy> drag a finger across an object by dx, dy pixels
+press <path> <seconds> hold a finger on an object (a long press), then lift it
 send <object> <method> [arg]  a native plug-in's callback (UnitySendMessage)
 wait <seconds>         let the app run
 quit                   leave
@@ -50,6 +51,17 @@ name[n] is the n-th (from 0) of several objects with that name.";
                         var center = ScreenPoint(go);
                         var taker = PointerInput.Click(go, center);
                         return taker == null ? "nothing to click on " + Path(go) : "clicked " + Path(taker);
+                    }
+                    case "press":
+                    {
+                        var (path, seconds) = SplitLast(rest);
+                        var go = Find(path);
+                        var data = PointerInput.Data(go, ScreenPoint(go));
+                        var down = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler);
+                        wait = float.Parse(seconds, CultureInfo.InvariantCulture);
+                        int frames = Math.Max(1, (int)(wait / EngineHost.FrameSeconds));
+                        EngineHost.OnFrames(frames, () => { if (--frames == 0) ExecuteEvents.Execute(down ?? go, data, ExecuteEvents.pointerUpHandler); });
+                        return "pressing " + Path(go);
                     }
                     case "type":
                     {

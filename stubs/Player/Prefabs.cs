@@ -34,6 +34,11 @@ namespace TaldeTecPlayer
             EngineHost.PrefabArrayLengths["cellTemplate.Items"] = 3;
             // ActivityGui's tabs: child i opens GradeTaskType i.
             EngineHost.PrefabChildren["ActivityGui/Btns"] = new[] { "CommonTask", "Share", "Invite" };
+            // The AR explore's start shows a role's birth year on four digit wheels, each a sprite for 0 to 9.
+            EngineHost.PrefabArrayLengths["DisplayDate.diaplayDateNums"] = 4;
+            EngineHost.PrefabArrayLengths["DisplayDateNum.spriteRenderers"] = 10;
+            // A voiced dialogue line's playing sign blinks its two dots (TextureFrame).
+            EngineHost.PrefabChildren["RoleDialogGui/PlayAudio"] = new[] { "Dot0", "Dot1" };
         }
     }
 }

@@ -120,6 +120,8 @@ namespace TaldeTecPlayer
             core.AddComponent<FensaBex.Common.CoreMgr>();
             core.AddComponent<TaldeTec.CtrlContainers>();
             Ui("CameraHelper", null, typeof(FensaBex.Common.CameraHelper));
+            // The AR explore puts its role models under this root of the scene.
+            new GameObject("ExploreEventRoot");
         }
     }
 }

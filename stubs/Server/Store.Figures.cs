@@ -109,13 +109,15 @@ namespace TaldeTec.Server
             return ResultTrue();
         }
 
-        /// <summary>An explore finished: its completion shows in the explore lists.</summary>
+        /// <summary>An explore finished: its completion shows in the explore lists, and its figures are the user's.</summary>
         [Answers("GET /event/explore-event")]
         private Reply CompleteExplore(Call call)
         {
             foreach (var key in new[] { "GET /explore/get-exploress", "GET /route/get-explores", "GET /route/get-explores-state" })
                 foreach (var explore in List(key).Where(x => (string)(x["explore_id"] ?? x["id"]) == call.Q("explore")))
                     explore["is_complete"] = true;
+            foreach (var figure in SeedRecords(FigureListKeys, "explore_id", call.Q("explore")).Where(o => o["figure_type"] != null))
+                figure["is_obtain"] = true;
             return Reply.Of(new JArray());
         }
 

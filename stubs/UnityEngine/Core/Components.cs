@@ -127,7 +127,13 @@ namespace UnityEngine
     {
         readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
         readonly Dictionary<string, bool> m_Bools = new Dictionary<string, bool>();
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        RuntimeAnimatorController m_Controller;
+        /// <summary>A placeholder's animator has a blank controller (no clips), as missing art.</summary>
+        public RuntimeAnimatorController runtimeAnimatorController
+        {
+            get { return m_Controller ?? (gameObject.IsPlaceholder ? m_Controller = new RuntimeAnimatorController() : null); }
+            set { m_Controller = value; }
+        }
         public float speed { get; set; } = 1f;
         public bool applyRootMotion { get; set; }
         public string CurrentState { get; private set; } = "";

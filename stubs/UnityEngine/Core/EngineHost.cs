@@ -501,6 +501,12 @@ namespace UnityEngine
         static object ConvertArg(object arg, Type t)
         {
             if (arg == null || t.IsInstanceOfType(arg)) return arg;
+            // No physics runs here: a contact comes from the host as a collision message naming the other object.
+            if (t == typeof(Collision) && arg is string other)
+            {
+                var go = GameObject.Find(other);
+                return new Collision { collider = go != null ? go.GetComponent<Collider>() : null };
+            }
             try { return Convert.ChangeType(arg, t); } catch { return arg; }
         }
 
@@ -876,7 +882,10 @@ namespace UnityEngine
                 {
                     // A field the game injects (a service) is not part of the prefab, and the engine's
                     // own components work without their optional references.
-                    if (f.GetValue(c) != null || f.DeclaringType.Assembly == typeof(EngineHost).Assembly
+                    // A list the class fills in itself still gets the entries the prefab holds.
+                    var given = f.GetValue(c);
+                    if (given is System.Collections.IList l && l.Count == 0 && PrefabArrayLengths.ContainsKey(c.GetType().Name + "." + f.Name)) given = null;
+                    if (given != null || f.DeclaringType.Assembly == typeof(EngineHost).Assembly
                         || f.GetCustomAttributes(true).Any(a => a.GetType().Name == "InjectAttribute")) continue;
                     var t = f.FieldType;
                     object value = null;

@@ -325,6 +325,9 @@ namespace FensaBex.TaldeTec.View
                 case MainBtnType.ClickLocalize:
                     MoveToSelfLoc();
                     break;
+                case MainBtnType.PressLocalize:
+                    GuiManager.Instance.Open<ARScanGui>();
+                    break;
                 case MainBtnType.ClickVirtualLoc:
                     // The map point under the viewport center is the negated content offset
                     // divided by the current scale, here converted on layer 0.
