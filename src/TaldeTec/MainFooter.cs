@@ -151,6 +151,9 @@ namespace TaldeTec {
                     case FooterPanelType.ScenicSpot:
                         gui = await GuiManager.Instance.OpenAsync<SelfGuidedTourGui>();
                         break;
+                    case FooterPanelType.Shop:
+                        gui = await GuiManager.Instance.OpenAsync<CollectExchangeGui>();
+                        break;
                     case FooterPanelType.Mine:
                         //打开用户设置界面
                         gui = await GuiManager.Instance.OpenAsync<MineGui>();

@@ -32,6 +32,8 @@ namespace TaldeTecPlayer
             // A figure set's cards lie three to a page (PathKnapsacksView): the table clones a CardItemGroup.
             EngineHost.PrefabFieldClasses["tableViewGo.cellTemplate"] = typeof(TaldeTec.CardItemGroup);
             EngineHost.PrefabArrayLengths["cellTemplate.Items"] = 3;
+            // The journey's cards lie three to a row too (JourneyFigureGui): a FigureItemGroup of three JourneyFigureItems.
+            EngineHost.PrefabArrayLengths["FigureItemGroup.Items"] = 3;
             // ActivityGui's tabs: child i opens GradeTaskType i.
             EngineHost.PrefabChildren["ActivityGui/Btns"] = new[] { "CommonTask", "Share", "Invite" };
             // The AR explore's start shows a role's birth year on four digit wheels, each a sprite for 0 to 9.
