@@ -108,6 +108,13 @@ namespace TaldeTecPlayer
             EngineHost.PrefabArrayLengths["WeatherView._weatherTexs"] = 8;
             EngineHost.PrefabArrayLengths["WeatherView._weatherSmallTexs"] = 8;
             EngineHost.PrefabArrayLengths["WeatherView._weatherItemViews"] = 4;
+            // The journey's cards lie three to a row too (JourneyFigureGui): a FigureItemGroup of three JourneyFigureItems.
+            EngineHost.PrefabArrayLengths["FigureItemGroup.Items"] = 3;
+            // The AR explore's start shows a role's birth year on four digit wheels, each a sprite for 0 to 9.
+            EngineHost.PrefabArrayLengths["DisplayDate.diaplayDateNums"] = 4;
+            EngineHost.PrefabArrayLengths["DisplayDateNum.spriteRenderers"] = 10;
+            // A voiced dialogue line's playing sign blinks its two dots (TextureFrame).
+            EngineHost.PrefabChildren["RoleDialogGui/PlayAudio"] = new[] { "Dot0", "Dot1" };
             EngineHost.BlankFilling = Link;
             EngineHost.BlankFilled = Apply;
         }
