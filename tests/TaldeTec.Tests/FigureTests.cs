@@ -44,7 +44,7 @@ namespace TaldeTec.Tests
                 Assert.True(app.WaitFor("当前行程：经典一日游", 5), app.Screen);
                 var journey = app.Do("screen JourneyFigureGui");
                 Assert.Contains("ProcessText  \"2/4\"", journey);
-                foreach (var card in new[] { "日光岩", "郑成功", "菽庄花园", "钢琴" }) Assert.Contains("nameText  \"" + card + "\"", journey);
+                foreach (var card in new[] { "日光岩", "郑成功", "林尔嘉", "钢琴" }) Assert.Contains("nameText  \"" + card + "\"", journey);
 
                 // A card not yet got opens without being marked; a new one got is marked seen.
                 const string row = "click JourneyFigureGui/TableView/content/item(Clone)";

@@ -47,7 +47,7 @@ namespace TaldeTec.Tests
                 app.Do("click MainGui/FigureSetMealBtn");
                 Assert.True(app.WaitFor("琴岛地标", 5), app.Screen);
                 app.Do("click FigureSetMealGui/_setMealList/ItemTemplate(Clone)");
-                Assert.True(app.WaitFor("菽庄花园", 5), app.Screen);
+                Assert.True(app.WaitFor("林尔嘉", 5), app.Screen);
 
                 app.Do("click PathKnapsackGui/View/tableViewGo/ScrollRect/Content/cellTemplate(Clone)/Items0/_icon");
                 Assert.True(app.WaitFor("FigureDetailGui", 5), app.Screen);
