@@ -1,6 +1,6 @@
 // Stands in for what the game's prefabs (not here) hold and the code cannot show: how many entries an
 // array or list field holds where the game indexes them (slots of a row, wheel segments, level badges),
-// the children of an object the game walks (a row of tabs), objects held hidden, the class of the cell
+// the children of an object the game walks (a row of tabs), objects held hidden or out of the screen, the class of the cell
 // a list clones and which of its two table views a paged list holds, and references between parts of a
 // screen. Applied to placeholder objects as they are made; the rest stays blank. Each entry is what the
 // code that reads it expects.
@@ -29,6 +29,9 @@ namespace TaldeTecPlayer
             { "MyTicketGui/ScrollView", "MyTicketItem" },
             { "SelfGuideOrderGui/ScrollView", "SelfGuideOrderItem" },
             { "SelfGuideOrderItem/itemList", "SelfGuideOrderGoodItem" },
+            { "SelfGuidedTourGui/PlacesTable", "ScenicSpotItem" },
+            { "ScenicSpotAllPlaceGui/TableView", "ScenicSpotPlaceItemView" },
+            { "ScenicInformationGui/View", "ScenicNoteItem" },
             { "PublicCommentPanel/table", "PublicCommentItem" },
         };
 
@@ -36,6 +39,7 @@ namespace TaldeTecPlayer
         static readonly HashSet<string> Waterfalls = new HashSet<string>
         {
             "SelfGuidePackageGui/WaterFlowView", "SelfGuidePackageNextGui/WaterFlowView",
+            "SelfGuidedTourGui/PlacesTable", "ScenicSpotAllPlaceGui/TableView",
         };
 
         /// <summary>Parts that sit in a group of their own, which the code shows and hides: "Component/field" to the group.</summary>
@@ -85,6 +89,15 @@ namespace TaldeTecPlayer
             // A figure set's cards lie three to a page (PathKnapsacksView): the table clones a CardItemGroup.
             EngineHost.PrefabFieldClasses["tableViewGo.cellTemplate"] = typeof(TaldeTec.CardItemGroup);
             EngineHost.PrefabArrayLengths["cellTemplate.Items"] = 3;
+            // A line's stations (RouteStationDetailView) are RouteStationItem rows, set up while the detail is still hidden.
+            EngineHost.PrefabFieldClasses["itemlist.ItemTemplate"] = typeof(RouteStationItem);
+            // The route notice on the main page holds a view of its own class for each NearbyCenterType.
+            EngineHost.PrefabFieldClasses["RouteStationNotice.views/NoGps"] = typeof(TaldeTec.RouteStationNoGpsView);
+            EngineHost.PrefabFieldClasses["RouteStationNotice.views/Unreachable"] = typeof(TaldeTec.RouteStationNoticeUnreachableView);
+            EngineHost.PrefabFieldClasses["RouteStationNotice.views/JustArrived"] = typeof(TaldeTec.RouteStationNoticeJustArriveView);
+            EngineHost.PrefabFieldClasses["RouteStationNotice.views/WithinRange"] = typeof(TaldeTec.RouteStationNoticeWhithinRangeView);
+            // Those views wait out of the screen until the notice brings the one for the state in.
+            EngineHost.PrefabOffScreen.Add("RouteStationNotice.views");
             // ActivityGui's tabs: child i opens GradeTaskType i.
             EngineHost.PrefabChildren["ActivityGui/Btns"] = new[] { "CommonTask", "Share", "Invite" };
             // The map puts its weather effect into its content itself, the first time it opens.
@@ -104,11 +117,22 @@ namespace TaldeTecPlayer
             // A carousel (in a package's image-text rows, themselves a list) holds its own lists of images and page dots.
             EngineHost.PrefabRefs["Carousel.ContentItemlist"] = "ContentItemlist";
             EngineHost.PrefabRefs["Carousel.BarsItemlist"] = "BarsItemlist";
+            // The scenic information page holds the view of its view model (narration, foods, hotels, notes).
+            EngineHost.PrefabParts["ScenicInformationGui"] = new[] { typeof(TaldeTec.ScenicInformationView) };
+            // Its travel note row is a template, held hidden.
+            EngineHost.PrefabHidden.Add("ScenicInformationView._TravelNoteObj");
             // The weather icons are indexed by WeatherType (eight); the weather page shows the four days the forecast gives.
             EngineHost.PrefabArrayLengths["SelfGuidedTourGui.weatherIcons"] = 8;
             EngineHost.PrefabArrayLengths["WeatherView._weatherTexs"] = 8;
             EngineHost.PrefabArrayLengths["WeatherView._weatherSmallTexs"] = 8;
             EngineHost.PrefabArrayLengths["WeatherView._weatherItemViews"] = 4;
+            // The journey's cards lie three to a row too (JourneyFigureGui): a FigureItemGroup of three JourneyFigureItems.
+            EngineHost.PrefabArrayLengths["FigureItemGroup.Items"] = 3;
+            // The AR explore's start shows a role's birth year on four digit wheels, each a sprite for 0 to 9.
+            EngineHost.PrefabArrayLengths["DisplayDate.diaplayDateNums"] = 4;
+            EngineHost.PrefabArrayLengths["DisplayDateNum.spriteRenderers"] = 10;
+            // A voiced dialogue line's playing sign blinks its two dots (TextureFrame).
+            EngineHost.PrefabChildren["RoleDialogGui/PlayAudio"] = new[] { "Dot0", "Dot1" };
             EngineHost.BlankFilling = Link;
             EngineHost.BlankFilled = Apply;
         }

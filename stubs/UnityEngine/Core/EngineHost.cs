@@ -66,8 +66,13 @@ namespace UnityEngine
         /// <summary>Reference fields ("Class.field") whose object a prefab holds hidden until the game shows it.</summary>
         public static readonly HashSet<string> PrefabHidden = new HashSet<string>();
 
-        /// <summary>The class a prefab's object carries for a reference field declared as its base class
-        /// ("Object.field", the object that holds the field's component), such as a list's cell template.</summary>
+        /// <summary>Arrays of views told apart by an enum ("Object.field") whose entries a prefab holds out of the screen
+        /// (10000 to the right and up, where the game's IntheScreen puts them) until the game brings one in.</summary>
+        public static readonly HashSet<string> PrefabOffScreen = new HashSet<string>();
+
+        /// <summary>The class a prefab's object carries for a reference field declared as its base class or as a
+        /// GameObject ("Object.field", the object that holds the field's component), such as a list's cell template;
+        /// "Object.field/Value" for one entry of an array told apart by an enum.</summary>
         public static readonly Dictionary<string, Type> PrefabFieldClasses = new Dictionary<string, Type>();
 
         internal static GameObject s_Constructing;
@@ -504,6 +509,12 @@ namespace UnityEngine
         static object ConvertArg(object arg, Type t)
         {
             if (arg == null || t.IsInstanceOfType(arg)) return arg;
+            // No physics runs here: a contact comes from the host as a collision message naming the other object.
+            if (t == typeof(Collision) && arg is string other)
+            {
+                var go = GameObject.Find(other);
+                return new Collision { collider = go != null ? go.GetComponent<Collider>() : null };
+            }
             try { return Convert.ChangeType(arg, t); } catch { return arg; }
         }
 
@@ -851,7 +862,20 @@ namespace UnityEngine
             return value;
         }
 
-        /// <summary>An array of components told apart by an enum field (tabs, say) gets one blank per enum value, else none.</summary>
+        /// <summary>The class the Player's table names for an object: a part of its own (a list's template, one of a set
+        /// of views), whose fields fill from the top and refer to nothing above it.</summary>
+        static Component AddCarried(GameObject go, Type type)
+        {
+            int depth = s_FillDepth;
+            var holder = go.transform.m_Parent;
+            s_FillDepth = 0;
+            go.transform.m_Parent = null;
+            try { return go.AddComponent(type); }
+            finally { s_FillDepth = depth; go.transform.m_Parent = holder; }
+        }
+
+        /// <summary>An array of components told apart by an enum field (tabs, say) gets one blank per enum value, else none;
+        /// PrefabFieldClasses ("Object.field/Value") names the subclass an entry carries.</summary>
         static Array EnumKeyedBlanks(Component c, string field, Type element)
         {
             if (element == typeof(GameObject)) return EnumNamedBlanks(c, field);
@@ -864,8 +888,11 @@ namespace UnityEngine
             var holder = MakeBlankChild(c.gameObject, field);
             for (int i = 0; i < names.Length; i++)
             {
-                var item = MakeBlankChild(holder, names[i]).AddComponent(element);
+                var entry = MakeBlankChild(holder, names[i]);
+                var item = PrefabFieldClasses.TryGetValue(c.gameObject.name.Replace("(Clone)", "") + "." + field + "/" + names[i], out var cls)
+                    ? AddCarried(entry, cls) : entry.AddComponent(element);
                 keys[0].SetValue(item, Enum.Parse(keys[0].FieldType, names[i]));
+                if (PrefabOffScreen.Contains(c.gameObject.name.Replace("(Clone)", "") + "." + field)) entry.transform.localPosition += Vector3.one * 10000;
                 array.SetValue(item, i);
             }
             return array;
@@ -919,7 +946,10 @@ namespace UnityEngine
                 {
                     // A field the game injects (a service) is not part of the prefab, and the engine's
                     // own components work without their optional references.
-                    if (f.GetValue(c) != null || f.DeclaringType.Assembly == typeof(EngineHost).Assembly
+                    // A list the class fills in itself still gets the entries the prefab holds.
+                    var given = f.GetValue(c);
+                    if (given is System.Collections.IList l && l.Count == 0 && PrefabArrayLengths.ContainsKey(c.GetType().Name + "." + f.Name)) given = null;
+                    if (given != null || f.DeclaringType.Assembly == typeof(EngineHost).Assembly
                         || f.GetCustomAttributes(true).Any(a => a.GetType().Name == "InjectAttribute")) continue;
                     var t = f.FieldType;
                     object value = null;
@@ -931,7 +961,12 @@ namespace UnityEngine
                         var keyed = ((System.Collections.IList)value).Count == 0 && t.GetGenericTypeDefinition() == typeof(List<>) ? EnumKeyedBlanks(c, f.Name, t.GetGenericArguments()[0]) : null;
                         if (keyed != null) foreach (var e in keyed) ((System.Collections.IList)value).Add(e);
                     }
-                    else if (t == typeof(GameObject)) value = BlankFieldChild(c, f.Name);
+                    else if (t == typeof(GameObject))
+                    {
+                        var child = BlankFieldChild(c, f.Name);
+                        if (PrefabFieldClasses.TryGetValue(c.gameObject.name.Replace("(Clone)", "") + "." + f.Name, out var carried)) AddCarried(child, carried);
+                        value = child;
+                    }
                     else if (typeof(Transform).IsAssignableFrom(t)) value = BlankFieldChild(c, f.Name).transform;
                     else if (typeof(Component).IsAssignableFrom(t) && (value = OwnerInParents(c, t)) != null) { }
                     else if (typeof(Component).IsAssignableFrom(t))
