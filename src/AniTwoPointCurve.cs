@@ -1,7 +1,7 @@
 using UnityEngine;
 using FensaBex;
 using UnityEngine.Events;
-using FensaBex.Common.Delegates;
+using static FensaBex.Common.Delegates;
 
 /// <summary>
 /// Keeps z speed constant and gives x and y constant accelerations, so that all three reach

@@ -1,7 +1,7 @@
 using UnityEngine;
 using FensaBex;
 using UnityEngine.Events;
-using FensaBex.Common.Delegates;
+using static FensaBex.Common.Delegates;
 
 /// <summary>
 /// The thrown arc: z and x move at constant speed, and only y accelerates, so the object lands on

@@ -1,4 +1,4 @@
-using FensaBex.Common.Delegates;
+using static FensaBex.Common.Delegates;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -1,4 +1,3 @@
-using TinyCoroutine;
 using UnityEngine;
 using uFrame.IOC;
 using uFrame.Kernel;

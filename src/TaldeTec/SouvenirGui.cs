@@ -54,8 +54,8 @@ namespace TaldeTec
 
         private async void CreateUi(GameObjectRef refs)
         {
-            guiheader = await GuiManager.Instance.CreateUIGameObject<GuiHeader>(refs["Header"].transform, loadHead: true);
-            guiheader.Init(this);
+            guiheader = await GuiManager.Instance.CreateUIGameObject<GuiHeader>(refs["Header"].transform);
+            guiheader.Init(this, "");
         }
 
 

@@ -1,4 +1,4 @@
-using Delegates;
+using static FensaBex.Common.Delegates;
 using DG.Tweening;
 using System;
 using System.Collections.Generic;

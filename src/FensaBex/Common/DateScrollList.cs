@@ -1,7 +1,6 @@
 using System;
 using DG.Tweening;
 using FensaBex.TaldeTec.View;
-using UIModule;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -1,4 +1,3 @@
-using GameConfig;
 using FensaBex.Common;
 
 namespace FensaBex.Common

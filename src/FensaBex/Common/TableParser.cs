@@ -24,7 +24,7 @@ namespace FensaBex.Common
         {
             T[] list = null;
             // The loader takes a path without extension, relative to the model config folder.
-            TaldeTec.ResourceService.Instance.LoadTxt($"ModelConfigData/{tableName}", txt =>
+            global::TaldeTec.ResourceService.Instance.LoadTxt($"ModelConfigData/{tableName}", txt =>
             {
                 var texts=JsonConvert.DeserializeObject<Dictionary<string,object>[]>(txt);
                 // An empty JSON array gives an empty result array, and the callback still runs.

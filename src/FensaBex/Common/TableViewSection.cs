@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using System;
-using FensaBex.Common.Delegates;
+using static FensaBex.Common.Delegates;
 #endregion
 
 namespace FensaBex.Common

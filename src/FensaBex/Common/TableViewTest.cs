@@ -1,5 +1,5 @@
 using UnityEngine;
-using FensaBex.Common.Delegates;
+using static FensaBex.Common.Delegates;
 
 namespace FensaBex.Common
 {
