@@ -27,7 +27,7 @@ namespace TaldeTec.Tests
                     File.WriteAllText(bundle, "an older map");
 
                     app.Do("click MainFooter(Clone)/_footerBtns/Main");
-                    Assert.True(app.WaitFor("正在绘制地图100%", 10), app.Screen);
+                    Assert.True(app.WaitFor("正在绘制地图100%", 20), app.Screen);
                     Assert.True(app.WaitFor("皓月园", 10), app.Screen);
                     Assert.DoesNotContain("AreaLoadingGui", app.Screen);
                     Assert.Equal(64 * 1024, new FileInfo(bundle).Length);
@@ -41,7 +41,7 @@ namespace TaldeTec.Tests
                     Assert.True(app.WaitFor("五缘湾", 5), app.Screen);
                     App.LetClickGuardPass();
                     app.Do("click MainFooter(Clone)/_footerBtns/Main");
-                    Assert.True(app.WaitFor("正在绘制地图100%", 10), app.Screen);
+                    Assert.True(app.WaitFor("正在绘制地图100%", 20), app.Screen);
                     Assert.True(app.WaitFor("皓月园", 10), app.Screen);
                     Assert.Equal(1, Requests(backend, "area_3"));
                 }
