@@ -19,7 +19,7 @@ namespace TaldeTec.Tests
             {
                 using (var app = new App(folder))
                 {
-                    MapTests.LogIn(app, backend);
+                    LoginTests.LogIn(app, backend);
                     Assert.True(app.WaitFor("ChangeCityGui", 10), app.Screen);
                     app.Do("click ChangeCityGui/AllCityView/350203");
                     Assert.True(app.WaitFor("鼓浪屿", 5), app.Screen);

@@ -11,7 +11,7 @@ namespace TaldeTec.Tests
             using (var backend = new Backend())
             using (var app = new App())
             {
-                MapTests.LogIn(app, backend);
+                LoginTests.LogIn(app, backend);
                 Assert.True(app.WaitFor("ChangeCityGui", 10), app.Screen);
                 app.Do("click ChangeCityGui/Header/GuiHeader(Clone)/_backBtnGo");
                 Assert.True(app.WaitFor("请选择城市！", 2), app.Screen);

@@ -4,26 +4,7 @@ namespace TaldeTec.Tests
 {
     public class ExploreTests
     {
-        const string Phone = "13800000001";
         const string AtRiguangyan = "send LocationManager LocResult 24.4455|118.0646";
-
-        /// <summary>A first login, the first city and its map, as in MapTests.</summary>
-        static void OpenMap(App app, Backend backend)
-        {
-            Assert.True(app.WaitFor("FirstGuideGui", 20), app.Screen);
-            app.Do("click FirstGuideGui/Btn");
-            Assert.True(app.WaitFor("LoginGui", 5), app.Screen);
-            app.Do("type LoginGui/LoginByCode/_UsernameInput " + Phone);
-            app.Do("click LoginGui/LoginByCode/_GetCodeButton/QtButton");
-            app.Do("wait 1");
-            app.Do("type LoginGui/LoginByCode/_CodeInput " + backend.CodeFor(Phone));
-            app.Do("click LoginGui/LoginBtn");
-            Assert.True(app.WaitFor("ChangeCityGui", 10), app.Screen);
-            app.Do("click ChangeCityGui/AllCityView/350203");
-            Assert.True(app.WaitFor("鼓浪屿", 5), app.Screen);
-            app.Do("click MainFooter(Clone)/_footerBtns/Main");
-            Assert.True(app.WaitFor("皓月园", 10), app.Screen);
-        }
 
         /// <summary>The map marker of an explore, up to the next marker.</summary>
         static string Marker(App app, string name)
@@ -40,7 +21,7 @@ namespace TaldeTec.Tests
             using (var backend = new Backend())
             using (var app = new App())
             {
-                OpenMap(app, backend);
+                MapTests.OpenMap(app, backend);
                 Assert.Contains("lx_zx_wts", Marker(app, "日光岩探秘"));
                 app.Do(AtRiguangyan);
                 Assert.True(app.WaitFor("Title  \"郑成功\"", 5), app.Screen);
@@ -81,7 +62,7 @@ namespace TaldeTec.Tests
             {
                 // The last of three tries: this arrival uses it, the next one is refused.
                 backend.Server.Store.Data("GET /user/get-user-status")["place_trigger_num"] = 2;
-                OpenMap(app, backend);
+                MapTests.OpenMap(app, backend);
                 app.Do(AtRiguangyan);
                 Assert.True(app.WaitFor("Title  \"郑成功\"", 5), app.Screen);
                 Assert.Contains("GET /api/event/place-trigger-event?explore=1", backend.Console);

@@ -4,22 +4,11 @@ namespace TaldeTec.Tests
 {
     public class FigureTests
     {
-        const string Phone = "13800000001";
-
         /// <summary>A first login and the first city, as in MapTests.</summary>
         static void LogInAndPickCity(App app, Backend backend)
         {
-            Assert.True(app.WaitFor("FirstGuideGui", 20), app.Screen);
-            app.Do("click FirstGuideGui/Btn");
-            Assert.True(app.WaitFor("LoginGui", 5), app.Screen);
-            app.Do("type LoginGui/LoginByCode/_UsernameInput " + Phone);
-            app.Do("click LoginGui/LoginByCode/_GetCodeButton/QtButton");
-            app.Do("wait 1");
-            app.Do("type LoginGui/LoginByCode/_CodeInput " + backend.CodeFor(Phone));
-            app.Do("click LoginGui/LoginBtn");
-            Assert.True(app.WaitFor("ChangeCityGui", 10), app.Screen);
-            app.Do("click ChangeCityGui/AllCityView/350203");
-            Assert.True(app.WaitFor("鼓浪屿", 5), app.Screen);
+            LoginTests.SendPhoneAndCode(app, backend);
+            MapTests.PickCity(app);
         }
 
         [Fact]

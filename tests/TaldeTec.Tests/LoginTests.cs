@@ -6,17 +6,32 @@ namespace TaldeTec.Tests
     {
         const string Phone = "13800000001";
 
-        /// <summary>From the first-run guide to the login screen, then a phone number and its code.</summary>
-        static void LogIn(App app, Backend backend)
+        /// <summary>From the first-run guide to the login screen, then a phone number and the code the server sent it.</summary>
+        internal static void SendPhoneAndCode(App app, Backend backend, string phone = Phone)
         {
             Assert.True(app.WaitFor("FirstGuideGui", 20), app.Screen);
             app.Do("click FirstGuideGui/Btn");
             Assert.True(app.WaitFor("LoginGui", 5), app.Screen);
-            app.Do("type LoginGui/LoginByCode/_UsernameInput " + Phone);
+            app.Do("type LoginGui/LoginByCode/_UsernameInput " + phone);
             app.Do("click LoginGui/LoginByCode/_GetCodeButton/QtButton");
             app.Do("wait 1");
-            app.Do("type LoginGui/LoginByCode/_CodeInput " + backend.CodeFor(Phone));
+            app.Do("type LoginGui/LoginByCode/_CodeInput " + backend.CodeFor(phone));
             app.Do("click LoginGui/LoginBtn");
+        }
+
+        /// <summary>A new user's first login asks for a name and an avatar.</summary>
+        internal static void NameAndAvatar(App app)
+        {
+            app.Do("type FirstLoginSetName/InputField 小明");
+            app.Do("click FirstLoginSetName/SetName");
+            Assert.True(app.WaitFor("FirstLoginSetHeader", 5), app.Screen);
+            app.Do("click FirstLoginSetHeader/Btn");
+        }
+
+        /// <summary>A login up to the main page.</summary>
+        internal static void LogIn(App app, Backend backend, string phone = Phone)
+        {
+            SendPhoneAndCode(app, backend, phone);
             Assert.True(app.WaitFor("MainGui", 10), app.Screen);
         }
 

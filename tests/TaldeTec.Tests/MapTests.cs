@@ -4,29 +4,19 @@ namespace TaldeTec.Tests
 {
     public class MapTests
     {
-        const string Phone = "13800000001";
-
-        /// <summary>A first login, as in LoginTests, up to the main page.</summary>
-        internal static void LogIn(App app, Backend backend)
+        /// <summary>Picks the first city (its first scenic area) in the chooser that opens by itself after a first login.</summary>
+        internal static void PickCity(App app)
         {
-            Assert.True(app.WaitFor("FirstGuideGui", 20), app.Screen);
-            app.Do("click FirstGuideGui/Btn");
-            Assert.True(app.WaitFor("LoginGui", 5), app.Screen);
-            app.Do("type LoginGui/LoginByCode/_UsernameInput " + Phone);
-            app.Do("click LoginGui/LoginByCode/_GetCodeButton/QtButton");
-            app.Do("wait 1");
-            app.Do("type LoginGui/LoginByCode/_CodeInput " + backend.CodeFor(Phone));
-            app.Do("click LoginGui/LoginBtn");
-            Assert.True(app.WaitFor("MainGui", 10), app.Screen);
-        }
-
-        /// <summary>Logs in, picks the first city (its first scenic area) in the chooser that opens by itself, and opens the Main tab's map.</summary>
-        internal static void OpenMap(App app, Backend backend)
-        {
-            LogIn(app, backend);
             Assert.True(app.WaitFor("ChangeCityGui", 10), app.Screen);
             app.Do("click ChangeCityGui/AllCityView/350203");
             Assert.True(app.WaitFor("鼓浪屿", 5), app.Screen);
+        }
+
+        /// <summary>Logs in, picks the first city and opens the Main tab's map.</summary>
+        internal static void OpenMap(App app, Backend backend, string phone = "13800000001")
+        {
+            LoginTests.LogIn(app, backend, phone);
+            PickCity(app);
             app.Do("click MainFooter(Clone)/_footerBtns/Main");
             Assert.True(app.WaitFor("皓月园", 10), app.Screen);
         }

@@ -5,26 +5,12 @@ namespace TaldeTec.Tests
 {
     public class MineTests
     {
-        const string Phone = "13800000001";
-
         /// <summary>A new user's first login: the phone code, then the first name and avatar, then the Mine tab.</summary>
         internal static void LogInAndOpenMine(App app, Backend backend)
         {
-            Assert.True(app.WaitFor("FirstGuideGui", 20), app.Screen);
-            app.Do("click FirstGuideGui/Btn");
-            Assert.True(app.WaitFor("LoginGui", 5), app.Screen);
-            app.Do("type LoginGui/LoginByCode/_UsernameInput " + Phone);
-            app.Do("click LoginGui/LoginByCode/_GetCodeButton/QtButton");
-            app.Do("wait 1");
-            app.Do("type LoginGui/LoginByCode/_CodeInput " + backend.CodeFor(Phone));
-            app.Do("click LoginGui/LoginBtn");
+            LoginTests.SendPhoneAndCode(app, backend);
             if (app.WaitFor("FirstLoginSetName", 10))
-            {
-                app.Do("type FirstLoginSetName/InputField 小明");
-                app.Do("click FirstLoginSetName/SetName");
-                Assert.True(app.WaitFor("FirstLoginSetHeader", 5), app.Screen);
-                app.Do("click FirstLoginSetHeader/Btn");
-            }
+                LoginTests.NameAndAvatar(app);
             Assert.True(app.WaitFor("MainFooter", 10), app.Screen);
             app.Do("click MainFooter(Clone)/_footerBtns/Mine");
             Assert.True(app.WaitFor("SettingEntry", 5), app.Screen);

@@ -5,27 +5,13 @@ namespace TaldeTec.Tests
 {
     public class PlaceDetailsTests
     {
-        const string Phone = "13800000001";
-
         /// <summary>A first login with a nickname, then the first city and the Main tab's map.</summary>
         internal static void OpenMap(App app, Backend backend)
         {
-            Assert.True(app.WaitFor("FirstGuideGui", 20), app.Screen);
-            app.Do("click FirstGuideGui/Btn");
-            Assert.True(app.WaitFor("LoginGui", 5), app.Screen);
-            app.Do("type LoginGui/LoginByCode/_UsernameInput " + Phone);
-            app.Do("click LoginGui/LoginByCode/_GetCodeButton/QtButton");
-            app.Do("wait 1");
-            app.Do("type LoginGui/LoginByCode/_CodeInput " + backend.CodeFor(Phone));
-            app.Do("click LoginGui/LoginBtn");
+            LoginTests.SendPhoneAndCode(app, backend);
             Assert.True(app.WaitFor("FirstLoginSetName", 10), app.Screen);
-            app.Do("type FirstLoginSetName/InputField 小明");
-            app.Do("click FirstLoginSetName/SetName");
-            Assert.True(app.WaitFor("FirstLoginSetHeader", 5), app.Screen);
-            app.Do("click FirstLoginSetHeader/Btn");
-            Assert.True(app.WaitFor("ChangeCityGui", 10), app.Screen);
-            app.Do("click ChangeCityGui/AllCityView/350203");
-            Assert.True(app.WaitFor("鼓浪屿", 5), app.Screen);
+            LoginTests.NameAndAvatar(app);
+            MapTests.PickCity(app);
             app.Do("click MainFooter(Clone)/_footerBtns/Main");
             Assert.True(app.WaitFor("皓月园", 10), app.Screen);
         }

@@ -7,25 +7,13 @@ namespace TaldeTec.Tests
     /// <summary>The Mine page's rewards: awards, gold and levels, daily sign-in, the lottery, mail, activities.</summary>
     public class RewardsTests
     {
-        const string Phone = "13800000001";
-
         /// <summary>From the first-run guide through the phone login, a name and an avatar, to the Mine page.</summary>
         static void LogInToMine(App app, Backend backend)
         {
-            Assert.True(app.WaitFor("FirstGuideGui", 20), app.Screen);
-            app.Do("click FirstGuideGui/Btn");
-            Assert.True(app.WaitFor("LoginGui", 5), app.Screen);
-            app.Do("type LoginGui/LoginByCode/_UsernameInput " + Phone);
-            app.Do("click LoginGui/LoginByCode/_GetCodeButton/QtButton");
-            app.Do("wait 1");
-            app.Do("type LoginGui/LoginByCode/_CodeInput " + backend.CodeFor(Phone));
-            app.Do("click LoginGui/LoginBtn");
+            LoginTests.SendPhoneAndCode(app, backend);
             Assert.True(app.WaitFor("FirstLoginSetName", 10), app.Screen);
             app.Do("click FirstLoginSetName/SetGuide");
-            app.Do("type FirstLoginSetName/InputField 小明");
-            app.Do("click FirstLoginSetName/SetName");
-            Assert.True(app.WaitFor("FirstLoginSetHeader", 5), app.Screen);
-            app.Do("click FirstLoginSetHeader/Btn");
+            LoginTests.NameAndAvatar(app);
             Assert.True(app.WaitFor("MainFooter", 10), app.Screen);
             app.Do("click MainFooter(Clone)/_footerBtns/Mine");
             Assert.True(app.WaitFor("我的兑换券", 5), app.Screen);

@@ -8,17 +8,8 @@ namespace TaldeTec.Tests
         /// <summary>A first login with the phone and the first city (its first scenic area), as in MapTests.</summary>
         static void LogIn(App app, Backend backend, string phone)
         {
-            Assert.True(app.WaitFor("FirstGuideGui", 20), app.Screen);
-            app.Do("click FirstGuideGui/Btn");
-            Assert.True(app.WaitFor("LoginGui", 5), app.Screen);
-            app.Do("type LoginGui/LoginByCode/_UsernameInput " + phone);
-            app.Do("click LoginGui/LoginByCode/_GetCodeButton/QtButton");
-            app.Do("wait 1");
-            app.Do("type LoginGui/LoginByCode/_CodeInput " + backend.CodeFor(phone));
-            app.Do("click LoginGui/LoginBtn");
-            Assert.True(app.WaitFor("ChangeCityGui", 10), app.Screen);
-            app.Do("click ChangeCityGui/AllCityView/350203");
-            Assert.True(app.WaitFor("鼓浪屿", 5), app.Screen);
+            LoginTests.SendPhoneAndCode(app, backend, phone);
+            MapTests.PickCity(app);
         }
 
         [Fact]

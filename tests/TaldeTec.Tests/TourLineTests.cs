@@ -4,33 +4,13 @@ namespace TaldeTec.Tests
 {
     public class TourLineTests
     {
-        const string Phone = "13800000006";
-
-        /// <summary>A first login, the first city (its first scenic area) and the Main tab's map, as in MapTests.</summary>
-        internal static void OpenMap(App app, Backend backend)
-        {
-            Assert.True(app.WaitFor("FirstGuideGui", 20), app.Screen);
-            app.Do("click FirstGuideGui/Btn");
-            Assert.True(app.WaitFor("LoginGui", 5), app.Screen);
-            app.Do("type LoginGui/LoginByCode/_UsernameInput " + Phone);
-            app.Do("click LoginGui/LoginByCode/_GetCodeButton/QtButton");
-            app.Do("wait 1");
-            app.Do("type LoginGui/LoginByCode/_CodeInput " + backend.CodeFor(Phone));
-            app.Do("click LoginGui/LoginBtn");
-            Assert.True(app.WaitFor("ChangeCityGui", 10), app.Screen);
-            app.Do("click ChangeCityGui/AllCityView/350203");
-            Assert.True(app.WaitFor("鼓浪屿", 5), app.Screen);
-            app.Do("click MainFooter(Clone)/_footerBtns/Main");
-            Assert.True(app.WaitFor("皓月园", 10), app.Screen);
-        }
-
         [Fact]
         public void ALineIsChosenByItsPierDrawnAndFollowedStationByStation()
         {
             using (var backend = new Backend())
             using (var app = new App())
             {
-                OpenMap(app, backend);
+                MapTests.OpenMap(app, backend, "13800000006");
                 app.Do("click MainGui/ScenicSpotListsBtn");
                 Assert.True(app.WaitFor("琴岛半日游", 5), app.Screen);
                 var lines = app.Do("screen RouteStationsGui/ListView");
