@@ -30,7 +30,7 @@ public static class UrlHelper
 
     //获取打包变动的资源服务器url
     public static string GetAssetBundlesSeverUrl() {
-        string assetBundlesUrl = Server != null ? ServerRoot + "/" : $"http://{ConstUrl}.fensabex.example/";
+        string assetBundlesUrl = GetResourceSeverUrl();
         assetBundlesUrl += "assetBundles/" + Application.version + "/" + Utility.GetPlatformName() + "/";
         return assetBundlesUrl;
     }
