@@ -57,8 +57,8 @@ namespace TaldeTec
             GameObjectRef objRef = obj.GetComponent<GameObjectRef>();
             objRef["Text"].GetComponent<Text>().text = "第" + (n + 1) + "天";
             objRef["Grade"].GetComponent<Text>().text = "+" + SignGrade(n+1);
-            // The handler is added each time a slot is filled, so refilling the same object adds
-            // one more click handler.
+            // A refilled slot is the same object, so its handler is taken off before it is added.
+            EventTriggerListener.Get(objRef["Btn"]).OnClick -= Btn_OnClick;
             EventTriggerListener.Get(objRef["Btn"]).OnClick += Btn_OnClick;
             // The button shows only on today's slot and only while today is still unsigned.
             objRef["Btn"].SetActive(n == _index && _isSign == false);

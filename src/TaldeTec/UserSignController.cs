@@ -68,9 +68,10 @@ namespace TaldeTec
         {
             Debugger.Log("点击签到");
             // The sign-in result is ignored; the refresh afterwards reads the real state back from
-            // the server.
+            // the server, and the profile page reloads the gold the day paid.
             await UserSignService.SignIn();
             Refresh();
+            this.Publish(new RefreshUserGradeEvent());
         }
     }
 }

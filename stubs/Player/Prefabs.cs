@@ -133,6 +133,9 @@ namespace TaldeTecPlayer
             EngineHost.PrefabArrayLengths["DisplayDateNum.spriteRenderers"] = 10;
             // A voiced dialogue line's playing sign blinks its two dots (TextureFrame).
             EngineHost.PrefabChildren["RoleDialogGui/PlayAudio"] = new[] { "Dot0", "Dot1" };
+            // No code names the host of the daily sign-in row (a UserSignView with its SignItem of seven day slots):
+            // the Mine page holds it, beside the user's gold.
+            EngineHost.PrefabParts["MineGui"] = new[] { typeof(TaldeTec.UserSignView) };
             EngineHost.BlankFilling = Link;
             EngineHost.BlankFilled = Apply;
         }

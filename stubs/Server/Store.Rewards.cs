@@ -138,17 +138,33 @@ namespace TaldeTec.Server
             return Server.Reply.Of(new JObject { ["id"] = award["id"], ["index"] = index });
         }
 
-        /// <summary>Signs in once a day: SignTime becomes today's midnight and SignCount goes up.</summary>
+        /// <summary>The gold SignGui shows for the 1st to the 7th day of a row of sign-ins.</summary>
+        private static readonly int[] SignGrades = { 3, 5, 8, 12, 17, 23, 29 };
+
+        /// <summary>The sign-in row: a missed day, or a new day after a full row of seven, starts it again.</summary>
+        [Answers("GET /services/app/UserSign/GetUserSign")]
+        private Reply DailySign(Call call) => Server.Reply.Of(SignRow());
+
+        private JToken SignRow()
+        {
+            var sign = Data("GET /services/app/UserSign/GetUserSign");
+            var last = (DateTime?)sign["SignTime"];
+            if (last != DateTime.Today && (last != DateTime.Today.AddDays(-1) || (int)sign["SignCount"] >= SignGrades.Length))
+                sign["SignCount"] = 0;
+            return sign;
+        }
+
+        /// <summary>Signs in once a day: SignTime becomes today's midnight, SignCount goes up and the day's gold is paid.</summary>
         [Answers("POST /services/app/UserSign/SignIn")]
         private Reply DailySignIn(Call call)
         {
-            var sign = Data("GET /services/app/UserSign/GetUserSign");
-            string today = DateTime.Today.ToString("yyyy-MM-dd HH:mm:ss");
-            if ((string)sign["SignTime"] != today)
-            {
-                sign["SignTime"] = today;
-                sign["SignCount"] = (int)sign["SignCount"] + 1;
-            }
+            var sign = SignRow();
+            if ((DateTime?)sign["SignTime"] == DateTime.Today) return Server.Reply.Fail("今天已经签到过了");
+            int day = (int)sign["SignCount"] + 1;
+            sign["SignTime"] = DateTime.Today.ToString("yyyy-MM-dd HH:mm:ss");
+            sign["SignCount"] = day;
+            var gold = GoldRecord();
+            if (gold != null) gold["amount"] = (int)gold["amount"] + SignGrades[day - 1];
             return Server.Reply.Of(sign);
         }
 

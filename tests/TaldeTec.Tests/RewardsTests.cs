@@ -97,6 +97,36 @@ namespace TaldeTec.Tests
         }
 
         [Fact]
+        public void TheDailySignInPaysTheDaysGoldAndStaysSignedAfterARestart()
+        {
+            var folder = App.NewDataFolder();
+            using (var backend = new Backend())
+            {
+                using (var app = new App(folder))
+                {
+                    LogInToMine(app, backend);
+                    Assert.True(app.WaitFor("GradeSum  \"100\"", 5), app.Screen);
+                    app.Do("click MineGui/UserSignView/SignItem/ItemTemplate(Clone)[0]/Btn");
+                    Assert.True(app.WaitFor("NextSign  \"已连续签到1天下次签到5\"", 5), app.Screen);
+                    Assert.Contains("Grade  \"3\"", app.Do("screen SignGui"));
+                    app.Do("click SignGui/SignBtn");
+                    Assert.True(app.WaitFor("GradeSum  \"103\"", 5), app.Screen);
+                    var row = app.Do("screen MineGui/UserSignView");
+                    Assert.Contains("OK", row);
+                    Assert.DoesNotContain("Btn", row);
+                }
+                using (var app = new App(folder))
+                {
+                    Assert.True(app.WaitFor("MainFooter", 20), app.Screen);
+                    app.Do("click MainFooter(Clone)/_footerBtns/Mine");
+                    Assert.True(app.WaitFor("OK", 5), app.Screen);
+                    Assert.DoesNotContain("Btn", app.Do("screen MineGui/UserSignView"));
+                }
+            }
+            System.IO.Directory.Delete(folder, true);
+        }
+
+        [Fact]
         public void TheWheelSpendsGoldNamesThePrizeAndRefusesASpinWithoutEnoughGold()
         {
             using (var backend = new Backend())
