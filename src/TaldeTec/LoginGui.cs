@@ -19,7 +19,6 @@ namespace TaldeTec
             base.Init();
             var refs = GetComponent<GameObjectRef>();
             loginByCode = refs["LoginByCode"].GetComponent<LoginByCodeView>();
-            refs["ThirdLogin"].GetComponent<ThirdLoginView>();
             refs["LoginDoc"].GetComponent<LoginDocGui>().loginAgree += p => isAgree = p;
             loginEffect = refs["LoginEffect"].GetComponent<LoginEffectGui>();
             loginEffect.Init();

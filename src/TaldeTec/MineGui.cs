@@ -46,10 +46,6 @@ namespace TaldeTec
             GameObjectRef refs = GetComponent<GameObjectRef>();
 
             InitUi(refs);
-            // The tool and order frames and the first-visit guide are parts of this page.
-            refs["MineToolFrame"].GetComponent<MineToolFrame>();
-            refs["MineOrderFrame"].GetComponent<MineOrderFrame>();
-            guide.GetComponent<MineGuide>();
 
 
 

@@ -73,7 +73,7 @@ namespace TaldeTec
                 // exchange code. Otherwise nothing happens.
                 if (data != null && data.is_use == 0 && !string.IsNullOrEmpty(data.exchange_code))
                 {
-                    GuiManager.Instance.Open<ShareTourGui>(data.exchange_code, dto.id);
+                    GuiManager.Instance.Open<ShareTourGui>(dto);
                 }
             };
             

@@ -30,8 +30,6 @@ namespace TaldeTec
             EventTriggerListener.Get(refs["AboutUs"]).OnClick += AboutUs_OnClick;
             EventTriggerListener.Get(refs["Logout"]).OnClick += Logout_OnClick;
             logoutConfirmPanel = refs["LogoutConfirmPanel"];
-            // The confirm panel's LogoutView sends the logout command.
-            logoutConfirmPanel.GetComponent<LogoutView>();
             // The volume and shake view shows the settings' view model, which holds the saved values.
             refs["PlayerSetting"].GetComponent<PlayerSettingViewBase>().ViewModelObject = uFrameKernel.Container.Resolve<PlayerSettingGuiController>().PlayerSettingVM;
             // Subscription lives as long as this GUI, so a logout raised from the confirm panel

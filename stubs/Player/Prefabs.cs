@@ -68,6 +68,8 @@ namespace TaldeTecPlayer
 
         public static void Register()
         {
+            // A screen's prefab is saved inactive: GuiManager sets it up (Init), then shows it (Open).
+            EngineHost.SavedInactive = type => typeof(BaseGui).IsAssignableFrom(type);
             // MineAwardView lays two awards to a row (ItemCount).
             EngineHost.PrefabArrayLengths["AwardGroupItem.Awards"] = 2;
             // PlayLevelGui has a badge for each level the server names (the seed's three).
@@ -126,6 +128,16 @@ namespace TaldeTecPlayer
             EngineHost.PrefabArrayLengths["WeatherView._weatherTexs"] = 8;
             EngineHost.PrefabArrayLengths["WeatherView._weatherSmallTexs"] = 8;
             EngineHost.PrefabArrayLengths["WeatherView._weatherItemViews"] = 4;
+            // A recycling list sits on its scroll view and fills the scroll view's content; it shows the rows that fit
+            // the view, and a swipe brings in the others.
+            EngineHost.PrefabRefs["TableView.scrollRect"] = "";
+            EngineHost.PrefabEmpty.Add("TableView.content");
+            EngineHost.PrefabRefs["IrregularTableView.ScrollRect"] = "";
+            // A set's first-visit guide taps the first card of the set's list.
+            EngineHost.PrefabRefs["PathKnapsackGuide.PathKnapsacksView"] = "../View";
+            // A figure card points at the list that holds it (the knapsack's or a set's): that list sets it, the other stays empty.
+            EngineHost.PrefabEmpty.Add("FigureItemView.KnapsacksView");
+            EngineHost.PrefabEmpty.Add("FigureItemView.PathKnapsacksView");
             // The journey's cards lie three to a row too (JourneyFigureGui): a FigureItemGroup of three JourneyFigureItems.
             EngineHost.PrefabArrayLengths["FigureItemGroup.Items"] = 3;
             // The AR explore's start shows a role's birth year on four digit wheels, each a sprite for 0 to 9.
@@ -135,7 +147,12 @@ namespace TaldeTecPlayer
             EngineHost.PrefabChildren["RoleDialogGui/PlayAudio"] = new[] { "Dot0", "Dot1" };
             // No code names the host of the daily sign-in row (a UserSignView with its SignItem of seven day slots):
             // the Mine page holds it, beside the user's gold.
-            EngineHost.PrefabParts["MineGui"] = new[] { typeof(TaldeTec.UserSignView) };
+            // The Mine page's tool and order frames and its first-visit guide, the login screen's third-party sign-in
+            // and the settings' logout confirmation are parts of their screens too.
+            EngineHost.PrefabParts["MineGui"] = new[] { typeof(TaldeTec.UserSignView), typeof(TaldeTec.MineToolFrame), typeof(TaldeTec.MineOrderFrame) };
+            EngineHost.PrefabParts["MineGui/Guide"] = new[] { typeof(MineGuide) };
+            EngineHost.PrefabParts["LoginGui/ThirdLogin"] = new[] { typeof(TaldeTec.ThirdLoginView) };
+            EngineHost.PrefabParts["UserSettingGui/LogoutConfirmPanel"] = new[] { typeof(TaldeTec.LogoutView) };
             EngineHost.BlankFilling = Link;
             EngineHost.BlankFilled = Apply;
         }

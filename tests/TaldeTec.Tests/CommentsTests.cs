@@ -38,7 +38,7 @@ namespace TaldeTec.Tests
                 Assert.True(app.WaitFor("_CommentNumInput  \"4\"", 5), app.Screen);
                 Assert.Contains("talkText  \"早上去人少\"", app.Do("screen " + Panel + "/table"));
                 Assert.Contains("_CommentNumInput  \"4\"", app.Do("screen PlaceInfoGui/View"));
-                app.Do("click " + Panel + "/table/IrregularTableView/ScrollRect/Content/PublicCommentItem(Clone)[2]/loveOnClickGo");
+                app.Do("click " + Panel + "/table/IrregularTableView/Content/PublicCommentItem(Clone)[2]/loveOnClickGo");
                 Assert.True(app.WaitFor("likeNumText  \"13\"", 2), app.Screen);
                 app.Do("click CommentsGui/Header/GuiHeader(Clone)/_backBtnGo");
                 App.LetClickGuardPass();

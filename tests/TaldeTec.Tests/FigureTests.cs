@@ -36,7 +36,7 @@ namespace TaldeTec.Tests
                 foreach (var card in new[] { "日光岩", "郑成功", "林尔嘉", "钢琴" }) Assert.Contains("nameText  \"" + card + "\"", journey);
 
                 // A card not yet got opens without being marked; a new one got is marked seen.
-                const string row = "click JourneyFigureGui/TableView/content/item(Clone)";
+                const string row = "click JourneyFigureGui/TableView/Content/item(Clone)";
                 app.Do(row + "[1]/Items0/icon");
                 Assert.True(app.WaitFor("_InfoNameInput  \"钢琴\"", 5), app.Screen);
                 app.Do("click FigureDetailGui/Close");
@@ -64,7 +64,7 @@ namespace TaldeTec.Tests
                 LogInAndPickCity(app, backend);
                 app.Do("click MainFooter(Clone)/_footerBtns/Shop");
                 Assert.True(app.WaitFor("鼓浪屿手绘明信片", 5), app.Screen);
-                const string item = "CollectExchangeGui/CollectView/_hotTableViewGo/content/item(Clone)";
+                const string item = "CollectExchangeGui/CollectView/_hotTableViewGo/Content/item(Clone)";
                 Assert.Contains("_NameInput  \"鼓浪屿文创优惠券\"", app.Do("screen " + item + "[0]"));
                 Assert.Contains("_NumInput  \"0/1\"", app.Do("screen " + item + "[1]"));
 

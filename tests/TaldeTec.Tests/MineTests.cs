@@ -110,7 +110,7 @@ namespace TaldeTec.Tests
                 app.Do("click HelpGui/Title2");
                 Assert.True(app.WaitFor("金币有什么用？", 5), app.Screen);
                 Assert.DoesNotContain("鼓浪屿景区的开放时间？", app.Screen);
-                app.Do("click HelpGui/scenicHelpTable/content/item(Clone)");
+                app.Do("click HelpGui/scenicHelpTable/Content/item(Clone)");
                 Assert.True(app.WaitFor("在地图上点击探索点", 2), app.Screen);
 
                 app.Do("click MineGui/SettingEntry");

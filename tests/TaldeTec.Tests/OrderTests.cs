@@ -46,7 +46,7 @@ namespace TaldeTec.Tests
                 app.Do("click SelfGuideOrderGui/ReadyToPay");
                 Assert.True(app.WaitFor("GLY202612120930000002", 5), app.Screen);
                 Assert.DoesNotContain("GLY202611281415000001", app.Screen);
-                app.Do("click SelfGuideOrderGui/ScrollView/IrregularTableView/ScrollRect/Content/SelfGuideOrderItem(Clone)");
+                app.Do("click SelfGuideOrderGui/ScrollView/IrregularTableView/Content/SelfGuideOrderItem(Clone)");
                 Assert.True(app.WaitFor("OrderSum  \"3\"", 5), app.Screen);
                 var form = app.Do("screen OrderFormGui");
                 Assert.Contains("Status  \"待付款\"", form);

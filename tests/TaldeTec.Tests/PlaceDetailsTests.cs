@@ -41,7 +41,7 @@ namespace TaldeTec.Tests
                 // A public place without an image text (no name to pass) opens without a distance; a public-type one opens its own page.
                 app.Do("click GuideBtnList(Clone)/BtnList/ItemTemplate(Clone)");
                 app.Do("wait 1");
-                app.Do("click PPlaceBottomViewGui(Clone)/TableView/content/item(Clone)[1]");
+                app.Do("click PPlaceBottomViewGui(Clone)/TableView/Content/item(Clone)[1]");
                 app.Do("wait 1");
                 App.LetClickGuardPass();
                 app.Do("click MapControl(Clone)/instructionPop/PoiPlaceView(Clone)");
@@ -49,7 +49,7 @@ namespace TaldeTec.Tests
                 Assert.DoesNotContain("_distanceText", app.Do("screen PlaceInfoGui"));
                 App.LetClickGuardPass();
                 app.Do("click PlaceInfoGui/Header/GuiHeader(Clone)/_backBtnGo");
-                app.Do("click PPlaceBottomViewGui(Clone)/TableView/content/item(Clone)[0]");
+                app.Do("click PPlaceBottomViewGui(Clone)/TableView/Content/item(Clone)[0]");
                 app.Do("wait 1");
                 App.LetClickGuardPass();
                 app.Do("click MapControl(Clone)/instructionPop/PoiPlaceView(Clone)");

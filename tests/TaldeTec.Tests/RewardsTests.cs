@@ -34,7 +34,7 @@ namespace TaldeTec.Tests
                 Assert.True(app.WaitFor("我的兑换券 2张", 5), app.Screen);
                 app.Do("click MineGui/MyAwardFrame");
                 Assert.True(app.WaitFor("钢琴博物馆纪念徽章", 5), app.Screen);
-                const string rows = "AllAwardGui/AwardView/AwardPanel(Clone)/View/awardViewGo/content/";
+                const string rows = "AllAwardGui/AwardView/AwardPanel(Clone)/View/awardViewGo/Content/";
 
                 app.Do("click " + rows + "item(Clone)[0]/Awards1/_awardBtnGo");
                 Assert.True(app.WaitFor("鼓浪屿游客服务中心", 5), app.Screen);
@@ -82,8 +82,13 @@ namespace TaldeTec.Tests
                 Assert.True(app.WaitFor("GradeTaskTypeGui", 5), app.Screen);
                 app.Do("click GradeTaskTypeGui/Type2");
                 Assert.True(app.WaitFor("分享一次游览照片", 5), app.Screen);
-                const string rows = "ActivityCommonTaskGui/View/content/item(Clone)";
+                const string rows = "ActivityCommonTaskGui/View/Content/item(Clone)";
                 Assert.Contains("CurrentText  \"0/1\"", app.Do("screen " + rows + "[1]"));
+                // The third task lies below the rows that fit: a swipe brings it in, and one back the first rows.
+                Assert.DoesNotContain("收集3张人物卡", app.Do("screen ActivityCommonTaskGui"));
+                app.Do("swipe ActivityCommonTaskGui/View 0 500");
+                Assert.True(app.WaitFor("收集3张人物卡", 2), app.Screen);
+                app.Do("swipe ActivityCommonTaskGui/View 0 -500");
 
                 // A task not done yet pays nothing; a done one pays its ten gold.
                 app.Do("click " + rows + "[1]");
@@ -174,7 +179,7 @@ namespace TaldeTec.Tests
 
                 app.Do("click MineGui/EmailEntry");
                 Assert.True(app.WaitFor("活动奖励：游览打卡", 5), app.Screen);
-                const string rows = "EmailGui/TableView/content/item(Clone)";
+                const string rows = "EmailGui/TableView/Content/item(Clone)";
                 var first = app.Do("screen " + rows + "[0]");
                 Assert.Contains("_title  \"欢迎来到鼓浪屿\"", first);
                 Assert.Contains("_time  \"", first);

@@ -39,7 +39,7 @@ namespace TaldeTec.Tests
                 Assert.Contains("_FoodName1Input  \"龙头路餐厅\"", info);
                 Assert.Contains("_HotelName1Input  \"海天堂构民宿\"", info);
                 Assert.Contains("NameText  \"鼓浪屿一日慢游\"", info);
-                app.Do("click ScenicInformationGui/View/IrregularTableView/ScrollRect/Content/ScenicNoteItem(Clone)[1]");
+                app.Do("click ScenicInformationGui/View/IrregularTableView/Content/ScenicNoteItem(Clone)[1]");
                 Assert.True(app.WaitFor("第一天看钢琴博物馆，孩子最喜欢自动演奏的老钢琴。", 5), app.Screen);
                 Assert.Contains("_title  \"带孩子游琴岛\"", app.Do("screen TravelNotesGui"));
                 app.Do("click TravelNotesGui/Header/GuiHeader(Clone)/_backBtnGo");

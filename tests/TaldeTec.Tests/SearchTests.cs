@@ -21,7 +21,7 @@ namespace TaldeTec.Tests
                 Assert.DoesNotContain("item(Clone)", app.Do("screen SearchGui"));
                 app.Do("type SearchGui/SearchField 花园");
 
-                app.Do("click SearchGui/View/searchViewGo/content/item(Clone)");
+                app.Do("click SearchGui/View/searchViewGo/Content/item(Clone)");
                 Assert.True(app.WaitFor("菽庄花园寻...", 5), app.Screen);
                 Assert.DoesNotContain("SearchGui", app.Screen);
                 Assert.Contains("PoiExploreView", app.Do("screen MapControl(Clone)/instructionPop"));

@@ -49,7 +49,7 @@ namespace TaldeTec.Tests
                 app.Do("click FigureSetMealGui/_setMealList/ItemTemplate(Clone)");
                 Assert.True(app.WaitFor("林尔嘉", 5), app.Screen);
 
-                app.Do("click PathKnapsackGui/View/tableViewGo/ScrollRect/Content/cellTemplate(Clone)/Items0/_icon");
+                app.Do("click PathKnapsackGui/View/tableViewGo/Content/cellTemplate(Clone)/Items0/_icon");
                 Assert.True(app.WaitFor("FigureDetailGui", 5), app.Screen);
                 app.Do("click FigureDetailGui/ShareBtn");
                 Assert.True(app.WaitFor("FigureShareInfoView(Clone)", 5), app.Screen);
@@ -64,6 +64,13 @@ namespace TaldeTec.Tests
                 app.Do("click RouteFigureShareGui/Bottom/SharePanel(Clone)/ShareWXBtn");
                 app.Do("wait 1");
                 Assert.Contains("GET /api/event/share-event?type=1", backend.Console);
+
+                // The set's fourth card lies in a second row, below the one that fits: a swipe brings it in.
+                Assert.DoesNotContain("钢琴", app.Do("screen PathKnapsackGui"));
+                app.Do("swipe PathKnapsackGui/View/tableViewGo 0 400");
+                Assert.True(app.WaitFor("钢琴", 2), app.Screen);
+                // The start, the login, the Mine page and the figure screens ran without an error.
+                Assert.DoesNotContain("Exception", File.ReadAllText(Path.Combine(app.DataFolder, "player.log")));
             }
         }
     }

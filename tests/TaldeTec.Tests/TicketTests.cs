@@ -16,7 +16,7 @@ namespace TaldeTec.Tests
                 app.Do("click PackageGuideGui/UserPackageBtn");
                 Assert.True(app.WaitFor("reservedBtnGo", 5), app.Screen);
                 app.Do("click ReceivePackageGui/GuideClickBg");
-                app.Do("click ReceivePackageGui/ScrollView/IrregularTableView/ScrollRect/Content/ReceivePackageItem(Clone)/reservedBtnGo");
+                app.Do("click ReceivePackageGui/ScrollView/IrregularTableView/Content/ReceivePackageItem(Clone)/reservedBtnGo");
                 Assert.True(app.WaitFor("日光岩景区门票", 5), app.Screen);
                 app.Do("click BookingTicketGui/Guide");
                 app.Do("click BookingTicketGui/ConfirmBtn");
@@ -55,12 +55,19 @@ namespace TaldeTec.Tests
                 Assert.Contains("GET /api/guided-tour/package-reserve?id=1&start_date=" + day + "&real_name_ids=2&", backend.Console);
 
                 Assert.True(app.WaitFor("checkBtnGo", 5), app.Screen);
-                app.Do("click ReceivePackageGui/ScrollView/IrregularTableView/ScrollRect/Content/ReceivePackageItem(Clone)/checkBtnGo");
+                app.Do("click ReceivePackageGui/ScrollView/IrregularTableView/Content/ReceivePackageItem(Clone)/checkBtnGo");
                 Assert.True(app.WaitFor(day + "至" + day, 5), app.Screen);
                 app.Do("click CheckBookGui/CancelBtn");
                 app.Do("click newShowpop1/okBtn");
                 Assert.True(app.WaitFor("取消预约成功", 5), app.Screen);
                 Assert.DoesNotContain("CheckBookGui", app.Screen);
+
+                // The package's own page gives it as a gift: the share screen of the package.
+                app.Do("click ReceivePackageGui/ScrollView/IrregularTableView/Content/ReceivePackageItem(Clone)");
+                Assert.True(app.WaitFor("PresentBtn", 5), app.Screen);
+                app.Do("click PackageStatusGui/PresentBtn");
+                Assert.True(app.WaitFor("ShareTourGui", 5), app.Screen);
+                Assert.Contains("Name  \"鼓浪屿自助导览套餐\"", app.Do("screen ShareTourGui"));
             }
         }
     }

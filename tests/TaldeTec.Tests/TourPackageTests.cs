@@ -28,7 +28,7 @@ namespace TaldeTec.Tests
                 ShopSteps.OpenMine(app);
                 app.Do("click MineToolFrame/TourUse");
                 Assert.True(app.WaitFor("checkBtnGo", 5), app.Screen);
-                app.Do("click SelfGuideTourGui/ScrollView/IrregularTableView/ScrollRect/Content/SelfGuideTourRecordItem(Clone)/contentView/contents/ItemTemplate(Clone)/checkBtnGo");
+                app.Do("click SelfGuideTourGui/ScrollView/IrregularTableView/Content/SelfGuideTourRecordItem(Clone)/contentView/contents/ItemTemplate(Clone)/checkBtnGo");
                 Assert.True(app.WaitFor("CodeNum  \"GLY20261201A01\"", 5), app.Screen);
                 app.Do("click SelfGuideCodeGui/CloseBtn");
                 app.Do("click SelfGuideTourGui/Header/GuiHeader(Clone)/_backBtnGo");

@@ -37,7 +37,8 @@ namespace UnityEngine
         /// <summary>Objects whose child toggles a prefab puts in their toggle group (one of them on at a time).</summary>
         public static readonly HashSet<string> ToggleGroupParents = new HashSet<string>();
 
-        /// <summary>Parts a prefab holds that no code looks up or makes: prefab name to components, each on a child named after it.</summary>
+        /// <summary>Parts a prefab holds that no code looks up or makes: prefab name to components, each on a child named after it;
+        /// "Prefab/child" to the components of that child.</summary>
         public static readonly Dictionary<string, Type[]> PrefabParts = new Dictionary<string, Type[]>();
 
         /// <summary>True: a virtual clock that advances one frame per Step (tests). False: real time.</summary>
@@ -65,6 +66,12 @@ namespace UnityEngine
 
         /// <summary>Reference fields ("Class.field") whose object a prefab holds hidden until the game shows it.</summary>
         public static readonly HashSet<string> PrefabHidden = new HashSet<string>();
+
+        /// <summary>Whether a prefab carrying a component of this class is saved inactive (the game shows it).</summary>
+        public static Func<Type, bool> SavedInactive;
+
+        /// <summary>Reference fields ("Class.field") a prefab leaves empty, where the game sets the one it uses.</summary>
+        public static readonly HashSet<string> PrefabEmpty = new HashSet<string>();
 
         /// <summary>Arrays of views told apart by an enum ("Object.field") whose entries a prefab holds out of the screen
         /// (10000 to the right and up, where the game's IntheScreen puts them) until the game brings one in.</summary>
@@ -784,8 +791,9 @@ namespace UnityEngine
             {
                 var go = new GameObject(name) { IsPlaceholder = true };
                 if (component != null) go.AddComponent(component);
-                if (PrefabParts.TryGetValue(name, out var parts))
-                    foreach (var part in parts) go.transform.Find(part.Name).gameObject.AddComponent(part);
+                if (component != null && SavedInactive != null && SavedInactive(component)) go.m_ActiveSelf = false;
+                foreach (var parts in PrefabParts.Where(p => p.Key == name || p.Key.StartsWith(name + "/")))
+                    foreach (var part in parts.Value) go.transform.Find(parts.Key == name ? part.Name : parts.Key.Substring(name.Length + 1)).gameObject.AddComponent(part);
                 return go;
             }
             finally { s_CreatingAsset = false; s_Deserializing--; }
@@ -855,6 +863,9 @@ namespace UnityEngine
             }
             else if (PrefabRefs.TryGetValue(key, out var path) && c.transform.Find(path) is Transform target)
             {
+                // The blank made for the field (not an owner found above) gives way to the object the prefab points at.
+                var blank = value as GameObject ?? (value as Component)?.gameObject;
+                if (blank != null && blank != target.gameObject && blank.name == field && blank.transform.parent == c.transform) DestroyNow(blank);
                 if (value is GameObject) return target.gameObject;
                 if (value is Transform) return target;
                 if (value is Component) return target.GetComponent(value.GetType());
@@ -949,7 +960,7 @@ namespace UnityEngine
                     // A list the class fills in itself still gets the entries the prefab holds.
                     var given = f.GetValue(c);
                     if (given is System.Collections.IList l && l.Count == 0 && PrefabArrayLengths.ContainsKey(c.GetType().Name + "." + f.Name)) given = null;
-                    if (given != null || f.DeclaringType.Assembly == typeof(EngineHost).Assembly
+                    if (given != null || f.DeclaringType.Assembly == typeof(EngineHost).Assembly || PrefabEmpty.Contains(c.GetType().Name + "." + f.Name)
                         || f.GetCustomAttributes(true).Any(a => a.GetType().Name == "InjectAttribute")) continue;
                     var t = f.FieldType;
                     object value = null;
