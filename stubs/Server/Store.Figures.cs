@@ -10,7 +10,8 @@ namespace TaldeTec.Server
 {
     public partial class Store
     {
-        private static readonly string[] LineSiteKeys = { "GET /line/map-line", "GET /line/line-detail" };
+        /// <summary>Each line's stations, in its station list (first) and on its map; a line's id is its user_line_id.</summary>
+        private static readonly string[] LineSiteKeys = { "LIST /line/line-details", "LIST /line/map-lines" };
         private static readonly string[] FigurePackageKeys = { "GET /figure/figure-package-info", "GET /figure/figure-package-info?user_travel_package_id" };
         private static readonly string[] FigureListKeys =
         {
@@ -27,10 +28,15 @@ namespace TaldeTec.Server
 
         private static Reply RecordOrMissing(JToken record) => record == null ? Server.Reply.Fail("记录不存在") : Server.Reply.Of(record);
 
+        /// <summary>The station site_id of line user_line_id, in each list of the line's stations.</summary>
+        private List<JToken> LineSites(string line, string site) =>
+            LineSiteKeys.Select(k => FindRecord(List(k), "id", line)).Where(l => l != null)
+                .SelectMany(l => l["sites"]).Where(s => (string)s["tourism_site_id"] == site).ToList();
+
         private static Reply ResultTrue() => Server.Reply.Of(new JObject { ["result"] = true });
 
         [Answers("GET /line/site-detail")]
-        private Reply SiteDetail(Call call) => RecordOrMissing(SeedRecords(new[] { "GET /line/line-detail" }, "tourism_site_id", call.Q("site_id")).FirstOrDefault());
+        private Reply SiteDetail(Call call) => RecordOrMissing(LineSites(call.Q("user_line_id"), call.Q("site_id")).FirstOrDefault());
 
         [Answers("GET /figure/get-figure-by-explore")]
         private Reply FiguresByExplore(Call call) =>
@@ -46,15 +52,15 @@ namespace TaldeTec.Server
         private Reply ExchangeAward(Call call) =>
             RecordOrMissing(List("GET /exchange/exchange-list").Select(e => e["award"]).FirstOrDefault(a => (string)a["id"] == call.Q("award_id")));
 
-        /// <summary>The site's narration was played: it shows as done on the map, the station list and the line's progress.</summary>
+        /// <summary>The site's narration was played: it shows as done on the line's map, station list and progress (that line only).</summary>
         [Answers("GET /line/site-complete")]
         private Reply SiteComplete(Call call)
         {
             string line = call.Q("user_line_id"), site = call.Q("site_id");
-            var sites = SeedRecords(LineSiteKeys, "tourism_site_id", site);
+            var sites = LineSites(line, site);
             if (sites.Count == 0) return Server.Reply.Fail("站点不存在");
             foreach (var s in sites) s["is_complete"] = true;
-            var detail = Data("GET /line/line-detail");
+            var detail = FindRecord(List(LineSiteKeys[0]), "id", line);
             int done = detail["sites"].Count(s => (bool)s["is_complete"]);
             detail["user_site_num"] = done;
             foreach (var myLine in List("GET /line/my-lines").Where(l => (string)l["user_line_id"] == line)) myLine["user_site_num"] = done;
