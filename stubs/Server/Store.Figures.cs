@@ -124,7 +124,20 @@ namespace TaldeTec.Server
                     explore["is_complete"] = true;
             foreach (var figure in SeedRecords(FigureListKeys, "explore_id", call.Q("explore")).Where(o => o["figure_type"] != null))
                 figure["is_obtain"] = true;
+            CountOwnedFigures();
             return Reply.Of(new JArray());
+        }
+
+        /// <summary>Each set's figures_user_count is the number of its figures owned, in its detail and in the list of sets.</summary>
+        private void CountOwnedFigures()
+        {
+            foreach (var set in FigurePackageKeys.Select(Data).OfType<JObject>())
+            {
+                int owned = set["figures"].Count(f => (bool)f["is_obtain"]);
+                set["figures_user_count"] = owned;
+                foreach (var listed in SeedRecords(new[] { "GET /figure/figure-packages" }, "package_id", (string)set["package_id"]))
+                    listed["figures_user_count"] = owned;
+            }
         }
 
         /// <summary>A trial place opened: one more of the user's tries is used.</summary>
