@@ -29,12 +29,16 @@ namespace TaldeTec.Server
         private Reply PagedList(Call call)
         {
             int.TryParse(call.Arg(call.Path == "/goods/comments" ? "goods_id" : call.Path == "/guided-tour/package-list" ? "category_id" : "type"), out var key);
+            // A package filter's tag (theme, crowd, date, supplier): 0 or none takes every package.
+            bool Tagged(string arg, JToken tag) => !int.TryParse(call.Arg(arg), out var id) || id == 0 || IntOf(tag) == id;
             bool Keep(JToken x)
             {
                 int status = IntOf(x["status"] ?? x["order_status"]);
                 switch (call.Path)
                 {
-                    case "/guided-tour/package-list": return key == 0 || IntOf(x["category_id"]) == key;
+                    case "/guided-tour/package-list":
+                        return (key == 0 || IntOf(x["category_id"]) == key) && Tagged("theme", x["theme_id"]) && Tagged("crowd", x["crowd_id"])
+                            && Tagged("date", x["date_id"]) && Tagged("supplier", x["supplier"]?["id"]);
                     case "/goods/comments": return IntOf(x["goods_id"]) == key;
                     // my-packages: 1 not reserved, 2 reserved or in use.
                     case "/guided-tour/my-packages": return key == 0 || (key == 1 ? status == 0 : status == 1 || status == 2);
