@@ -64,6 +64,28 @@ namespace TaldeTec.Tests
                 var site = app.Do("screen SiteInfoGui");
                 Assert.Contains("Name  \"皓月园\"\n  Complete  \"未到达\"\n  Intro  \"海边的郑成功纪念园", site);
                 Assert.Contains("_numText  \"公共卫生间\"", site);
+
+                // Line 2 has its own two stations, and line 1's stops done are not counted on it.
+                app.Do("click SiteInfoGui/Header/GuiHeader(Clone)/_backBtnGo");
+                App.LetClickGuardPass();
+                app.Do("click RouteStationsGui/DetailView/More");
+                Assert.True(app.WaitFor("processText  \"2/3\"", 5), app.Screen);
+                App.LetClickGuardPass();
+                app.Do("click RouteStationsGui/ListView/itemList/ItemTemplate(Clone)[1]/openBtnGo");
+                Assert.True(app.WaitFor("是否切换行程", 5), app.Screen);
+                app.Do("click newShowpop1/okBtn");
+                Assert.True(app.WaitFor("ChooseWharfGui", 5), app.Screen);
+                app.Do("click ChooseWharfGui/routeList/ItemTemplate(Clone)[1]/OnClick");
+                App.LetClickGuardPass();
+                app.Do("click ChooseWharfGui/GetBtn");
+                Assert.True(app.WaitFor("是否使用会员权益激活？", 5), app.Screen);
+                app.Do("click newShowpop3/cancleBtn");
+                Assert.True(app.WaitFor("(0/2)", 5), app.Screen);
+                var second = app.Do("screen RouteStationsGui/DetailView");
+                Assert.Contains("RouteName  \"琴岛半日游\"", second);
+                Assert.Contains("StationName  \"<color=#999999FF>钢琴博物馆</color>\"\n      Order  \"第一站\"", second);
+                Assert.DoesNotContain("日光岩", second);
+                Assert.Matches("Name  \"钢琴博物馆\"\\s+NameText  \"钢琴博物馆\"\\s+NoComplete\\s+Num  \"1\"", app.Do("screen MapControl(Clone)"));
             }
         }
     }
