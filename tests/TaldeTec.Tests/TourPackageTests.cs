@@ -23,6 +23,27 @@ namespace TaldeTec.Tests
                 app.Do("click SelfGuideDetailGui/topView/DuideTourSelect/Items/Comment/text");
                 Assert.True(app.WaitFor("讲解很详细，跟着路线走不迷路。", 5), app.Screen);
                 app.Do("click SelfGuideDetailGui/Header/GuiHeader(Clone)/_backBtnGo");
+
+                // A category's packages go by the screening's theme tag too.
+                app.Do("click SelfGuidePackageGui/ThemeContent/ItemTemplate(Clone)[1]");
+                Assert.True(app.WaitFor("SelfGuidePackageNextGui", 5), app.Screen);
+                const string screening = "SelfGuidePackageNextGui/screeningView/", list = "screen SelfGuidePackageNextGui/WaterFlowView";
+                const string theme = "click " + screening + "conditionList/ItemTemplate(Clone)[0]/Content/ItemTemplate(Clone)";
+                app.Do("wait 2");
+                Assert.Contains("鼓浪屿亲子研学套餐", app.Do(list));
+                app.Do("click SelfGuidePackageNextGui/ScreeningBtn");
+                app.Do(theme + "[0]");
+                app.Do("click " + screening + "sureBtnGo");
+                app.Do("wait 2");
+                Assert.Contains("\"theme\":\"1\"", backend.Console);
+                Assert.DoesNotContain("鼓浪屿亲子研学套餐", app.Do(list));
+                App.LetClickGuardPass();
+                app.Do("click SelfGuidePackageNextGui/ScreeningBtn");
+                app.Do(theme + "[1]");
+                app.Do("click " + screening + "sureBtnGo");
+                app.Do("wait 2");
+                Assert.Contains("鼓浪屿亲子研学套餐", app.Do(list));
+                app.Do("click SelfGuidePackageNextGui/Header/GuiHeader(Clone)/_backBtnGo");
                 app.Do("click SelfGuidePackageGui/Header/GuiHeader(Clone)/_backBtnGo");
 
                 ShopSteps.OpenMine(app);
