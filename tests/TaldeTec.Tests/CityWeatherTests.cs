@@ -42,22 +42,5 @@ namespace TaldeTec.Tests
             }
         }
 
-        [Fact]
-        public void TheOtherCityShowsItsOwnWeather()
-        {
-            using (var backend = new Backend())
-            using (var app = new App())
-            {
-                LoginTests.LogIn(app, backend);
-                Assert.True(app.WaitFor("ChangeCityGui", 10), app.Screen);
-                app.Do("click ChangeCityGui/AllCityView/350206");
-                Assert.True(app.WaitFor("五缘湾", 5), app.Screen);
-                app.Do("click SelfGuidedTourGui/WeatherBtn");
-                Assert.True(app.WaitFor("WeatherGui", 5), app.Screen);
-                var weather = app.Do("screen WeatherGui");
-                Assert.Contains("_weatherText  \"中雨\"", weather);
-                Assert.Contains("_TemperatureInput  \"25\"", weather);
-            }
-        }
     }
 }

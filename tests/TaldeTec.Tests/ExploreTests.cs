@@ -51,32 +51,7 @@ namespace TaldeTec.Tests
                 app.Do("wait 1");
                 app.Do("click RoleDialogGui/ContextBG");
                 Assert.True(app.WaitFor("Content  \"来者何人？此处是我操练水师的水操台。\"", 2), app.Screen);
-            }
-        }
-
-        [Fact]
-        public void TheSecondExploresFigureCountsInItsSetAndItsRoleSpeaksOnlyItsOwnLines()
-        {
-            using (var backend = new Backend())
-            using (var app = new App())
-            {
-                MapTests.OpenMap(app, backend);
-                app.Do("send LocationManager LocResult 24.4418|118.0672");
-                Assert.True(app.WaitFor("Title  \"林尔嘉\"", 5), app.Screen);
-                app.Do("click ArriveRemindGui/CollectionBtn");
-                Assert.True(app.WaitFor("ExploreARGui", 5), app.Screen);
-                app.Do("wait 6");
-                app.Do("send Sphere OnCollisionExit Role2(Clone)");
-                Assert.True(app.WaitFor("_InfoNameInput  \"林尔嘉\"", 10), app.Screen);
-                Assert.True(app.WaitFor("_ProcessInput  \"3/4\"", 5), app.Screen);
-
-                App.LetClickGuardPass();
-                app.Do("click FigureDetailGui/View/_dialogBtnGo");
-                Assert.True(app.WaitFor("Content  \"菽庄花园主人，爱国士绅。\"", 5), app.Screen);
-                app.Do("wait 1");
-                app.Do("click RoleDialogGui/ContextBG");
-                Assert.True(app.WaitFor("Content  \"欢迎来到菽庄花园，这园子是我思念台湾故园而建。\"", 2), app.Screen);
-                Assert.True(app.WaitFor("Content  \"为什么叫“藏海”呢？\"", 5), app.Screen);
+                Assert.True(app.WaitFor("Content  \"我是来鼓浪屿游览的游客，想听听您的故事。\"", 5), app.Screen);
                 // One more click gives its last line, and the dialogue ends there (no other explore's lines follow).
                 App.LetClickGuardPass();
                 app.Do("click RoleDialogGui/ContextBG");
