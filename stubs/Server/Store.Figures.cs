@@ -140,6 +140,16 @@ namespace TaldeTec.Server
             }
         }
 
+        /// <summary>The user's owned figures of each type (building, person, object, music).</summary>
+        [Answers("GET /figure/user-figure-nums")]
+        private Reply FigureTypeNums(Call call)
+        {
+            var owned = List("GET /figure/get-all-figures").Where(f => (bool)f["is_obtain"]).ToList();
+            var nums = List("GET /figure/user-figure-nums");
+            foreach (var type in nums) type["num"] = owned.Count(f => (int)f["figure_type"] == (int)type["type"]);
+            return Server.Reply.Of(nums);
+        }
+
         /// <summary>A trial place opened: one more of the user's tries is used.</summary>
         [Answers("GET /event/place-trigger-event")]
         private Reply PlaceTrigger(Call call)
