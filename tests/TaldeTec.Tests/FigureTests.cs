@@ -23,10 +23,7 @@ namespace TaldeTec.Tests
                 Assert.True(app.WaitFor("openBtnGo", 5), app.Screen);
                 app.Do("click RouteStationsGui/ListView/itemList/ItemTemplate(Clone)/openBtnGo");
                 Assert.True(app.WaitFor("ChooseWharfGui", 5), app.Screen);
-                app.Do("click ChooseWharfGui/routeList/ItemTemplate(Clone)[0]/OnClick");
-                app.Do("click ChooseWharfGui/GetBtn");
-                Assert.True(app.WaitFor("是否使用会员权益激活", 5), app.Screen);
-                app.Do("click newShowpop3/cancleBtn");
+                TourLineTests.TakeLineFrom(app, 0);
                 app.Do("wait 1");
 
                 app.Do("click MainGui/ScenicSpotCardsBtn");

@@ -4,6 +4,16 @@ namespace TaldeTec.Tests
 {
     public class TourLineTests
     {
+        /// <summary>On the pier screen: the n-th pier, then the line is taken without the member's activation.</summary>
+        internal static void TakeLineFrom(App app, int pier)
+        {
+            app.Do("click ChooseWharfGui/routeList/ItemTemplate(Clone)[" + pier + "]/OnClick");
+            App.LetClickGuardPass();
+            app.Do("click ChooseWharfGui/GetBtn");
+            Assert.True(app.WaitFor("是否使用会员权益激活？", 5), app.Screen);
+            app.Do("click newShowpop3/cancleBtn");
+        }
+
         [Fact]
         public void ALineIsChosenByItsPierDrawnAndFollowedStationByStation()
         {
@@ -31,11 +41,7 @@ namespace TaldeTec.Tests
                 app.Do("click ChooseWharfGui/GetBtn");
                 Assert.True(app.WaitFor("请选择您登岛的码头", 2), app.Screen);
                 Assert.DoesNotContain("my-line-cutover", backend.Console);
-                app.Do("click ChooseWharfGui/routeList/ItemTemplate(Clone)[1]/OnClick");
-                App.LetClickGuardPass();
-                app.Do("click ChooseWharfGui/GetBtn");
-                Assert.True(app.WaitFor("是否使用会员权益激活？", 5), app.Screen);
-                app.Do("click newShowpop3/cancleBtn");
+                TakeLineFrom(app, 1);
                 Assert.True(app.WaitFor("(1/3)", 5), app.Screen);
                 Assert.Contains("/line/my-line-cutover?user_line_id=1&start_point=2", backend.Console);
                 Assert.Contains("routeLine", app.Do("screen MapControl(Clone)/Direction"));
@@ -75,11 +81,7 @@ namespace TaldeTec.Tests
                 Assert.True(app.WaitFor("是否切换行程", 5), app.Screen);
                 app.Do("click newShowpop1/okBtn");
                 Assert.True(app.WaitFor("ChooseWharfGui", 5), app.Screen);
-                app.Do("click ChooseWharfGui/routeList/ItemTemplate(Clone)[1]/OnClick");
-                App.LetClickGuardPass();
-                app.Do("click ChooseWharfGui/GetBtn");
-                Assert.True(app.WaitFor("是否使用会员权益激活？", 5), app.Screen);
-                app.Do("click newShowpop3/cancleBtn");
+                TakeLineFrom(app, 1);
                 Assert.True(app.WaitFor("(0/2)", 5), app.Screen);
                 var second = app.Do("screen RouteStationsGui/DetailView");
                 Assert.Contains("RouteName  \"琴岛半日游\"", second);

@@ -15,10 +15,7 @@ namespace TaldeTec.Tests
             Assert.True(app.WaitFor("SelfGuideTourRecordItem", 5), app.Screen);
             app.Do("click SelfGuideTourRecordItem(Clone)/routeBtn");
             Assert.True(app.WaitFor("三丘田码头", 5), app.Screen);
-            app.Do("click ChooseWharfGui/routeList/ItemTemplate(Clone)[0]/OnClick");
-            app.Do("click ChooseWharfGui/GetBtn");
-            Assert.True(app.WaitFor("是否使用会员权益激活", 5), app.Screen);
-            app.Do("click newShowpop3/cancleBtn");
+            TourLineTests.TakeLineFrom(app, 0);
             app.Do("wait 2");
         }
 
