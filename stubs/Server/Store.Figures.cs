@@ -12,11 +12,11 @@ namespace TaldeTec.Server
     {
         /// <summary>Each line's stations, in its station list (first) and on its map; a line's id is its user_line_id.</summary>
         private static readonly string[] LineSiteKeys = { "LIST /line/line-details", "LIST /line/map-lines" };
-        private static readonly string[] FigurePackageKeys = { "GET /figure/figure-package-info", "GET /figure/figure-package-info?user_travel_package_id" };
+        /// <summary>Each collection set's detail: island sets by package_id, a line's journey set also by user_travel_package_id.</summary>
+        private const string FigurePackageList = "LIST /figure/figure-package-infos";
         private static readonly string[] FigureListKeys =
         {
-            "GET /figure/get-all-figures", "GET /figure/get-route-figures", "GET /figure/figure-package-info",
-            "GET /figure/figure-package-info?user_travel_package_id", "GET /exchange/exchange-list", "GET /explore/get-exploress"
+            "GET /figure/get-all-figures", "GET /figure/get-route-figures", FigurePackageList, "GET /exchange/exchange-list", "GET /explore/get-exploress"
         };
 
         private int siteCompletions;
@@ -85,7 +85,7 @@ namespace TaldeTec.Server
         [Answers("GET /figure/package-award-info")]
         private Reply ClaimPackageAward(Call call)
         {
-            var awards = SeedRecords(FigurePackageKeys, "package_award_id", call.Q("package_award_id"));
+            var awards = SeedRecords(new[] { FigurePackageList }, "package_award_id", call.Q("package_award_id"));
             foreach (var award in awards.Where(a => (int)a["receive_type"] == 1)) award["receive_type"] = 2;
             return RecordOrMissing(awards.FirstOrDefault());
         }
@@ -131,7 +131,7 @@ namespace TaldeTec.Server
         /// <summary>Each set's figures_user_count is the number of its figures owned, in its detail and in the list of sets.</summary>
         private void CountOwnedFigures()
         {
-            foreach (var set in FigurePackageKeys.Select(Data).OfType<JObject>())
+            foreach (var set in List(FigurePackageList))
             {
                 int owned = set["figures"].Count(f => (bool)f["is_obtain"]);
                 set["figures_user_count"] = owned;

@@ -24,6 +24,7 @@ namespace TaldeTec.Tests
                 app.Do("toggle SelfGuidedTourGui/ScenicSpotList/ItemTemplate(Clone)[1] on");
                 var areas = app.Do("screen SelfGuidedTourGui/ScenicSpotList");
                 Assert.Matches("\\[off\\]\\s+scenicSpotName  \"鼓浪屿\"\\s+chooseObj\\s+ItemTemplate\\(Clone\\)  \\[on\\]\\s+scenicSpotName  \"胡里山炮台\"", areas);
+                Assert.True(app.WaitFor("克虏伯大炮", 5), app.Screen);
 
                 app.Do("click SelfGuidedTourGui/WeatherBtn");
                 Assert.True(app.WaitFor("WeatherGui", 5), app.Screen);

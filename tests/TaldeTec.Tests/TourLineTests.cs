@@ -88,6 +88,12 @@ namespace TaldeTec.Tests
                 Assert.Contains("StationName  \"<color=#999999FF>钢琴博物馆</color>\"\n      Order  \"第一站\"", second);
                 Assert.DoesNotContain("日光岩", second);
                 Assert.Matches("Name  \"钢琴博物馆\"\\s+NameText  \"钢琴博物馆\"\\s+NoComplete\\s+Num  \"1\"", app.Do("screen MapControl(Clone)"));
+                app.Do("send LocationManager LocResult 24.4470|118.0640");
+                app.Do("wait 3");
+                Assert.Contains("本次行程共2站", app.Do(notice));
+                app.Do("click MainGui/ScenicSpotCardsBtn");
+                Assert.True(app.WaitFor("当前行程：琴岛半日游", 5), app.Screen);
+                Assert.Contains("ProcessText  \"1/2\"", app.Do("screen JourneyFigureGui"));
             }
         }
     }

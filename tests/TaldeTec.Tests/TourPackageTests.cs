@@ -43,6 +43,12 @@ namespace TaldeTec.Tests
                 app.Do("click " + screening + "sureBtnGo");
                 app.Do("wait 2");
                 Assert.Contains("鼓浪屿亲子研学套餐", app.Do(list));
+                app.Do("click SelfGuidePackageNextGui/WaterFlowView/WaterfallTableView/ScrollRect/Content/Flow0/SelfGuidePackgeItem(Clone)");
+                Assert.True(app.WaitFor("¥79.90", 5), app.Screen);
+                app.Do("click SelfGuideDetailGui/contentView/ImageTextBtn");
+                Assert.True(app.WaitFor("边走边记，完成琴岛研学任务。", 5), app.Screen);
+                app.Do("click SelfGuideImageTextGui/Header/GuiHeader(Clone)/_backBtnGo");
+                app.Do("click SelfGuideDetailGui/Header/GuiHeader(Clone)/_backBtnGo");
                 app.Do("click SelfGuidePackageNextGui/Header/GuiHeader(Clone)/_backBtnGo");
                 app.Do("click SelfGuidePackageGui/Header/GuiHeader(Clone)/_backBtnGo");
 
