@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace TaldeTec.Tests
@@ -58,6 +59,11 @@ namespace TaldeTec.Tests
                 app.Do("click SelfGuideTourGui/ScrollView/IrregularTableView/Content/SelfGuideTourRecordItem(Clone)/contentView/contents/ItemTemplate(Clone)/checkBtnGo");
                 Assert.True(app.WaitFor("CodeNum  \"GLY20261201A01\"", 5), app.Screen);
                 app.Do("click SelfGuideCodeGui/CloseBtn");
+                // The postcard's gift lists the postcard's own code only.
+                app.Do("click SelfGuideTourGui/ScrollView/IrregularTableView/Content/SelfGuideTourRecordItem(Clone)/contentView/contents/ItemTemplate(Clone)[2]/getBtnGo");
+                Assert.True(app.WaitFor("SelfGuidePresentGui", 5), app.Screen);
+                Assert.Single(Regex.Matches(app.Do("screen SelfGuidePresentGui/presents"), "NamText"));
+                app.Do("click SelfGuidePresentGui/CloseBtn");
                 app.Do("click SelfGuideTourGui/Header/GuiHeader(Clone)/_backBtnGo");
 
                 app.Do("click MineToolFrame/Code");
