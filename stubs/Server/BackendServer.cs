@@ -73,7 +73,7 @@ namespace TaldeTec.Server
             if (path.StartsWith("/api"))
             {
                 var call = new Call(request.Method, path.Substring(4), request.Query.ToDictionary(q => q.Key.Trim(), q => q.Value.ToString()),
-                    body, request.Headers.Authorization.ToString().Replace("Bearer ", "").Trim());
+                    body, request.Headers.Authorization.ToString().Replace("Bearer ", "").Trim(), scenic);
                 var envelope = Store.Answer(call);
                 context.Response.ContentType = "application/json";
                 await context.Response.WriteAsync(envelope.ToString(Formatting.None));

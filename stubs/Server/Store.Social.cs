@@ -12,7 +12,7 @@ namespace TaldeTec.Server
     {
         private const string CommentTableKey = "GET /communal/get-comments-page";
         private const string LikeTableKey = "GET /communal/get-like";
-        private static readonly string[] ScenicPlaceLists = { "LIST /scenic-area/recommend-places", "GET /scenic-area/get-places-by-count" };
+        private static readonly string[] ScenicPlaceLists = { "LIST /scenic-area/recommend-places", "LIST /scenic-area/places-by-count" };
 
 
         /// <summary>The items of one page (?page=&amp;limit=, in the query or the body); all of them without paging.</summary>

@@ -20,8 +20,12 @@ namespace TaldeTec.Server
         public string Body { get; }
         public string Token { get; }
 
-        public Call(string verb, string path, IReadOnlyDictionary<string, string> query, string body, string token)
+        /// <summary>The scenic area the app has chosen (the Scenic header); the default area 1 for a call without it.</summary>
+        public string Scenic { get; }
+
+        public Call(string verb, string path, IReadOnlyDictionary<string, string> query, string body, string token, string scenic = null)
         {
+            Scenic = string.IsNullOrEmpty(scenic) ? "1" : scenic;
             Verb = verb.ToUpperInvariant();
             Path = path.StartsWith("/") ? path : "/" + path;
             Query = query;
@@ -139,7 +143,10 @@ namespace TaldeTec.Server
                 return match == null ? Reply.Fail("记录不存在") : Reply.Of(match);
             }
             if (data is JObject filter && filter["$filter"] != null)
-                return Reply.Of(new JArray(List((string)filter["$filter"]).Where(x => (string)x[(string)filter["key"]] == call.Q((string)filter["param"]))));
+            {
+                string value = filter["param"] == null ? call.Scenic : call.Q((string)filter["param"]);
+                return Reply.Of(new JArray(List((string)filter["$filter"]).Where(x => (string)x[(string)filter["key"]] == value)));
+            }
             return Reply.Of(data);
         }
     }

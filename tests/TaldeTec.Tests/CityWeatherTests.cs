@@ -25,6 +25,19 @@ namespace TaldeTec.Tests
                 var areas = app.Do("screen SelfGuidedTourGui/ScenicSpotList");
                 Assert.Matches("\\[off\\]\\s+scenicSpotName  \"鼓浪屿\"\\s+chooseObj\\s+ItemTemplate\\(Clone\\)  \\[on\\]\\s+scenicSpotName  \"胡里山炮台\"", areas);
                 Assert.True(app.WaitFor("克虏伯大炮", 5), app.Screen);
+                // The area's own overview, place details and all places (asked with the Scenic header).
+                Assert.True(app.WaitFor("IntroText  \"胡里山炮台建于1894年", 5), app.Screen);
+                app.Do("click SelfGuidedTourGui/PlacesTable/WaterfallTableView/ScrollRect/Content/Flow0/ScenicSpotItem(Clone)");
+                Assert.True(app.WaitFor("_IntroInput  \"克虏伯大炮1893年", 5), app.Screen);
+                app.Do("click PlaceInfoGui/Header/GuiHeader(Clone)/_backBtnGo");
+                App.LetClickGuardPass();
+                app.Do("click SelfGuidedTourGui/AllPlaceBtn");
+                Assert.True(app.WaitFor("胡里山炮台所有景点", 5), app.Screen);
+                var places = app.Do("screen ScenicSpotAllPlaceGui");
+                Assert.Contains("_placeName  \"炮台城堡\"", places);
+                Assert.DoesNotContain("日光岩", places);
+                app.Do("click ScenicSpotAllPlaceGui/Header/GuiHeader(Clone)/_backBtnGo");
+                App.LetClickGuardPass();
 
                 app.Do("click SelfGuidedTourGui/WeatherBtn");
                 Assert.True(app.WaitFor("WeatherGui", 5), app.Screen);
