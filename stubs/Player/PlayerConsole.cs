@@ -178,7 +178,7 @@ name[n] is the n-th (from 0) of several objects with that name.";
             return true;
         }
 
-        /// <summary>A name, or name[n]: the n-th (from 0) active sibling of that name, as in a list of clones.</summary>
+        /// <summary>A name, or name[n]: the n-th (from 0) active, shown sibling of that name, as in a list of clones.</summary>
         static bool NameMatches(Transform t, string name)
         {
             int open = name.LastIndexOf('[');
@@ -190,7 +190,7 @@ name[n] is the n-th (from 0) of several objects with that name.";
             foreach (Transform s in t.parent)
             {
                 if (s == t) return k == n;
-                if (s.name == name && s.gameObject.activeInHierarchy) k++;
+                if (s.name == name && s.gameObject.activeInHierarchy && !IsParked(s.gameObject)) k++;
             }
             return false;
         }
@@ -202,7 +202,7 @@ name[n] is the n-th (from 0) of several objects with that name.";
             while (queue.Count > 0)
             {
                 var go = queue.Dequeue();
-                if (!go.activeInHierarchy) continue;
+                if (!go.activeInHierarchy || IsParked(go)) continue;
                 yield return go;
                 foreach (Transform c in go.transform) queue.Enqueue(c.gameObject);
             }

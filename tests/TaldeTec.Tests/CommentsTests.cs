@@ -46,7 +46,7 @@ namespace TaldeTec.Tests
 
                 // A public place comments and likes through the shared (communal) kinds.
                 PlaceDetailsTests.OpenDetail(app, "mapPosStateList2/PublicItem2/PublicState(Clone)", "PoiPlaceView(Clone)");
-                Assert.True(app.WaitFor("内厝澳码头", 5), app.Screen);
+                Assert.True(app.WaitFor("_PlaceNameInput  \"内厝澳码头\"", 5), app.Screen);
                 App.LetClickGuardPass();
                 app.Do("click PlaceInfoGui/CommentBtn");
                 Assert.True(app.WaitFor("CommentsGui", 5), app.Screen);

@@ -39,6 +39,12 @@ namespace TaldeTec.Tests
                 Assert.Contains("日光岩公厕", card);
                 Assert.Contains("168米|", card);
 
+                // A place marker opens its own card.
+                App.LetClickGuardPass();
+                app.Do("click MapControl(Clone)/mapPosStateList2/PlaceItem/PlaceState(Clone)");
+                app.Do("wait 1");
+                Assert.Contains("皓月园是纪念民族英雄郑成功的海滨园林", app.Do("screen MapControl(Clone)/instructionPop"));
+
                 // A fix off the island gives no distance; one on it moves the user and the distances.
                 app.Do("send LocationManager LocResult 24.4800|118.1000");
                 App.LetClickGuardPass();
