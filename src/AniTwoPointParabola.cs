@@ -31,12 +31,13 @@ public class AniTwoPointParabola : MonoBehaviour {
 
     public NotifierObject OnEndCallBack;
     public Vector3 lookAtVt3;
+    private bool resetCalled;
 
     private void Start()
     {
-        // Start runs before the first Update, so a Reset made earlier than that is paused again
-        // here.
-        paused = true;
+        // Start runs before the first Update; a Reset made earlier than that keeps its motion.
+        if (!resetCalled)
+            paused = true;
         speedZ = Mathf.Abs(speedZ);
     }
     protected void Update ()
@@ -116,6 +117,7 @@ public class AniTwoPointParabola : MonoBehaviour {
         UpdateDistance();
         UpdateSpeedAndTime();//初始速度及终点时间
         UpdateAccelerate();
+        resetCalled = true;
         paused = false;
     }
 
