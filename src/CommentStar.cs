@@ -31,9 +31,9 @@ public class CommentStar : MonoBehaviour
 
     public void SetStar(int n)
     {
-        // index starts at 0, so asking for the current rating returns before the stars are
-        // redrawn.
-        if (n - 1 == index)
+        // Asking for the current rating returns early only once its stars are already drawn.
+        if (n - 1 == index && index >= 0 && index < Stars.Length
+            && Stars[index].transform.GetChild(0).gameObject.activeSelf)
         {
             return;
         }
