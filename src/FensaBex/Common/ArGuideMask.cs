@@ -1,3 +1,4 @@
+using System;
 using TaldeTec;
 using uFrame.Kernel;
 using UniRx;
@@ -7,13 +8,15 @@ namespace FensaBex.Common
 {
     public class ArGuideMask :MonoBehaviour
     {
+        private IDisposable _showMaskSubscription;
         /// <summary>
         /// Starts hidden, and each ShowArGuideMaskEvent then sets visibility from IsOpen. Every
-        /// call adds a subscription.
+        /// call replaces the previous subscription, which ends when this object is destroyed.
         /// </summary>
         public void Init()
         {
-            uFrameKernel.Instance.OnEvent<ShowArGuideMaskEvent>().Subscribe(ShowMask);
+            if (_showMaskSubscription != null) _showMaskSubscription.Dispose();
+            _showMaskSubscription = uFrameKernel.Instance.OnEvent<ShowArGuideMaskEvent>().Subscribe(ShowMask).AddTo(this);
             gameObject.SetActive(false);
         }
 
