@@ -441,12 +441,13 @@ namespace FensaBex.Common
         public AudioHelper PlayMusic(string audioClipName, bool netWork = false, bool continute = false, bool loop = false, Action callback = null)
         {
             AudioHelper temp = null;
-            // Registering the name first means ContinuteAudio below finds the music helper under
-            // this name.
+            // Only a name that already pointed at the shared music helper means it holds this clip;
+            // registering the name below makes it point there either way.
+            var existing = IsExist(audioClipName);
             temp = AddMusicHelper(audioClipName);
             if (continute)
             {
-                var tempAudio = ContinuteAudio(audioClipName);
+                var tempAudio = existing == temp && temp.IsPause ? ContinuteAudio(audioClipName) : null;
                 // When the clip is not paused, it starts from the beginning.
                 if (tempAudio == null)
                 {
