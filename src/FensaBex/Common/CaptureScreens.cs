@@ -106,7 +106,7 @@ namespace FensaBex.Common
                 tex.ReadPixels(_rect, 0, 0);
                 tex.Apply();
                 byte[] btyeArray = tex.EncodeToPNG();
-                File.WriteAllBytes(Application.streamingAssetsPath + "/" + "ScreenShot.png", btyeArray);
+                File.WriteAllBytes(Application.persistentDataPath + "/" + "ScreenShot.png", btyeArray);
             }
         }
 
@@ -115,6 +115,7 @@ namespace FensaBex.Common
             if (_screenShotCanvas != null)
             {
                 Destroy(_screenShotCanvas.gameObject);
+                _screenShotCanvas = null;
             }
         }
     }
