@@ -202,8 +202,8 @@ namespace FensaBex.Common
         
         private void OnImage(string data,GameObject goItem)
         {
-            // This field is overwritten for every item, so a click on any image opens the last
-            // item's sprite.
+            // This field is overwritten for every item, so a click reads the sprite from the
+            // clicked item itself.
             _clickImage = goItem.GetComponent<Image>();
             if (IsClick)
             {
@@ -220,7 +220,7 @@ namespace FensaBex.Common
         {
             if (IsClick)
             {
-	            GuiManager.Instance.Open<ImageShowGui>(_clickImage.overrideSprite);
+	            GuiManager.Instance.Open<ImageShowGui>(obj.GetComponent<Image>().overrideSprite);
             }
         }
 
