@@ -90,8 +90,12 @@ namespace FensaBex.Common
             // ctrlName must resolve to a type name through Type.GetType, or AddComponent gets null
             // and throws.
             Type ctrlType = Type.GetType(ctrlName);
-            var ctrl = controllerRoot.AddComponent(ctrlType) as ControllerBase;
-            // Without the cache flag, every command adds a new component to the root.
+            var ctrl = controllerRoot.GetComponent(ctrlType) as ControllerBase;
+            if (ctrl == null)
+            {
+                ctrl = controllerRoot.AddComponent(ctrlType) as ControllerBase;
+            }
+            // Without the cache flag, the component on the root is reused for every command.
             if (ctrl.cache)
             {
                 controllers.Add(ctrlName, ctrl);
