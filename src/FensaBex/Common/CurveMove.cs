@@ -71,8 +71,8 @@ namespace FensaBex.Common
                 Gravity.z = g * (dTime += Time.fixedDeltaTime);
                 transform.localPosition +=
                     new Vector3(speed.x + Gravity.x, speed.y + Gravity.y, speed.z + Gravity.z) * Time.fixedDeltaTime;
-                // Flight stops once local y reaches 0.2 above endPoint's y.
-                if (transform.localPosition.y >= endPoint.localPosition.y + 0.2f)
+                // Flight stops once the flight time has elapsed, or, when moving up in y, once local y reaches 0.2 above endPoint's y.
+                if (dTime >= time || (speed.y > 0 && transform.localPosition.y >= endPoint.localPosition.y + 0.2f))
                 {
                     isSlerp = false;
                 }
