@@ -84,7 +84,7 @@ namespace FensaBex.Common
         {
             var view = mTrans.GetComponentInParent<ScrollRect>();
 
-            if (ScrollRect == null)
+            if (ScrollRect == null || (mAutoFind && ScrollRect != view))
             {
                 ScrollRect = view;
                 mAutoFind = true;
