@@ -34,6 +34,8 @@ namespace FensaBex.Common
 
         private int clickNums=0;
 
+        private object[] clickArgs;
+
         public static new EventTriggerListener Get(Transform transform, params object[] args)
         {
             var listener = transform.GetComponent<EventTriggerListener>();
@@ -49,6 +51,10 @@ namespace FensaBex.Common
             }
 
             objects = args;
+            if (args != null && args.Length > 0)
+            {
+                listener.clickArgs = args;
+            }
 
             return listener;
         }
@@ -109,7 +115,7 @@ namespace FensaBex.Common
 
                 if (OnClickObjectsCallback != null)
                 {
-                    OnClickObjectsCallback(gameObject, objects);
+                    OnClickObjectsCallback(gameObject, clickArgs);
                 }
                 if (OnClickCallback != null)
                 {
