@@ -86,7 +86,19 @@ namespace FensaBex.Common
 
 		public void Stop(PauseMusicEvent pauseMusicEvent = null)
 		{
-			AudioEndBackcall();
+			if (_isPlay)
+			{
+				_audioHelper.Pause();
+			}
+			// Another player takes over, so background music is not resumed here; only the end of
+			// this clip resumes it.
+			if (_audioHelper != null)
+			{
+				_audioHelper.ProgressCallback = null;
+				_progress.fillAmount = 0;
+				PlacIcon(false);
+				_audioHelper = null;
+			}
 		}
 
 
