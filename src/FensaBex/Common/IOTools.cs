@@ -116,9 +116,9 @@ namespace FensaBex.Common
                     else
                     {
                         Directory.CreateDirectory(destName);
-                        // Subfolders are copied by the two-argument overload, so ignores is
-                        // checked only against direct children of sourcePath.
-                        CopyDirectory(fsi.FullName, destName);
+                        // Subfolders are copied with the same ignores, so nested items are
+                        // checked too.
+                        CopyDirectory(fsi.FullName, destName, ignores);
                     }
                 }
              
