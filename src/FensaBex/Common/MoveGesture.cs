@@ -123,7 +123,7 @@ namespace FensaBex.Common
 
         public void ResetPos()
         {
-            transform.position = MainCamera.ScreenToWorldPoint(_startPos);
+            transform.position = _startPos;
         }
     }
 }
