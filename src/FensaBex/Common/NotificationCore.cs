@@ -102,24 +102,25 @@ namespace FensaBex.Common
         {
         }
         /// <summary>
-        /// Observers whose handler has been cleared are dropped during the walk; the index steps
-        /// back so the next entry is not skipped.
+        /// Observers whose handler has been cleared are dropped during the walk; the walk runs over
+        /// a copy so no entry is skipped.
         /// </summary>
         internal void PostNotification(string notificationName, params object[] args)
         {
-            for (int i = 0; i < observers.Count; i++)
+            List<NotificationObserver> snapshot = new List<NotificationObserver>(observers);
+            for (int i = 0; i < snapshot.Count; i++)
             {
-                if (observers[i].func == null)
+                if (snapshot[i].func == null)
                 {
-                    observers.RemoveAt(i--);
+                    observers.Remove(snapshot[i]);
                     continue;
                 }
 
-                if (observers[i].notificationName == notificationName && observers[i].func != null)
+                if (snapshot[i].notificationName == notificationName && snapshot[i].func != null && observers.Contains(snapshot[i]))
                 {
-                    // A handler that adds or removes observers changes the list while this loop
-                    // walks it, which can skip or repeat entries.
-                    observers[i].func(args);
+                    // Handlers run against a copy of the list, so adding or removing observers
+                    // here does not disturb this walk.
+                    snapshot[i].func(args);
                 }
             }
         }
