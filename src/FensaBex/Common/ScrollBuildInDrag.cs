@@ -88,7 +88,7 @@ namespace FensaBex.Common
                 isDragEndExcute = true;
                 OnDragEnd?.Invoke();
             }
-            else
+            else if (quickDrag.enabled)
             {
                 isDragEndExcute = false;
             }
