@@ -103,12 +103,12 @@ namespace FensaBex.Common
             }else if (obj.mode == "package-reserve")
             {
                 TipManager.Instance.Toast("文创大礼包已放入我的优惠券");
-            }else if (obj.mode.Equals("logout"))
+            }else if (obj.mode == "logout")
             {
                 TipManager.Instance.ShowNewPop1(
                     "您的账号已在其他设备登陆", GeneralText.PopTitle1, "确认", "取消", null, null, "555555");
                 UserService.Instance.Logout();
-            }else if (obj.mode.Equals("upgrade"))
+            }else if (obj.mode == "upgrade")
             {
                 this.Publish(new RefreshMineLevelEvent());
             }
