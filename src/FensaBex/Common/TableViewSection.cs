@@ -52,7 +52,7 @@ namespace FensaBex.Common
         }
 
         /// <summary>
-        /// Only rows with list position below index-1 count, each adding the panel length plus
+        /// Only rows with data index below index count, each adding the panel length plus
         /// spacing on both sides; length 20, spacing 5 adds 30 per open row.
         /// </summary>
         float GetSItemLengthByIndex(int index)
@@ -61,7 +61,7 @@ namespace FensaBex.Common
             var itemlength = sItemInteralLength*2 + sectionItemLength;
             for (int i = 0; i < listItem.Count; i++)
             {
-                if(i < index-1){
+                if(listItem[i].Index < index){
                     length += listItem[i].isOpen ? itemlength : 0;
                 }
             }
@@ -106,10 +106,10 @@ namespace FensaBex.Common
                 case Arrangement.Horizontal:
                     // The length of the open panels is subtracted before dividing by one line's
                     // stride to get the first visible line.
-                    i = Mathf.FloorToInt(Mathf.Abs(content.anchoredPosition.x-GetSItemLength()) / (cellWidth + cellWidthSpace));
+                    i = Mathf.FloorToInt(Mathf.Max(0f, Mathf.Abs(content.anchoredPosition.x) - GetSItemLength()) / (cellWidth + cellWidthSpace));
                     break;
                 case Arrangement.Vertical:
-                    i = Mathf.FloorToInt(Mathf.Abs(content.anchoredPosition.y-GetSItemLength()) / (cellHeight + cellHeightSpace));
+                    i = Mathf.FloorToInt(Mathf.Max(0f, Mathf.Abs(content.anchoredPosition.y) - GetSItemLength()) / (cellHeight + cellHeightSpace));
                     break;
             }
             return i;
@@ -136,9 +136,9 @@ namespace FensaBex.Common
                     n_item.isOpen = false;
                 }
                 
-                // Rows at or after the clicked index are refreshed so their positions include the
-                // new panel offsets.
-                if (n_item.Index >= item.Index)
+                // Rows at or after the clicked index, or every row when only one may be open, are
+                // refreshed so their positions include the new panel offsets.
+                if (!SectionItemMuti || n_item.Index >= item.Index)
                 {
                     RerflashItem(n_item);
                 }
@@ -180,9 +180,9 @@ namespace FensaBex.Common
                         // holding index to the start.
                         offx = -(index / maxPerLine) * (cellWidth + cellWidthSpace) + StartWidthSpace;
                         offy = content.anchoredPosition.y;
-                        // When iselastic, the offset is capped at the content width minus the
-                        // viewport width.
-                        offx = iselastic ? ((offx > (content.sizeDelta.x - scrollRect.viewport.rect.size.x)) ? (content.sizeDelta.x - scrollRect.viewport.rect.size.x) : offx) : offx;
+                        // When iselastic, the offset is capped at the negative of the content width
+                        // minus the viewport width.
+                        offx = iselastic ? ((offx < -(content.sizeDelta.x - scrollRect.viewport.rect.size.x)) ? -(content.sizeDelta.x - scrollRect.viewport.rect.size.x) : offx) : offx;
                         break;
                     case Arrangement.Vertical:
                         offx = content.anchoredPosition.x;
