@@ -38,7 +38,7 @@ namespace FensaBex.Common
             string linetext = GetLineText(text, txt, maxline);
             // "..." replaces the last three characters of the fitted text, and it is added even
             // when the whole string fits.
-            text.text = linetext.Substring(0, linetext.Length - 3) + "...";
+            text.text = linetext.Substring(0, Mathf.Max(0, linetext.Length - 3)) + "...";
 
         }
 
@@ -50,7 +50,7 @@ namespace FensaBex.Common
             // otherwise the text stays as GetLineText left it.
             if (GetLineCount(text, linetext) >= maxline)
             {
-                text.text = linetext.Substring(0, linetext.Length - 3) + "...";
+                text.text = linetext.Substring(0, Mathf.Max(0, linetext.Length - 3)) + "...";
             }
 
         }
