@@ -38,6 +38,11 @@ namespace FensaBex.Common
                 return;
             }
             Text linkline = GameObject.Instantiate(text);
+            UnderLine cloneLine = linkline.GetComponent<UnderLine>();
+            if (cloneLine != null)
+            {
+                DestroyImmediate(cloneLine);
+            }
             linkline.name = "Underline";
 
             linkline.transform.SetParent(text.transform);
