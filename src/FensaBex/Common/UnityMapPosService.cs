@@ -76,7 +76,7 @@ namespace FensaBex.Common
         public List<RefLocInfos> referenceLocationInfos;
 
         /// <summary>
-        /// This caches map positions keyed by the exact GPS text. ResetLocationInfos clears it
+        /// This caches map positions keyed by map level and the exact GPS text. ResetLocationInfos clears it
         /// together with the references.
         /// </summary>
         public Dictionary<string,string> unityMapsByGps;
@@ -119,13 +119,13 @@ namespace FensaBex.Common
             double xPos = 0;
             double yPos = 0;
 
-            // The absolute span makes map x grow in the same direction as the fraction, whichever
+            // The signed span maps each reference's coordinate onto its own map position, whichever
             // reference has the larger x.
-            xPos = refLocation1.PosXInMap + Mathf.Abs(refLocation2.PosXInMap - refLocation1.PosXInMap) * tempCoo;
+            xPos = refLocation1.PosXInMap + (refLocation2.PosXInMap - refLocation1.PosXInMap) * tempCoo;
 
             //纬度
 			tempCoo = (latitude - refLocation1.Latitude) / (refLocation2.Latitude - refLocation1.Latitude);
-            yPos = refLocation1.PosYInMap + Mathf.Abs(refLocation2.PosYInMap - refLocation1.PosYInMap) * tempCoo;
+            yPos = refLocation1.PosYInMap + (refLocation2.PosYInMap - refLocation1.PosYInMap) * tempCoo;
 
             return new Vector2((float)xPos,(float)yPos);
         }
@@ -174,9 +174,10 @@ namespace FensaBex.Common
                 return string.Empty;
             }
 
-            if (unityMapsByGps.ContainsKey(gpsInfo))
+            string cacheKey = level + ":" + gpsInfo;
+            if (unityMapsByGps.ContainsKey(cacheKey))
             {
-                return unityMapsByGps[gpsInfo];
+                return unityMapsByGps[cacheKey];
             }
 
             RefLoc refLocation1 = referenceLocationInfos[level].mLocationInfo1;
@@ -186,15 +187,15 @@ namespace FensaBex.Common
             double xPos = 0;
             double yPos = 0;
 
-            xPos = refLocation1.PosXInMap + Mathf.Abs(refLocation2.PosXInMap - refLocation1.PosXInMap) * refTempCoo;
+            xPos = refLocation1.PosXInMap + (refLocation2.PosXInMap - refLocation1.PosXInMap) * refTempCoo;
 
             refTempCoo = (latitude - refLocation1.Latitude) / (refLocation2.Latitude - refLocation1.Latitude);
-            yPos = refLocation1.PosYInMap + Mathf.Abs(refLocation2.PosYInMap - refLocation1.PosYInMap) * refTempCoo;
+            yPos = refLocation1.PosYInMap + (refLocation2.PosYInMap - refLocation1.PosYInMap) * refTempCoo;
 
             // The result is "x,y" text in current-culture number format. The key is absent here,
             // so Add does not collide.
             string unityMapPos = string.Format("{0},{1}", xPos, yPos);
-            unityMapsByGps.Add(gpsInfo,unityMapPos);
+            unityMapsByGps.Add(cacheKey,unityMapPos);
 
             return unityMapPos;
         }
@@ -221,8 +222,8 @@ namespace FensaBex.Common
 
         public RefLocInfos(double Latitude1, double Longitude1, float PosXInMap1, float PosYInMap1, double Latitude2, double Longitude2, float PosXInMap2, float PosYInMap2)
         {
-            mLocationInfo1 = new RefLoc(Latitude1, Longitude1, PosXInMap1, PosYInMap1);
-            mLocationInfo2 = new RefLoc(Latitude2, Longitude2, PosXInMap2, PosYInMap2);
+            mLocationInfo1 = new RefLoc(Longitude1, Latitude1, PosXInMap1, PosYInMap1);
+            mLocationInfo2 = new RefLoc(Longitude2, Latitude2, PosXInMap2, PosYInMap2);
         }
     }
 }
