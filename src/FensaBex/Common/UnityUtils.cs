@@ -101,9 +101,9 @@ namespace FensaBex.Common
     /// <param name="parent"></param>
     public static void SetParentStayLocal(this Transform current, Transform parent)
     {
-        // World position is read here, but it is written back as localPosition after reparenting.
-        // So the new parent's origin shifts the object unless the parent sits at the world origin.
-        var pos = current.position;
+        // Local position is read here and written back as localPosition after reparenting.
+        // So the object keeps its placement relative to whichever parent it has.
+        var pos = current.localPosition;
         var angles = current.localEulerAngles;
         var local = current.localScale;
         // SetParent with its default keeps world space. The three assignments below then overwrite
