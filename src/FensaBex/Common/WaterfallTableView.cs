@@ -73,6 +73,7 @@ namespace FensaBex.Common
         List<IrregularTableViewCell>[] showCellsArray;
         IrregularTableViewCell[][] cellPoolArray;
         bool isLoading;
+        Coroutine loadRoutine;
 
         /// <summary>
         /// Get total cell count.
@@ -174,12 +175,18 @@ namespace FensaBex.Common
 
             if (reLoad)
             {
+                if (loadRoutine != null)
+                {
+                    StopCoroutine(loadRoutine);
+                    loadRoutine = null;
+                    isLoading = false;
+                }
                 ResetCells();
                 // StartCoroutine cannot run on an inactive object. In that case the cells stay
                 // hidden until a later Load with reLoad.
                 if (gameObject.activeInHierarchy)
                 {
-                    StartCoroutine(AddShowCells());
+                    loadRoutine = StartCoroutine(AddShowCells());
                 }
             }
             else
