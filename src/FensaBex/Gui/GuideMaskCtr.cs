@@ -90,6 +90,10 @@ namespace FensaBex.Gui
         /// 遮罩图片上的材质
         /// </summary>
         private Material mMakMat;
+        /// <summary>
+        /// 正在播放的缩放动画
+        /// </summary>
+        private Coroutine mAniCoroutine;
         #endregion
 
         private void Awake()
@@ -143,7 +147,10 @@ namespace FensaBex.Gui
                     mMakMat.SetFloat("_CenterY", tUIItemRelScrPos.y);
                     if (mPlayAni)
                     {
-                        StartCoroutine(PlayCircleMaskAni());
+                        if (mAniCoroutine == null)
+                        {
+                            mAniCoroutine = StartCoroutine(PlayCircleMaskAni());
+                        }
                     }
                     else
                     {
@@ -185,6 +192,11 @@ namespace FensaBex.Gui
                 default:
                     break;
             }
+        }
+
+        private void OnDisable()
+        {
+            mAniCoroutine = null;
         }
 
         void Update()
