@@ -126,7 +126,10 @@ namespace FensaBex.TaldeTec.View
             if (_headerBtns.Count > type && _headerGuideBtns.Count > subType)
             {
                 HeaderBtn_OnClick(_headerBtns[type]);
-                HeaderGuideBtn_OnClick(_headerGuideBtns[subType]);
+                if (type == (int)PlaceType.Place)
+                {
+                    HeaderGuideBtn_OnClick(_headerGuideBtns[subType]);
+                }
             }
         }
 
