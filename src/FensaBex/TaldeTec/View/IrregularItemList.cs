@@ -63,7 +63,7 @@ namespace FensaBex.TaldeTec.View
         {
             for (int i = mItemList.Count; i > 0; i--)
             {
-                DestroyImmediate(mItemList[i - 1]);
+                DestroyImmediate(mItemList[i - 1].gameObject);
             }
             mItemList.Clear();
         }
