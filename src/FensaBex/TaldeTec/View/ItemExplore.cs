@@ -30,6 +30,7 @@ namespace FensaBex.TaldeTec.View
         private ExploreDto exploreDto;
         private Animator themeComplete, themeImComplete;
         private GameObject themeRoot;
+        private System.IDisposable clickSubscription;
 
         /// <summary>
         /// Reused markers keep their prefab, refs, click handlers and event subscription; only the
@@ -55,9 +56,8 @@ namespace FensaBex.TaldeTec.View
                 MyObj = exploreState;
                 InitRef();
                 OnClick();
-                // The subscription is not disposed in OnDestroy, so it lives on after the
-                // component is destroyed.
-                MessageBrokerExtensions.Singer.ReceiveEvent<ClickPoiEvent>().Subscribe(ClickEvent);
+                // The subscription is disposed in OnDestroy.
+                clickSubscription = MessageBrokerExtensions.Singer.ReceiveEvent<ClickPoiEvent>().Subscribe(ClickEvent);
             }
             InitData();
         }
@@ -132,6 +132,11 @@ namespace FensaBex.TaldeTec.View
         protected override void OnDestroy()
         {
             base.OnDestroy();
+            if (clickSubscription != null)
+            {
+                clickSubscription.Dispose();
+                clickSubscription = null;
+            }
             if (timer != null)
             {
                 TimerManager.Instance.ReturnTimer(timer);
@@ -171,11 +176,10 @@ namespace FensaBex.TaldeTec.View
 
         private void UpdateTogether()
         {
-            // The Together badge is only turned on here, never off. A marker that was reused after
-            // being a cluster keeps whatever state it had before.
+            // The Together badge is shown for clusters and hidden otherwise.
+            togetherObj.SetActive(IsTogether());
             if (IsTogether())
             {
-                togetherObj.SetActive(IsTogether());
                 togetherNumObj.text = data.exploreDto.Count.ToString();
             }
         }
@@ -290,6 +294,10 @@ namespace FensaBex.TaldeTec.View
                     SetIcon(areaIcon, (IsComplete(exploreDto) ? icon : noicon));
                 }
             }
+            else
+            {
+                areaIcon.gameObject.SetActive(false);
+            }
         }
         
         private void UpdateBox()
@@ -354,9 +362,9 @@ namespace FensaBex.TaldeTec.View
                 // passed, unlike the cluster branch, which passes the raw position.
                 string nextPos = $"{vec.Value.x / mapDtos[next_scale_lvl].mProportion},{vec.Value.y / mapDtos[next_scale_lvl].mProportion}";
                 mapControl.OnChangeScaleSlerp(next_scale_lvl, nextPos, PlaceType.Find, null);
-                // popCoverObj is never assigned in this class, so this line requires that it be
-                // set to something other than null first.
-                popCoverObj.SetActive(false);
+                // popCoverObj is never assigned in this class, so it is only hidden when set.
+                if (popCoverObj != null)
+                    popCoverObj.SetActive(false);
             }
         }
 
