@@ -37,7 +37,7 @@ namespace FensaBex.TaldeTec.View
                 OnClick();
                 // Sites subscribe once to check-in refreshes, the first time their prefab is
                 // created.
-                MessageBrokerExtensions.Singer.ReceiveEvent<RefreshPoiSiteEvent>().Subscribe(RefreshPoiSite);
+                MessageBrokerExtensions.Singer.ReceiveEvent<RefreshPoiSiteEvent>().Subscribe(RefreshPoiSite).AddTo(this);
             }
 
             InitData();
