@@ -99,6 +99,8 @@ namespace FensaBex.TaldeTec.View
 
         int curLoadArea;
 
+        private bool eventsSet;
+
         private PlaceType onlyPlaceType;
 
         private void InitUI()
@@ -150,6 +152,8 @@ namespace FensaBex.TaldeTec.View
         /// </summary>
         private async void InitData()
         {
+            mapPointScale.onMapScaleChange -= OnMapScaleChange;
+            mapPointScale.onDoubleClickMap -= OnDoubleClickMap;
             mapPointScale.onMapScaleChange += OnMapScaleChange;
             mapPointScale.onDoubleClickMap += OnDoubleClickMap;
 
@@ -181,6 +185,10 @@ namespace FensaBex.TaldeTec.View
             {
                 // The arrival handlers are attached only when the main-page route loads, and
                 // OnDestroy detaches them.
+                MapService.OnStayExploreChanged -= OnStayExploreChanged;
+                MapService.OnStayPlaceChanged -= OnStayPlaceChanged;
+                MapService.OnStaySiteChanged -= OnStaySiteChanged;
+                MapService.OnStayPublicChanged -= OnStayPublicChanged;
                 MapService.OnStayExploreChanged += OnStayExploreChanged;
                 MapService.OnStayPlaceChanged += OnStayPlaceChanged;
                 MapService.OnStaySiteChanged += OnStaySiteChanged;
@@ -488,7 +496,11 @@ namespace FensaBex.TaldeTec.View
                 // InitData is async void and is not awaited. SetEvents and the sizing below run
                 // before the map data arrives, so the handlers must tolerate null mapDtos.
                 InitData();
-                SetEvents();
+                if (!eventsSet)
+                {
+                    SetEvents();
+                    eventsSet = true;
+                }
 
                 // Initial content size equals the 750x1334 viewport used by the pan clamps.
                 SetMapContentWh(750f, 1334f);
