@@ -165,6 +165,7 @@ namespace FensaBex.TaldeTec.View
                     // Doubles before ChangeScale clamps, so scale 6 becomes 12 and is then clamped
                     // to 10. Nothing happens unless onDoubleClickMap has a subscriber.
                     ChangeScale(lastX, _curScale *= 2);
+                    onDoubleClickMap();
                     // Zeroing makes the next press compare against time 0, so a third quick tap is
                     // not read as another double tap.
                     _touchDownTime1 = 0;
