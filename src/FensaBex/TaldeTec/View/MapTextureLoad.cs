@@ -89,7 +89,7 @@ namespace FensaBex.TaldeTec.View
             {
                 for (int i = 0; i < packCompleteNum; i++)
                 {
-                    ResourceService.Instance.UnLoadAssets(resName + "-" + packCompleteNum, null);
+                    ResourceService.Instance.UnLoadAssets(resName + "-" + (i + 1), null);
                 }
 
                 packCompleteNum = 0;
