@@ -131,10 +131,10 @@ namespace FensaBex.TaldeTec.View
         {
             Choose(DuideTourSelect.TitleType.Product);
 
-            // args[0] is used only for its goods_id; the screen shows the refetched DTO, which can
-            // be null and then makes RefreshComment throw.
+            // args[0] supplies the goods_id; the screen shows the refetched DTO, or args[0] itself
+            // when the fetch returns null.
             MemberPackageDto memberPackageDto = (MemberPackageDto)args[0];
-            this.memberPackageDto = await selfGuideTourService.GetMemberPackageInfo(memberPackageDto.goods_id);
+            this.memberPackageDto = await selfGuideTourService.GetMemberPackageInfo(memberPackageDto.goods_id) ?? memberPackageDto;
             await RefreshView();
             await RefreshComment(this.memberPackageDto.goods_id);
             base.OnInitDataStart();
