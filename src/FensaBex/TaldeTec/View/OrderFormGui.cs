@@ -221,26 +221,32 @@ namespace FensaBex.TaldeTec.View
         private async System.Threading.Tasks.Task RefreshOrderForm()
         {
             isRefresh = true;
-            selfGuideOrderDetailDto = await orderService.GetOrderDetail(orderNo);
-            if (selfGuideOrderDetailDto != null)
+            try
             {
-                stateText.text = GetOrder_status(selfGuideOrderDetailDto.order_status);
-                RefreshOrder();
-                RefreshType(selfGuideOrderDetailDto.order_status, selfGuideOrderDetailDto.is_refund == 1, selfGuideOrderDetailDto.comment_status == OrderCommentStatus.Can);
-                // The list is reset before RefreshTour so that rows from an earlier, longer order
-                // do not remain.
-                tourItemList.Reset();
-                RefreshTour();
-                // The divider and the info block are moved to the end after the rows are rebuilt,
-                // so they always follow the item list.
-                line.transform.SetAsLastSibling();
-                line.SetActive(true);
-                informationView.transform.SetAsLastSibling();
-                informationView.SetActive(true);
+                selfGuideOrderDetailDto = await orderService.GetOrderDetail(orderNo);
+                if (selfGuideOrderDetailDto != null)
+                {
+                    stateText.text = GetOrder_status(selfGuideOrderDetailDto.order_status);
+                    RefreshOrder();
+                    RefreshType(selfGuideOrderDetailDto.order_status, selfGuideOrderDetailDto.is_refund == 1, selfGuideOrderDetailDto.comment_status == OrderCommentStatus.Can);
+                    // The list is reset before RefreshTour so that rows from an earlier, longer order
+                    // do not remain.
+                    tourItemList.Reset();
+                    RefreshTour();
+                    // The divider and the info block are moved to the end after the rows are rebuilt,
+                    // so they always follow the item list.
+                    line.transform.SetAsLastSibling();
+                    line.SetActive(true);
+                    informationView.transform.SetAsLastSibling();
+                    informationView.SetActive(true);
+                }
             }
-            // If GetOrderDetail throws, this line is never reached and every guarded button stays
-            // blocked.
-            isRefresh = false;
+            finally
+            {
+                // The flag is cleared even when the request or the date parsing throws, so the
+                // guarded buttons respond again.
+                isRefresh = false;
+            }
         }
 
         /// <summary>
