@@ -325,8 +325,8 @@ namespace FensaBex.TaldeTec.View
                 placeInfo.type = data.places[i].explore_id == 0 ? ClickPoiType.Place : ClickPoiType.Find;
                 placeInfo.name = data.places[i].name;
                 // The name is the dictionary key because hyperlink clicks return the visible name.
-                // A duplicate name across places or public places makes Add throw.
-                poiSitePlaceInfos.Add(placeInfo.name, placeInfo);
+                // A duplicate name across places or public places keeps the last entry.
+                poiSitePlaceInfos[placeInfo.name] = placeInfo;
                 guidePlaceList.Add(placeInfo.name);
             }
             for (int i = 0; i < data.public_places.Length; i++)
@@ -335,7 +335,7 @@ namespace FensaBex.TaldeTec.View
                 publicPlaceInfo.id = data.public_places[i].id;
                 publicPlaceInfo.type = ClickPoiType.PublicPlace;
                 publicPlaceInfo.name = data.public_places[i].name;
-                poiSitePlaceInfos.Add(publicPlaceInfo.name, publicPlaceInfo);
+                poiSitePlaceInfos[publicPlaceInfo.name] = publicPlaceInfo;
                 guidePlaceList.Add(publicPlaceInfo.name);
             }
             string placesstr = "";
