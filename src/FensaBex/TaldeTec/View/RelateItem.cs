@@ -83,7 +83,7 @@ namespace FensaBex.TaldeTec.View
 
             foreach (char c in arr)
             {
-                myFont.GetCharacterInfo(c, out characterInfo, tex.fontSize);
+                myFont.GetCharacterInfo(c, out characterInfo, tex.fontSize, tex.fontStyle);
                 totalLength += characterInfo.advance;
             }
             return totalLength;
