@@ -122,7 +122,7 @@ namespace FensaBex.UFrameComponent
             if (SoundType == AudioHelperType.Audio)
             {
                 var t = PlayerSettingGuiController;
-                if (t == null) return;
+                if (t == null || t.PlayerSettingVM == null) return;
 
                 t.PlayerSettingVM.VoiceValueProperty.Subscribe(delegate(float p)
                 {
@@ -139,7 +139,7 @@ namespace FensaBex.UFrameComponent
             if (SoundType == AudioHelperType.BackMusic)
             {
                 var t = PlayerSettingGuiController;
-                if (t == null) return;
+                if (t == null || t.PlayerSettingVM == null) return;
 
                 t.PlayerSettingVM.BackMusicValueProperty.Subscribe(delegate(float p)
                 {
