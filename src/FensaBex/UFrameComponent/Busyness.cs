@@ -95,6 +95,7 @@ namespace FensaBex.UFrameComponent
             yield return new WaitForSeconds(buzyAppearTime);
             busyBg.SetActive(true);
             busyIcon.SetActive(true);
+            appointmentHint.SetActive(isBook);
             AddTimer();
         }
 
