@@ -28,6 +28,8 @@ namespace FensaBex.UFrameComponent
         {
             // A new message restarts the hide countdown instead of stacking hides.
             CancelInvoke("HideMessage");
+            gameObject.GetComponent<Image>().DOKill();
+            displayText.DOKill();
             _rectTransform.DOAnchorPosX(0, 0);
             displayText.text = message;
             gameObject.GetComponent<Image>().DOFade(1, 0.5F).SetEase(Ease.InOutSine);
