@@ -11,8 +11,8 @@ public class FloatDto : DtoInfo
     public override void Parse(string info)
     {
         base.Parse(info);
-        // float.Parse follows the current culture; a missing "result" key throws
+        // float.Parse uses the invariant culture; a missing "result" key throws
         // NullReferenceException.
-        result = float.Parse(jsonObjects["result"].ToString());
+        result = float.Parse(jsonObjects["result"].ToString(), System.Globalization.CultureInfo.InvariantCulture);
     }
 }
