@@ -26,7 +26,7 @@ public class OrderTourFormItem : uFrameComponent, IPointerClickHandler
     private bool isTicket;
 
     /// <summary>
-    /// Each call adds another click handler to both refund buttons.
+    /// Each call keeps a single click handler on both refund buttons.
     /// </summary>
     public void SetGoodId(int refundId, bool isTicket, string code, int id)
     {
@@ -34,7 +34,9 @@ public class OrderTourFormItem : uFrameComponent, IPointerClickHandler
         this.goodId = id;
         this.goodCode = code;
         this.isTicket = isTicket;
+        EventTriggerListener.Get(RefundingBtn).OnClick -= Refund;
         EventTriggerListener.Get(RefundingBtn).OnClick += Refund;
+        EventTriggerListener.Get(RefundedBtn).OnClick -= Refund;
         EventTriggerListener.Get(RefundedBtn).OnClick += Refund;
     }
 
