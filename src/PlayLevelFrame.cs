@@ -38,7 +38,7 @@ public class PlayLevelFrame : MonoBehaviour
         _levelGetTime.text = dto.get_time;
         _levelName.text = dto.level_name;
         // Only the first award is read, and its num is shown only when its type is 0.
-        if (dto.awards != null)
+        if (dto.awards != null && dto.awards.Length > 0)
             if (dto.awards[0].type == 0)
                 _gradeText.text = dto.awards[0].num.ToString();
         // Texts are set before this await, so they appear before the icon loads.
