@@ -44,7 +44,7 @@ public class RDBottom : LayoutBaseItem
             {
                 this.InitData();
             }
-        });
+        }).AddTo(this);
     }
 
     /// <summary>
