@@ -28,6 +28,7 @@ public class RDComments : LayoutBaseItem
     private List<CommentData> comments;
 
     private int maxNums;
+    private readonly CompositeDisposable disposables = new CompositeDisposable();
 
     protected override void Start()
     {
@@ -43,7 +44,7 @@ public class RDComments : LayoutBaseItem
                 {
                     AddComment(p.RouteId, p.Comment);
                 }
-            });
+            }).AddTo(disposables);
 
         MessageBrokerExtensions.ReceiveEvent<RouteCommentEvent_Revice>(MessageBrokerExtensions.Singer)
             .Subscribe(p =>
@@ -63,12 +64,12 @@ public class RDComments : LayoutBaseItem
 
                 }
 
-            });
+            }).AddTo(disposables);
 
         // A like from any section is applied to the matching visible row here; the first match
         // wins.
         MessageBrokerExtensions.ReceiveEvent<AsyncLike_Send>(MessageBrokerExtensions.Singer)
-            .Subscribe(RefreshLike);
+            .Subscribe(RefreshLike).AddTo(disposables);
 
         // Re-reads the server total after a post, so the header count and the paging limit in
         // RefreshComment stay accurate.
@@ -77,11 +78,12 @@ public class RDComments : LayoutBaseItem
             {
                 if (x.CommentType == commentType)
                     await UpdateCommentNums();
-            });
+            }).AddTo(disposables);
     }
 
     protected override void OnDestroy()
     {
+        disposables.Dispose();
         base.OnDestroy();
     }
     public void ResetData()
