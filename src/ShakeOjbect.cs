@@ -53,7 +53,7 @@ public class ShakeOjbect : MonoBehaviour
                         // = [-0.5, 9.5].
                         float offsetx = shakeDelta * (-1.0f + shakeLevel * Random.value);
                         float offsety = shakeDelta * (-1.0f + shakeLevel * Random.value);
-                        changePos = new Vector2(offsetx, offsety);
+                        changePos = startPos + new Vector2(offsetx, offsety);
                         transform.localPosition = changePos;
                     }
                 }
@@ -63,7 +63,8 @@ public class ShakeOjbect : MonoBehaviour
 
     public void shake()
     {
+        if (!isshake)
+            startPos = changePos = transform.localPosition;
         isshake = true;
-        startPos = changePos = transform.localPosition;
     }
 }
