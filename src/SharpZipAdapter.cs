@@ -182,6 +182,8 @@ public class SharpZipAdapter
         while (!inf.IsFinished)
         {
             int d = inf.Inflate(b);
+            if (d == 0 && (inf.IsNeedingInput || inf.IsNeedingDictionary))
+                throw new InvalidDataException("Compressed data is incomplete or invalid.");
             m.Write(b, 0, d);
         }
         return m.ToArray();
