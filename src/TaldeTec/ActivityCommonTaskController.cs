@@ -67,7 +67,7 @@ namespace TaldeTec
                 todayView.TargetValue = "" + item.value;
                 todayView.CurrentValue = "" + item.progress;
                 todayView.TaskName = item.name;
-                todayView.Schedule = (float)item.value / (float)item.progress;
+                todayView.Schedule = (float)item.progress / (float)item.value;
                 if (item.awards != null && item.awards.Length > 0)
                 {
                     todayView.GradeValue = item.awards[0].num.ToString();
