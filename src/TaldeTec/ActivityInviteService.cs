@@ -24,7 +24,7 @@ namespace TaldeTec
         {
             // The third argument is false here, unlike the share calls, which use the default.
             RestResult<ShareAwardDto> restResult = await RestService.HttpGet<ShareAwardDto>("/activity/get-activity-invite",null,false);
-            if(restResult.status)
+            if(restResult != null && restResult.status)
             {
                 return restResult.data;
             }
