@@ -39,11 +39,15 @@ namespace TaldeTec
             EventTriggerListener.Get(refs["Close"]).OnClick += o =>
             {
                 // Closing the poster reveals the gift pack only if there is one; giftBagData is
-                // never set here, so otherwise nothing changes.
+                // never set here, so otherwise the popup closes.
                 if (HasGiftBag())
                 {
                     ShowSouvenirView(false);
                     ShowGiftBagView(true);
+                }
+                else
+                {
+                    GuiManager.Instance.Close(this);
                 }
             };
             EventTriggerListener.Get(refs["GetGiftBagBtn"]).OnClick += GetGiftBag_OnClick;
