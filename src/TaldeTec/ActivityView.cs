@@ -54,6 +54,7 @@ namespace TaldeTec {
             if (prevGui != null)
             {
                 prevGui.Close();
+                prevGui = null;
             }
             BaseGui gui = null;
             switch (arg1)
@@ -81,6 +82,10 @@ namespace TaldeTec {
                 // parent. Making it the last sibling draws it above the other children.
                 gui.gameObject.transform.SetParent(ActivityViews.transform, false);
                 gui.gameObject.transform.SetAsLastSibling();
+                if (prevGui != null && prevGui != gui)
+                {
+                    prevGui.Close();
+                }
                 prevGui = gui;
             }
         }
