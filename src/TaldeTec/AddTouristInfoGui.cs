@@ -20,6 +20,8 @@ namespace TaldeTec
         List<RealNameDto> realNameDtos;
 
         int TouristNum;
+
+        bool uiInited;
        
         
         public override void Init()
@@ -35,8 +37,12 @@ namespace TaldeTec
                 TouristNum = (int) args[0];
             }
             addTouristCtrl = new AddTouristCtrl(TouristNum);
-            GameObjectRef refs = GetComponent<GameObjectRef>();
-            InitUI(refs);
+            if (!uiInited)
+            {
+                uiInited = true;
+                GameObjectRef refs = GetComponent<GameObjectRef>();
+                InitUI(refs);
+            }
         }
 
         public override async void OnInitDataStart()
