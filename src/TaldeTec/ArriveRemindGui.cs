@@ -210,13 +210,12 @@ namespace TaldeTec
                 var persons =  await FigureService.GetExplorePersons();
                 // When the fetch returns null, the empty dictionary is kept, so later arrivals
                 // always fall back to the user's role icon.
-                if (persons == null)
+                if (persons != null)
                 {
-                    return;
-                }
-                foreach (var explorePersonDto in persons)
-                {
-                    explorePersons.Add(explorePersonDto.explore_id, explorePersonDto);
+                    foreach (var explorePersonDto in persons)
+                    {
+                        explorePersons.Add(explorePersonDto.explore_id, explorePersonDto);
+                    }
                 }
             }
             if (explorePersons.ContainsKey(exploreId))
@@ -343,7 +342,7 @@ namespace TaldeTec
             else
             {
                 var exploreRoleDto = await ExploreEventService.Instance.GetExploreRoleByExploreId(exploreId);
-                if (exploreDto == null)
+                if (exploreRoleDto == null)
                 {
                     return;
                 }
