@@ -214,7 +214,7 @@ namespace TaldeTec
                 {
                     yield return null;
                     Debug.Log(LoadMapProgeress());
-                    assetBundleBytes[i].downloadSize = (int)Math.Floor(request.downloadProgress * (float)assetBundleBytes[i].size);
+                    assetBundleBytes[i].downloadSize = (long)Math.Floor(request.downloadProgress * (double)assetBundleBytes[i].size);
                     //1.重新检查文件
                     if (LoadMapProgeress() >= 1 && ReCheckFile())
                     {
@@ -225,6 +225,10 @@ namespace TaldeTec
                             PostNotification("AreaLoadingGuiClose");
                             PostNotification("OpenMap");//加载完场馆资源包打开地图界面
                         }));
+                    }
+                    else if (LoadMapProgeress() >= 1)
+                    {
+                        OpenNetwork();
                     }
                 }
                 yield return operation;
