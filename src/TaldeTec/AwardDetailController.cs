@@ -74,7 +74,7 @@ namespace TaldeTec
         /// <summary>
         /// Reuses existing parameter view models by position and creates more only when data is
         /// longer. Example: with 2 existing and 3 items, the first two are reused and one is added.
-        /// Extra old entries are kept when data is shorter.
+        /// Extra old entries are removed when data is shorter.
         /// </summary>
         private void CreateView<T>(List<T> data, AwardDetailViewModel awardDetailViewModel, Action<int, AwardParameterViewModel, T> draw) {
             int index = 0;
@@ -90,6 +90,9 @@ namespace TaldeTec
                 }
 
                 draw(index, viewModel, parameter);
+            }
+            while (awardDetailViewModel.AwardParameters.Count > data.Count) {
+                awardDetailViewModel.AwardParameters.RemoveAt(awardDetailViewModel.AwardParameters.Count - 1);
             }
         }
 
