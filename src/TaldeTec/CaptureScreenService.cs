@@ -36,7 +36,7 @@ namespace TaldeTec
             var arC = CameraHelper.Instance.ArCamera;
             // Depth 0 gives no depth buffer. The AR camera renders first and the UI camera draws
             // on top of it in the same target.
-            var rt = new RenderTexture((int)rect.width, (int)rect.height, 0);
+            var rt = new RenderTexture(Screen.width, Screen.height, 0);
             
             arC.targetTexture = rt;
             arC.Render();
