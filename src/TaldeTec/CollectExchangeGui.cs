@@ -94,11 +94,21 @@ namespace TaldeTec
 
         public override async void OnInitDataStart()
         {
-            // Touch stays off while data loads; if the refresh throws it is never turned back on.
+            // Touch stays off while data loads and is turned back on even if the refresh throws.
             Publish(new SetTouchEnableEvent() {Enable = false});
-            await _collectExchangeController.RefreshDataAsync(false);
-            base.OnInitDataStart();
-            Publish(new SetTouchEnableEvent() { Enable = true });
+            try
+            {
+                await _collectExchangeController.RefreshDataAsync(false);
+                base.OnInitDataStart();
+            }
+            catch (System.Exception e)
+            {
+                Debug.LogException(e);
+            }
+            finally
+            {
+                Publish(new SetTouchEnableEvent() { Enable = true });
+            }
         }
 
         
