@@ -101,9 +101,10 @@ namespace TaldeTec
                 // int.Parse throws if the parent name is not an integer.
                 var isLike = await loveService.SetLove(LoveType.PlaceComment, int.Parse(obj.transform.parent.name));
 
+                var wasLike = ComData.isLike;
                 ComData.isLike = isLike;
                 var path = isLike ? "SmallLike" : "SmallNoLike";
-                if (isLike)
+                if (isLike != wasLike)
                 {
                     if (ComData.isLike)
                     {
