@@ -278,7 +278,7 @@ namespace TaldeTec
             // GetAward publishes.
             _isRead = emailDetail.is_get;
             HasGotBtn.transform.localScale = emailDetail.is_get ? Vector3.one : Vector3.zero;
-            _getBtnImage.transform.localScale = Vector3.one;
+            _getBtnImage.transform.localScale = emailDetail.awards.Count == 0 ? Vector3.zero : Vector3.one;
      
 
             SetAwards(emailDetail.awards);
