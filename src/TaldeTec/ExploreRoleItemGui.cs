@@ -83,6 +83,7 @@ namespace TaldeTec
         private          Vector3                    startLocalPosition;      // 上一次touchBegan位置
         private          Vector3                    startDragPosition;       // 开始拖拽的起始位置
         private          bool                       isCollision;             // 是否碰撞
+        private          IDisposable                exploreTimeDisposable;   // 探索计时
 
         /// <summary>
         /// 开始探索
@@ -136,12 +137,14 @@ namespace TaldeTec
             tip                   = goRef["Tip"].gameObject;
             rect3                 = goRef["Rect3"].transform;
             tip.SetActive(false);
+            EventTriggerListener.Get(tip).OnClick -= OnClick;
             EventTriggerListener.Get(tip).OnClick += OnClick;
             capture               = goRef["Capture"].GetComponent<Image>();
             roleIcon              = goRef["RoleIcon"].GetComponent<Image>();
             buildIcon             = goRef["BuildIcon"].GetComponent<Image>();
             exploreTimeTxt        = goRef["Time"].GetComponent<Text>();
             roleOkBtn             = goRef["OKBtn"];
+            EventTriggerListener.Get(roleOkBtn).OnClick -= OnClick;
             EventTriggerListener.Get(roleOkBtn).OnClick += OnClick;
             dialogBG              = goRef["DialogBG"].GetComponent<Image>();
             dialogContextBG       = goRef["ContextBG"].GetComponent<Image>();
@@ -153,6 +156,8 @@ namespace TaldeTec
             tag                   = goRef["Tag"].gameObject;
             dialogNameBG          = goRef["DialogNameBG"].gameObject;
             dialogComeon          = goRef["RoleDialogComeon"].gameObject;
+            EventTriggerListener.Get(dialogContextBG.gameObject).OnClick -= OnClick;
+            EventTriggerListener.Get(dialogComeon).OnClick               -= OnClick;
             EventTriggerListener.Get(dialogContextBG.gameObject).OnClick += OnClick;
             EventTriggerListener.Get(dialogComeon).OnClick               += OnClick;
             roleDialogItems                                              = new List<ExploreRoleDialogDto>();
@@ -255,6 +260,11 @@ namespace TaldeTec
         /// </summary>
         public async void Close()
         {
+            if (exploreTimeDisposable != null)
+            {
+                exploreTimeDisposable.Dispose();
+                exploreTimeDisposable = null;
+            }
             EventTriggerListener.Get(roleOkBtn).OnClick   -= OnClick;
             EventTriggerListener.Get(dialogComeon).OnClick -= OnClick;
             exploreARGui.DestroyObj(models);
@@ -351,14 +361,18 @@ namespace TaldeTec
         {
             exploreTime = 0;
             pause       = false;
+            if (exploreTimeDisposable != null)
+            {
+                exploreTimeDisposable.Dispose();
+            }
             // 每秒更新一次时间
-            UniRxUtils.Interval(1f, () =>
+            exploreTimeDisposable = Observable.Interval(TimeSpan.FromSeconds(1f)).Subscribe(_ =>
             {
                 if (pause == false)
                 {
                     exploreTime++;
                 }
-            });
+            }).AddTo(this);
         }
 
         // 视口坐标转换球体坐标
@@ -606,7 +620,7 @@ namespace TaldeTec
             // camera-local origin, not the drag length. The drag length arrives separately as
             // rate.
             Vector3 diff = endLoaclPosition.normalized - startLocalPosition.normalized;
-            float angle = Mathf.Clamp(60f, 75f, 60f * (1 + rate));
+            float angle = Mathf.Clamp(60f * (1 + rate), 60f, 75f);
             var angel = angle * Mathf.Deg2Rad;
             // The vertical drag drives both the upward and the forward push. Dividing by the angle
             // in radians (about 1.05 at 60°) keeps y a little below z.
