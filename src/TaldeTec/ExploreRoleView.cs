@@ -28,7 +28,8 @@ namespace TaldeTec
         public override void ExploreIdChanged(string arg1)
         {
             base.ExploreIdChanged(arg1);
-            _vm.ExploreId = arg1;
+            if (_vm.ExploreId != arg1)
+                _vm.ExploreId = arg1;
             _vm.ExecuteIdChange();
         }
     }
