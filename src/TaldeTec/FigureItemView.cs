@@ -98,7 +98,9 @@ namespace TaldeTec
             // because table cells are reused.
             if (!string.IsNullOrEmpty(vm.BackIcon))
             {
-                UnityUtils.ChangeImageSprite(_icon,await AssetCacheService.Instance.LoadTexture2DFromServer(vm.BackIcon));
+                var texture = await AssetCacheService.Instance.LoadTexture2DFromServer(vm.BackIcon);
+                if (FigureItem != vm) return;
+                UnityUtils.ChangeImageSprite(_icon,texture);
                 _icon.SetNativeSize();
             }           
         }
