@@ -41,7 +41,7 @@ namespace TaldeTec
                     if (packageAward.canGet)
                     {
                         var re = await _figureService.SetSetmealProcessComplete(packageAward.package_award_id);
-                        if (re.isGot)
+                        if (re != null && re.isGot)
                         {
                             packageAward.receive_type = ReceiveType.IsGot;
                             SetData(packageAward,count);
