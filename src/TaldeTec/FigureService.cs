@@ -58,8 +58,9 @@ namespace TaldeTec
             // only.
             string uri = string.Format("/figure/get-is-acquire?figure_id={0}", figureId);
             RestResult<BoolDto> result = await RestService.HttpGet<BoolDto>(uri);
-            // A failed request is not checked here, so the result field is read whatever the
-            // status was.
+            // A failed request or a response without data counts as not acquired.
+            if (result == null || !result.status || result.data == null)
+                return false;
             return result.data.result;
         }
 
@@ -158,7 +159,7 @@ namespace TaldeTec
         {
             string uri = string.Format("/figure/package-award-info?package_award_id={0}", packageAwardId);
             var r = await RestService.HttpGet<PackageAward>(uri);
-            return r.data;
+            return r?.data;
         }
 
         public async Task<bool> SetFigureCheck(int figureId)
@@ -203,7 +204,7 @@ namespace TaldeTec
         public async Task<List<ExplorePersonDto>> GetExplorePersons()
         {
             var r = await RestService.HttpGet<List<ExplorePersonDto>>("/figure/get-explore-persons");
-            return r.data;
+            return r?.data;
         }
 
         public async Task<int> GetSetMealIdByFigureId(int figureId)
