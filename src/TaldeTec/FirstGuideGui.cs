@@ -24,7 +24,7 @@ namespace TaldeTec
         /// <summary>
         /// Swipe threshold is 5% of the screen width, for example 54 px on a 1080-wide screen.
         /// </summary>
-        float fingerActionSensitivity = Screen.width * 0.05f;
+        float fingerActionSensitivity;
         float fingerBeginX;
         float fingerBeginY;
         float fingerCurrentX;
@@ -37,7 +37,7 @@ namespace TaldeTec
         /// <summary>
         /// Pages are one screen width apart.
         /// </summary>
-        float space = Screen.width;
+        float space;
         const float time = 0.3f;
 
         int index;
@@ -50,6 +50,8 @@ namespace TaldeTec
         private void Awake()
         {
             fingerTouchState = FINGER_STATE_NULL;
+            fingerActionSensitivity = Screen.width * 0.05f;
+            space = Screen.width;
             var pos = Vector2.zero;
             index = 0;
             for (int i = 0; i < images.Length; i++)
