@@ -56,8 +56,9 @@ namespace TaldeTec
             // are null-checked in case Init never ran.
             if (image != null)
             {
-                image.transform.localScale = Vector3.one;
+                image.transform.localScale = Vector3.one * (ScreenManager.MainCanvasSize.x / 750f);
             }
+            curScale = MinScale;
             if (mRectTransform != null)
             {
                 mRectTransform.anchoredPosition = Vector2.zero;
@@ -94,7 +95,7 @@ namespace TaldeTec
                 mRectTransform.anchoredPosition = mRectTransform.anchoredPosition / l * curScale;
             }
 
-            image.transform.localScale = curScale * Vector3.one;
+            image.transform.localScale = curScale * (ScreenManager.MainCanvasSize.x / 750f) * Vector3.one;
         }
     }
 }
