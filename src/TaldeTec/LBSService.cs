@@ -112,6 +112,14 @@ namespace TaldeTec
         public CarriskAlarmVO GetSafeGps(CarriskAlarmVO gps)
         {
             var gpsUpdateInfo = gps;
+            if (gpsInfoBefore == null)
+            {
+                gpsInfoBefore = new CarriskAlarmVO();
+                gpsInfoBefore.GpsLng = gpsUpdateInfo.GpsLng;
+                gpsInfoBefore.GpsLnt = gpsUpdateInfo.GpsLnt;
+                gpsInfoBefore.time = gpsUpdateInfo.time;
+                return gpsInfoBefore;
+            }
             // The first getter on each object is passed as latitude and the second as longitude,
             // matching GetDistance(lat1, lng1, lat2, lng2).
             double distance = GetDistance(gpsUpdateInfo.GetGpsLnt(), gpsUpdateInfo.GetGpsLng(),
@@ -122,7 +130,10 @@ namespace TaldeTec
             // accepted as is and division by zero is avoided.
             if (timespan == 0)
             {
-                return gpsUpdateInfo;
+                gpsInfoBefore.GpsLng = gpsUpdateInfo.GpsLng;
+                gpsInfoBefore.GpsLnt = gpsUpdateInfo.GpsLnt;
+                gpsInfoBefore.time = gpsUpdateInfo.time;
+                return gpsInfoBefore;
             }
             // Metres times 3600 divided by the timespan; with the time from TimeCycle in
             // milliseconds this is km/h, so 500 m in 60000 ms gives 30.
