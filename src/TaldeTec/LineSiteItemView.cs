@@ -66,10 +66,15 @@ namespace TaldeTec
                 }
 
                 OnValueChanged();
+                image.overrideSprite = null;
                 if (!string.IsNullOrEmpty(lineSiteInfo.image))
                 {
-                    image.ChangeImageSprite(
-                        await AssetCacheService.Instance.LoadTexture2DFromServer(lineSiteInfo.image));
+                    var requestedInfo = lineSiteInfo;
+                    var texture = await AssetCacheService.Instance.LoadTexture2DFromServer(requestedInfo.image);
+                    if (lineSiteInfo == requestedInfo)
+                    {
+                        image.ChangeImageSprite(texture);
+                    }
                 }
             }
         }
