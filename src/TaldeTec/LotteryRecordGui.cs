@@ -69,10 +69,14 @@ namespace TaldeTec
         private async Task GetRecord()
         {
             _records = await GradeService.Instance.GetGradeRecordsHph();
-            // Empty or failed loads show the empty-state panel and leave the list untouched.
+            // Empty or failed loads show the empty-state panel and clear any rows already shown.
             if (_records == null || _records.Count == 0)
             {
                 _nullRecord.localPosition = Vector3.zero;
+                if (_tableView != null)
+                {
+                    _tableView.ReLoad(0, true, true);
+                }
                 return;
             }
             _nullRecord.localPosition = _closeFramePos;
