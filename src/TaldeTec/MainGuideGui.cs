@@ -22,10 +22,10 @@ namespace TaldeTec
         private int fingerTouchState;
         private readonly int FINGER_STATE_NULL = 0;
         /// <summary>
-        /// Swipe threshold is 5% of screen width, e.g. 54 px on a 1080 px wide screen. The field
-        /// initializer reads Screen.width when the object is created.
+        /// Swipe threshold is 5% of screen width, e.g. 54 px on a 1080 px wide screen. Init
+        /// reads Screen.width when the guide is set up.
         /// </summary>
-        float fingerActionSensitivity = (float)(int)Screen.width * 0.05f;
+        float fingerActionSensitivity;
         private float fingerBeginX = 0;
         private float fingerBeginY = 0;
         private float fingerCurrentX = 0;
@@ -48,6 +48,7 @@ namespace TaldeTec
             base.Init();
             // Reset here because the gesture state lives on the instance and Init can run again.
             fingerTouchState = FINGER_STATE_NULL;
+            fingerActionSensitivity = (float)(int)Screen.width * 0.05f;
             index = 0;
             var relativity = GetComponent<GameObjectRef>();
             curBar = relativity["CurBar"].transform.rectTransform();
