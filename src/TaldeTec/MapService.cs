@@ -420,7 +420,6 @@ namespace TaldeTec
                     break;
                 case ArrivePoiType.LineSite:
                     stayId = ArriveLineSite();
-                    stayId = checkId;
                     break;
                 case ArrivePoiType.RouteServicePoi:
                     stayId = ArrivePublicPlace();
@@ -777,14 +776,14 @@ namespace TaldeTec
         {
             this.placeDtos = placeDtos;
 
-            // Drops every PlacePoi packet, explore packets included, then re-adds only the place
-            // packets whose id matches a place in the new list.
-            mobileVoicePacketDtos = mobileVoicePacketDtos.FindAll(p => p.type != ArrivePoiType.PlacePoi);
+            // Drops the plain PlacePoi packets and keeps explore packets, then re-adds only the
+            // place packets whose id matches a place in the new list.
+            mobileVoicePacketDtos = mobileVoicePacketDtos.FindAll(p => p.type != ArrivePoiType.PlacePoi || p.is_explore);
             // Only packets already in VoicePacketDtos can be forwarded, so VoicePacketDtos must be
             // filled before the place list is assigned.
             for (int i = 0; i < VoicePacketDtos.Count; i++)
             {
-                if (VoicePacketDtos[i].type == ArrivePoiType.PlacePoi)
+                if (VoicePacketDtos[i].type == ArrivePoiType.PlacePoi && !VoicePacketDtos[i].is_explore)
                 {
                     bool isSame = false;
                     for (int j = 0; j < this.placeDtos.Count; j++)
