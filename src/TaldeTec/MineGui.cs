@@ -205,7 +205,7 @@ namespace TaldeTec
             {
                 userData = await UserInfoService.Instance.GetUserData();
             }
-            if (userData.play_level != null)
+            if (userData != null && userData.play_level != null)
             {
                 Texture2D tex = await AssetCacheService.Instance.LoadTexture2DFromServer(userData.play_level.mine_level_icon);
                 UnityUtils.ChangeImageSprite(levelIcon, tex);
@@ -221,6 +221,10 @@ namespace TaldeTec
             if (evt != null)
             {
                 userData = await UserInfoService.Instance.GetUserData();
+            }
+            if (userData == null)
+            {
+                return;
             }
             Texture2D tex = await UserInfoService.Instance.GetHeadImg(userData.headimg);
             UnityUtils.ChangeImageSprite(userImage, tex);
