@@ -36,7 +36,7 @@ namespace TaldeTec
         private void Update()
         {
             if (Target == null) return;
-            if (_movingTime < 0) return;
+            if (_movingTime <= 0) return;
             _movingTime -= Time.deltaTime;
             // Duration must not be zero, or this divides by zero.
             transform.position += _offset / Duration * Time.deltaTime;
