@@ -43,8 +43,8 @@ namespace TaldeTec
             {
                 AudioManager.Instance.PlayAudio("click");
 
-                // These checks are separate ifs, so Booked and InUse meet both conditions and
-                // raise Ticket_CheckBook twice.
+                // Booked, InUse and Completed take the first check-booking branch; ARefundOf takes
+                // the second, so Ticket_CheckBook is raised once.
                 if(dto.status == TicketStatus.UnBook)
                 {
                     CoreMgr.Instance.GetController<TicketCtrl>("TicketCtrl").
@@ -57,7 +57,7 @@ namespace TaldeTec
                         ExecuteCommand(Constants.Ticket_CheckBook, BookType.Tickets, dto.id);
                 }
 
-                if (dto.status == TicketStatus.Booked || dto.status == TicketStatus.InUse || dto.status == TicketStatus.ARefundOf)
+                else if (dto.status == TicketStatus.Booked || dto.status == TicketStatus.InUse || dto.status == TicketStatus.ARefundOf)
                 {
                     CoreMgr.Instance.GetController<TicketCtrl>("TicketCtrl").
                         ExecuteCommand(Constants.Ticket_CheckBook, BookType.Tickets, dto.id);
@@ -75,8 +75,8 @@ namespace TaldeTec
         }
 
         /// <summary>
-        /// Cells are reused, so an image that finishes loading late can land on a cell that already
-        /// shows another ticket.
+        /// Cells are reused, so an image that finishes loading late is applied only if the cell
+        /// still shows the same ticket.
         /// </summary>
         public async void SetData(MyTicketDto data)
         {
@@ -90,7 +90,11 @@ namespace TaldeTec
 
             if (!string.IsNullOrEmpty(data.image))
             {
-                UnityUtils.ChangeImageSprite(image, await AssetCacheService.Instance.LoadTexture2DFromServer(data.image));
+                var texture = await AssetCacheService.Instance.LoadTexture2DFromServer(data.image);
+                if (dto == data)
+                {
+                    UnityUtils.ChangeImageSprite(image, texture);
+                }
             }
         }
 
