@@ -71,8 +71,8 @@ namespace TaldeTec
             };
             var httpResult =
                 await RestService.HttpPost<PlaceOrderDto>("/order/place-order", form);
-            // status is not checked, so a failed order throws when data is null.
-            return httpResult.data.order_no;
+            // A failed order yields null.
+            return httpResult.status ? httpResult.data.order_no : null;
         }
 
         //判断那些导览可退款
