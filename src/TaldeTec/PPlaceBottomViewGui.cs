@@ -51,6 +51,8 @@ namespace TaldeTec
         private List<PlaceService.RuleData> ruleDatas;
 		private bool isRule;
 
+		private int loadRequestId;
+
         public Action UpdateHeaderPos;
 
         private void Awake()
@@ -159,7 +161,8 @@ namespace TaldeTec
 				}
                 // The first rule's list is loaded by default, which matches the underline being
                 // moved to tab 0.
-                SetPublicPlace(ruleDatas[0].index);
+                if (ruleDatas.Count > 0)
+                    SetPublicPlace(ruleDatas[0].index);
             }
             else
             {
@@ -195,7 +198,12 @@ namespace TaldeTec
 		{
 			// 获取点位
 			placeDatas = new List<PlaceService.PlaceData>();
+			var requestId = ++loadRequestId;
 			var places = await PlaceService.Instance.GetAllPlaces();
+			if (requestId != loadRequestId)
+			{
+				return;
+			}
 			// On null the list keeps its earlier row count while placeDatas is now empty, so
 			// reloading any row would index past the end.
 			if (places == null)
@@ -241,9 +249,14 @@ namespace TaldeTec
         public async void SetPublicPlace(PublicPlaceType publicPlaceType)
         {
             // 获取点位
-            publicPlaceDatas = new List<PlaceService.PublicPlaceData>();
+                  var requestId = ++loadRequestId;
                   // Unlike SetPlace, this has no null check on places.
                   var places = await PublicPlaceService.Instance.GetPublicPlacesByType((int)publicPlaceType);
+                  if (requestId != loadRequestId)
+                  {
+                      return;
+                  }
+            publicPlaceDatas = new List<PlaceService.PublicPlaceData>();
                   for (int i = 0; i < places.Count; i++)
                   {
                       var publicPlace = new PlaceService.PublicPlaceData();
@@ -260,8 +273,8 @@ namespace TaldeTec
             }
 
             publicPlaceDatas.Sort((x, y) => x.dis.CompareTo(y.dis));
-            // The table is chosen by isRule as it stands when the await finishes. A type change in
-            // the meantime can reload the other table.
+            // The table is chosen by isRule as it stands when the await finishes. A newer request
+            // started in the meantime makes this one return before reloading.
             if (!isRule)
             {
                 tableViewHadRule.ReLoad(publicPlaceDatas.Count);
