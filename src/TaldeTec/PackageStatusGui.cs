@@ -127,9 +127,9 @@ namespace TaldeTec
             
             this.disableGo.SetActive(this.dto.status == ReceivePackageStatus.LoseEfficacy);
             // The validity row shows only while end_time is in the future. A null end_time hides
-            // it, but Value on the next line would still throw.
+            // it and leaves its text empty.
             this.avaliableTimeText.transform.parent.gameObject.SetActive(this.dto.end_time > DateTime.Now);
-            this.avaliableTimeText.text = this.dto.end_time.Value.ToString("yyyy-MM-dd HH:mm:ss");
+            this.avaliableTimeText.text = this.dto.end_time.HasValue ? this.dto.end_time.Value.ToString("yyyy-MM-dd HH:mm:ss") : string.Empty;
             // Received packages show the time they were received. Ordered packages show the order
             // start time.
             if (this.dto.from_type == PackageFromType.Present)
