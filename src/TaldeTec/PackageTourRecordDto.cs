@@ -19,6 +19,9 @@ namespace TaldeTec {
         public int used_count {
             get {
                 var index = 0;
+                if (this.user_package_items == null) {
+                    return index;
+                }
                 for (int i = 0; i < this.user_package_items.Length; i++) {
                     if (this.user_package_items[i].is_use == UserPackageItemStatus.Used) {
                         index++;
