@@ -61,19 +61,21 @@ namespace TaldeTec
                     Figures = detailResult.figures;
                     allCount = detailResult.figures_count;
                     completeCount = detailResult.figures_user_count;
-                    // This loop runs to figures_count, so the figure list and the cached
-                    // collection must each hold at least that many entries.
-                    for (int i = 0; i < allCount; i++)
+                    // The cached collection holds only the non-null figures, in order, so it is
+                    // walked with its own index.
+                    int j = 0;
+                    for (int i = 0; i < detailResult.figures.Count && j < _viewModel.FigureItems.Count; i++)
                     {
                         FigureResultDto figure = detailResult.figures[i];
                         if (figure != null)
                         {
-                            _viewModel.FigureItems[i].Name = figure.name;
-                            _viewModel.FigureItems[i].FigureId = figure.id;
-                            _viewModel.FigureItems[i].ExploreId = figure.explore_id;
-                            _viewModel.FigureItems[i].BackIcon = figure.back_picture;
-                            _viewModel.FigureItems[i].IsCheck = detailResult.figures[i].is_check;
-                            _viewModel.FigureItems[i].IsObtain = detailResult.figures[i].is_obtain;
+                            _viewModel.FigureItems[j].Name = figure.name;
+                            _viewModel.FigureItems[j].FigureId = figure.id;
+                            _viewModel.FigureItems[j].ExploreId = figure.explore_id;
+                            _viewModel.FigureItems[j].BackIcon = figure.back_picture;
+                            _viewModel.FigureItems[j].IsCheck = detailResult.figures[i].is_check;
+                            _viewModel.FigureItems[j].IsObtain = detailResult.figures[i].is_obtain;
+                            j++;
                         }
                     }
                     RefreshProcess(detailResult.package_awards, allCount);
@@ -82,14 +84,22 @@ namespace TaldeTec
             else
             {
                 _setMealMap.Add(setMeaId, new ModelCollection<FigureItemViewModel>());
-                FigureSetmealDetailResultDto detailResult = await FigureService.GetSetMeal(CollectionType.IsLandCollection, setMeaId);
+                FigureSetmealDetailResultDto detailResult;
+                try
+                {
+                    detailResult = await FigureService.GetSetMeal(CollectionType.IsLandCollection, setMeaId);
+                }
+                catch
+                {
+                    _setMealMap.Remove(setMeaId);
+                    throw;
+                }
                 if (detailResult != null)
                 {
                     Figures = detailResult.figures;
                     completeCount = detailResult.figures_user_count;
                     allCount = detailResult.figures.Count;
-                    // Null figures are skipped, so the collection can end up shorter than allCount
-                    // and later cached updates can go past its end.
+                    // Null figures are skipped, so the collection can end up shorter than allCount.
                     for (int i = 0; i < allCount; i++)
                     {
                         FigureItemViewModel figureItemVm = this.CreateViewModel<FigureItemViewModel>();
@@ -108,9 +118,14 @@ namespace TaldeTec
                     }
                     RefreshProcess(detailResult.package_awards, allCount);
                 }
+                else
+                {
+                    _setMealMap.Remove(setMeaId);
+                }
                 
             }
-            _viewModel.FigureItems = _setMealMap[setMeaId];
+            ModelCollection<FigureItemViewModel> cachedItems;
+            _viewModel.FigureItems = _setMealMap.TryGetValue(setMeaId, out cachedItems) ? cachedItems : new ModelCollection<FigureItemViewModel>();
             _viewModel.IsRefreshFigures = true;
             // For example, 4 of 10 gives 0.4. With an empty package, allCount is 0 and the result
             // is NaN.
