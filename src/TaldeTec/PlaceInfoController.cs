@@ -230,8 +230,9 @@ namespace TaldeTec
                 CommentType = commentType, place_id = viewModel.PlaceId, typeId = viewModel.PlaceId,
                 content = content
             });
-            // Shown before the returned comment is read, so a null result would fail after the
-            // success toast.
+            // A null result means the comment was not saved, so nothing is shown or added.
+            if (commentDto == null)
+                return;
             TipManager.Instance.Toast("发送成功");
             var commentVM = this.CreateViewModel<PublicCommentItemViewModel>();
             commentVM.CommentId = commentDto.id;
@@ -241,6 +242,7 @@ namespace TaldeTec
             commentVM.UserIcon = commentDto.icon_name;
             commentVM.UserName = commentDto.user_name;
             commentVM.LikeNum = commentDto.like_num;
+            commentVM.LoveType = (int) placeCommentType;
             commentVM.CommentType = (int) commentDto.CommentType;
             if (commentDto.created_at != null)
                 commentVM.Time = TimeCycle.SetTimeText((System.DateTime) commentDto.created_at);
