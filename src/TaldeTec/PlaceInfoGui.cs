@@ -275,9 +275,9 @@ namespace TaldeTec
 
         private void OnEditEnd(string arg)
         {
-            // Edits not finished with the keyboard's Done, such as cancel or losing focus, are
-            // discarded.
-            if (_input.touchScreenKeyboard.status != TouchScreenKeyboard.Status.Done)
+            // When a touch keyboard is present, edits not finished with its Done, such as cancel
+            // or losing focus, are discarded.
+            if (_input.touchScreenKeyboard != null && _input.touchScreenKeyboard.status != TouchScreenKeyboard.Status.Done)
             {
                 _input.text = "";
                 return;
