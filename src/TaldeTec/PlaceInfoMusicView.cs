@@ -45,8 +45,8 @@ namespace TaldeTec
 
 		public void Pause()
 		{
-			// Throws if called before Play has set a helper.
-			if (_helper.IsPlaying)
+			// Does nothing if called before Play has set a helper.
+			if (_helper != null && _helper.IsPlaying)
 			{
 				Play_Onclick(null);
 			}
