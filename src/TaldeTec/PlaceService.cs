@@ -37,8 +37,8 @@ namespace TaldeTec
         {
             if (places == null || isNew)
             {
-                // isNew is not passed on, so GetAllPlaces refetches only when places is null.
-                await GetAllPlaces();
+                // isNew is passed on, so a refresh refetches the whole list.
+                await GetAllPlaces(isNew);
             }
 
             if(places==null)
@@ -58,7 +58,7 @@ namespace TaldeTec
         {
             if (places == null || isNew)
             {
-                await GetAllPlaces();
+                await GetAllPlaces(isNew);
             }
 
             if(places==null)
@@ -122,8 +122,9 @@ namespace TaldeTec
         {
             var dic = new Dictionary<string, string>();
             dic.Add("place_id",placeId.ToString());
-            // Reads data.result directly, so a response with no data throws.
-            return (await RestService.HttpGet<BoolDto>("/place/get-complete", dic)).data.result;
+            // A failed request or a response with no data counts as not complete.
+            var restResult = await RestService.HttpGet<BoolDto>("/place/get-complete", dic);
+            return restResult != null && restResult.status && restResult.data != null && restResult.data.result;
         }
 
         public async Task<List<VoicePacketDto>> GetVoicePackets()
