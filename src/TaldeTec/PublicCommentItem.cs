@@ -62,11 +62,14 @@ namespace TaldeTec
 
         /// <summary>
         /// This is async void and is not awaited by SetViewModel, so the texture is assigned
-        /// whenever GetHeadImg completes.
+        /// when GetHeadImg completes, if the view model is still the one it was requested for.
         /// </summary>
         private async void ChangeIcon(string icon)
         {
-            userIcon.texture = await UserInfoService.Instance.GetHeadImg(icon);
+            var requestViewModel = viewModel;
+            var texture = await UserInfoService.Instance.GetHeadImg(icon);
+            if (requestViewModel != viewModel) return;
+            userIcon.texture = texture;
         }
         
         private void CalculateSize()
