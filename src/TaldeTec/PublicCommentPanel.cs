@@ -137,11 +137,11 @@ namespace TaldeTec {
         }
 
         /// <summary>
-        /// Submits only when the on-screen keyboard finished with Done; any other end of editing,
-        /// such as tapping away, discards the text.
+        /// With an on-screen keyboard, submits only when it finished with Done; any other end of
+        /// editing, such as tapping away, discards the text.
         /// </summary>
         private void OnEndEdit(string arg) {
-            if (input.touchScreenKeyboard.status != TouchScreenKeyboard.Status.Done) {
+            if (input.touchScreenKeyboard != null && input.touchScreenKeyboard.status != TouchScreenKeyboard.Status.Done) {
                 input.text = "";
                 return;
             }
