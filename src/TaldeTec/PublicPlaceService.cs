@@ -87,14 +87,15 @@ namespace TaldeTec
             // Built once per type and cached; a type with no matches caches an empty list.
             if (!publicPlaceMap.ContainsKey(ppType))
             {
-                publicPlaceMap.Add(ppType, new List<PublicPlaceDto>());
+                var places = new List<PublicPlaceDto>();
                 for (int i = 0; i < PublicPlaceDtos.Count; i++)
                 {
                     if (PublicPlaceDtos[i].type == type)
                     {
-                        publicPlaceMap[ppType].Add(PublicPlaceDtos[i]);
+                        places.Add(PublicPlaceDtos[i]);
                     }
                 }
+                publicPlaceMap.Add(ppType, places);
             }
 
             return publicPlaceMap[ppType];
