@@ -39,17 +39,18 @@ namespace TaldeTec
         /// </summary>
         public async Task LoadData(int curPage,int maxDataNum,Action callback = null)
         {
-            var list = await this.selfGuideTourService.GetReceivePackages(CurPackageTag, maxDataNum, curPage);
+            var tag = CurPackageTag;
+            var list = await this.selfGuideTourService.GetReceivePackages(tag, maxDataNum, curPage);
             if (curPage == 1)
             {
-                this.packageMap[CurPackageTag].Clear();
+                this.packageMap[tag].Clear();
             }
 
             if (list == null) return;
             
             for (int i = 0; i < list.Count; i++)
             {
-                this.packageMap[CurPackageTag].Add(list[i]);
+                this.packageMap[tag].Add(list[i]);
             }
             
             callback?.Invoke();
