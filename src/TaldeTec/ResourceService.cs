@@ -70,20 +70,27 @@ namespace TaldeTec
 		
 		
 		/// <summary>
-		/// Loads from the "gui" bundle and instantiates the result. A throw from Instantiate or
-		/// from the callback is logged and swallowed, so the caller gets no result in that case.
+		/// Loads from the "gui" bundle and instantiates the result. A throw from Instantiate is
+		/// logged and the callback gets null; a throw from the callback is logged and swallowed.
 		/// </summary>
 		public void LoadGui(string guiName,System.Action<GameObject> callback)
 		{
 			StartCoroutine(LoadAsset<GameObject>("gui", guiName, r => {
+				bool called = false;
 				try
 				{
-					callback(Instantiate(r));
+					var instance = Instantiate(r);
+					called = true;
+					callback(instance);
 
 				}
 				catch
 				{
 					UnityEngine.Debug.LogErrorFormat("LoadGuiAsync报错：{0}", guiName);
+					if (!called)
+					{
+						callback(null);
+					}
 				}
 			}));
 		}
@@ -101,11 +108,12 @@ namespace TaldeTec
 		
 		public void LoadUIAtlas(string assetName,System.Action<SpriteAtlas> callback)
 		{
-			// Before InitAssetBundlesFinished has been raised, this returns without calling the
-			// callback, so LoadUIAtlasAsync would wait for good.
+			// Before InitAssetBundlesFinished has been raised, this does not load and the callback
+			// gets null on a later frame.
 			if (!this._isInitAssetBundlesFinished)
 			{
 				Debugger.LogError($"试图载入{assetName}图集，但AssetBundles 未初始化完成，无法载入资源！");
+				StartCoroutine(InvokeNextFrame<SpriteAtlas>(callback, null));
 				return;
 			}
 			Debugger.Log($"加载图集{assetName}");
@@ -396,6 +404,12 @@ namespace TaldeTec
 			callback(request.GetAsset<T>());
 		}
 		
+		private IEnumerator InvokeNextFrame<T>(System.Action<T> callback, T value)
+		{
+			yield return null;
+			callback(value);
+		}
+
 		private IEnumerator LoadAssets<T>(string assetBundleName, string assetName, System.Action<T[]> callback) where T : Object
 		{
 			var request = AssetBundleManager.LoadAssetAsync(assetBundleName, assetName, typeof (T));
