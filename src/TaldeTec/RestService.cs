@@ -92,8 +92,15 @@ namespace TaldeTec
                     return;
                 }
 
-                var dto =  JsonConvert.DeserializeObject<AbpRestResult<T>>(r);
-                tcs.SetResult(dto);
+                try
+                {
+                    var dto =  JsonConvert.DeserializeObject<AbpRestResult<T>>(r);
+                    tcs.SetResult(dto);
+                }
+                catch (Exception e)
+                {
+                    tcs.SetException(e);
+                }
             }));
 
             return await tcs.Task;
@@ -111,8 +118,15 @@ namespace TaldeTec
                     return;
                 }
 
-                var dto = JsonConvert.DeserializeObject<AbpRestResult<T>>(r);
-                tcs.SetResult(dto);
+                try
+                {
+                    var dto = JsonConvert.DeserializeObject<AbpRestResult<T>>(r);
+                    tcs.SetResult(dto);
+                }
+                catch (Exception e)
+                {
+                    tcs.SetException(e);
+                }
             }));
 
             return await tcs.Task;
@@ -131,8 +145,15 @@ namespace TaldeTec
                     return;
                 }
 
-                var dto = JsonConvert.DeserializeObject<AbpRestResult<T>>(r);
-                tcs.SetResult(dto);
+                try
+                {
+                    var dto = JsonConvert.DeserializeObject<AbpRestResult<T>>(r);
+                    tcs.SetResult(dto);
+                }
+                catch (Exception e)
+                {
+                    tcs.SetException(e);
+                }
             }));
 
 
@@ -153,8 +174,15 @@ namespace TaldeTec
                     return;
                 }
 
-                var dto = JsonConvert.DeserializeObject<AbpRestResult<T>>(r);
-                tcs.SetResult(dto);
+                try
+                {
+                    var dto = JsonConvert.DeserializeObject<AbpRestResult<T>>(r);
+                    tcs.SetResult(dto);
+                }
+                catch (Exception e)
+                {
+                    tcs.SetException(e);
+                }
             }));
 
 
@@ -515,7 +543,10 @@ namespace TaldeTec
                 return;
             }
 
-            TipManager.Instance.Toast(dto.message);
+            if (dto != null)
+            {
+                TipManager.Instance.Toast(dto.message);
+            }
         }
     }
 
