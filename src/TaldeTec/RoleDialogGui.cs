@@ -43,6 +43,7 @@ namespace TaldeTec
         private int _curDialogNums = -1;
         private AudioHelper audioHelper;
         private Timer roleContextTimer;
+        private Sequence _introSeq;
         private int indexDialog;
         private string[] dialogs;
 
@@ -99,7 +100,10 @@ namespace TaldeTec
             user = await UserInfoService.Instance.GetUserData();
 
             //设置对话框背景
-            UnityUtils.ChangeImageSprite(_dialogBG, await AssetCacheService.Instance.LoadTexture2DFromServer(_roleItem.dialog_bg));
+            if (_roleItem != null)
+            {
+                UnityUtils.ChangeImageSprite(_dialogBG, await AssetCacheService.Instance.LoadTexture2DFromServer(_roleItem.dialog_bg));
+            }
 
             base.OnInitDataStart();
             RoleDisplay();
@@ -108,6 +112,8 @@ namespace TaldeTec
         public override void OnDisappearStart()
         {
             base.OnDisappearStart();
+            _introSeq?.Kill();
+            _introSeq = null;
             // Resets the view for the next opening. It also removes the click handlers that
             // RoleDisplay adds, so reopening doesn't register them twice.
             if (_roleModel != null)
@@ -174,6 +180,7 @@ namespace TaldeTec
             // gaps between steps. The intro text and name appear at 1.9 s, the name scales from 2
             // to 1 until 2.2 s, and the tag and continue button follow at 2.2 s.
             var seq = DOTween.Sequence();
+            _introSeq = seq;
             seq.PrependInterval(0.3f);
             seq.AppendCallback(() =>
             {
@@ -192,7 +199,7 @@ namespace TaldeTec
             seq.AppendCallback(() =>
             {
                 _tag.SetActive(true);
-                _tagText.text = _roleItem.tag;
+                _tagText.text = _roleItem?.tag;
             });
             seq.PrependInterval(0.5f);
             seq.AppendCallback(() =>
@@ -239,7 +246,10 @@ namespace TaldeTec
             _roleName.text = "";
             _continueBtnText.text = "点击继续";
             _tag.SetActive(false);
-            _roleModel.SetActive(false);
+            if (_roleModel != null)
+            {
+                _roleModel.SetActive(false);
+            }
             _playAudio.SetActive(false);
             _dialogNameBG.transform.localScale = Vector3.one;
             _dialogNameBG.SetActive(true);
@@ -363,6 +373,13 @@ namespace TaldeTec
 
         void SetDialogAffects(string context, string affects)
         {
+            if (roleContextTimer != null)
+            {
+                roleContextTimer.onTimer = null;
+                roleContextTimer.onTimerComplete = null;
+                TimerManager.Instance.ReturnTimer(roleContextTimer);
+                roleContextTimer = null;
+            }
             if (string.IsNullOrEmpty(affects))
             {
                 _roleContent.text = context;
@@ -451,6 +468,7 @@ namespace TaldeTec
                         go.transform.localScale = Vector3.one * 100 * ScreenManager.screenLocalScale;
                         go.GetComponent<Animator>().Play(animation);
                     };
+                    timer.Play();
                 }
             }
         }
