@@ -21,6 +21,7 @@ namespace TaldeTec {
             private bool _isHave;
             private List<string> _modelPictures;
             private int _curIndex;
+            private static int _modelRequest;
         public int ExpolreId;
         private SpriteRenderer _renderer;
 
@@ -48,7 +49,9 @@ namespace TaldeTec {
 
         public async void SetModel() {
             // _curIndex is never advanced here, so this always uses the first picture.
+            int request = ++_modelRequest;
             Texture2D texture = await AssetCacheService.Instance.LoadTexture2DFromServer(this._modelPictures[_curIndex]);
+            if (request != _modelRequest) return;
             Rect rect = new Rect(0, 0, texture.width, texture.height);
             Sprite sprite = Sprite.Create(texture, rect, new Vector2(0.5f, 0.5f));
             _renderer.sprite = sprite;
