@@ -129,7 +129,7 @@ namespace TaldeTec
         /// <returns></returns>
         public async Task<string> GetMainRouteName()
         {
-            return (await GetMainRoute()).name;
+            return (await GetMainRoute())?.name;
         }
         /// <summary>
         /// Not cached; this fetches from the backend on every call.
@@ -137,6 +137,10 @@ namespace TaldeTec
         public async Task<RouteResultDto> GetMainRoute()
         {
             var result = await RestService.HttpGet<RouteResultDto>("/route/get-default-route",null,true);
+            if (!result.status)
+            {
+                return null;
+            }
             return result.data;
         }
 
