@@ -54,6 +54,11 @@ namespace TaldeTec
                 // The image is sized to the texture's pixels, so the layout is rebuilt in Open and
                 // WhetherToPutAway, not here.
                 stepImage.SetNativeSize();
+                stepImage.enabled = true;
+            }
+            else
+            {
+                stepImage.enabled = false;
             }
 
             if (isPutAway)
