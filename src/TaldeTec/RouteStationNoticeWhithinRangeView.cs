@@ -26,7 +26,7 @@ namespace TaldeTec
 
         /// <summary>
         /// Setting the status switches which station panels show and always hides the collapsed top
-        /// row. CurAndNextSite leaves curSiteView active as it was.
+        /// row. CurAndNextSite shows curSiteView and the go-to-next panel.
         /// </summary>
         ViewStatus curViewStatus
         {
@@ -44,6 +44,7 @@ namespace TaldeTec
                         goNextSiteView.gameObject.SetActive(false);
                         break;
                     case ViewStatus.CurAndNextSite:
+                        curSiteView.gameObject.SetActive(true);
                         nextSiteView.gameObject.SetActive(false);
                         goNextSiteView.gameObject.SetActive(true);
                         break;
