@@ -41,7 +41,7 @@ namespace TaldeTec
             scenicSpotName.text = cityScenicsDto.name;
             IsOpen =  cityScenicsDto.isOpen;
             toggleEvent = action;
-            toggle.interactable = IsOpen = true;
+            toggle.interactable = IsOpen;
             toggle.isOn = index == 0;
         }
 
