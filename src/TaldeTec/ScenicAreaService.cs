@@ -142,6 +142,9 @@ namespace TaldeTec
             };
 
             var result = await this.RestService.HttpGet<List<TravelNoteResutlDto>>("/travel/get-travel-notes", param);
+            if (!result.status) {
+	            return null;
+            }
             for (var i = 0; i < result.data.Count; i++) {
 	            // When an id is already cached, the first copy stays and newer data for that id
 	            // does not replace it.
@@ -171,6 +174,9 @@ namespace TaldeTec
 	        // Every restaurant returned is cached by id so GetTravelStoreFoodById can find it
 	        // later.
 	        var result = await this.RestService.HttpGet<List<TravelStoreFoodResultDto>>("/travel/get-store-foods", null);
+	        if (!result.status) {
+		        return null;
+	        }
 	        for (var i = 0; i < result.data.Count; i++) {
 		        if (!travelFoodMap.ContainsKey(result.data[i].id)) {
 			        travelFoodMap.Add(result.data[i].id,result.data[i]);
@@ -195,6 +201,9 @@ namespace TaldeTec
         {
 	        // Every hotel returned is cached by id so GetTravelHotelById can find it later.
 	        var result = await this.RestService.HttpGet<List<TravelHotelResultDto>>("/travel/get-hotels", null);
+	        if (!result.status) {
+		        return null;
+	        }
 	        for (var i = 0; i < result.data.Count; i++) {
 		        if (!travelHotelMap.ContainsKey(result.data[i].id)) {
 			        travelHotelMap.Add(result.data[i].id,result.data[i]);

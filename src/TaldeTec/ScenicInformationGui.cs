@@ -52,7 +52,7 @@ namespace TaldeTec
             // only then is the table sized to the cached count.
             await controller.GetData();
             base.OnInitDataStart();
-            tableView.Load(controller.Data.Count);
+            tableView.Load(controller.Data?.Count ?? 0);
         }
 
         private async void OpenHeader(GameObjectRef refs)

@@ -120,7 +120,7 @@ namespace TaldeTec
 
             var storeFoods =await this.ScenicAreaService.GetTravelStoreFoods();
 
-            if (storeFoods.Count >= 2)
+            if (storeFoods != null && storeFoods.Count >= 2)
             {
                 // The ids are set before the pictures load, so comment count events can match
                 // these slots while pictures are still loading.
@@ -149,7 +149,7 @@ namespace TaldeTec
 
             var hotels =await this.ScenicAreaService.GetTravelHotels();
 
-            if (hotels.Count >= 2)
+            if (hotels != null && hotels.Count >= 2)
             {
                 _scenicInformationGuiViewModel.HotelId1 = hotels[0].id;
                 _scenicInformationGuiViewModel.HotelName1 = hotels[0].hotel_name;
