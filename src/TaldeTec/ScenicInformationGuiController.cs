@@ -169,6 +169,11 @@ namespace TaldeTec
         /// </summary>
         private void RefreshCommentSum(RefreshCommentSumEvent evt)
         {
+            if (_scenicInformationGuiViewModel == null)
+            {
+                return;
+            }
+
             if (evt.CommentType == CommentType.TravelFood)
             {
                 if (evt.TypeId == _scenicInformationGuiViewModel.FoodId1)
