@@ -27,6 +27,8 @@ namespace TaldeTec
 
         private ScenicSpotPlaceDto placeViewModel;
 
+        private int setDataVersion;
+
         public System.Action<int> SetLikeCallback;
 
         private void Awake()
@@ -46,14 +48,16 @@ namespace TaldeTec
         public async void SetData(ScenicSpotPlaceDto dto)
         {
             placeViewModel = dto;
+            int version = ++setDataVersion;
             likeToggle.isOn = dto.is_love;
             _placeName.text = dto.name;
             _loveCount.text = LoveService.GetLoveNumStr(dto.like_num);
             _commentCount.text = dto.comment_num.ToString();
             if (!string.IsNullOrEmpty(dto.ticket_cover))
             {
-                _placeIcon.ChangeImageSprite(
-                    await AssetCacheService.Instance.LoadTexture2DFromServer(dto.ticket_cover));
+                var texture = await AssetCacheService.Instance.LoadTexture2DFromServer(dto.ticket_cover);
+                if (version != setDataVersion) return;
+                _placeIcon.ChangeImageSprite(texture);
             }
 
             // 标签
