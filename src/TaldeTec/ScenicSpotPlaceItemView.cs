@@ -85,7 +85,12 @@ namespace TaldeTec
             {
                 // Control returns to the caller during this await, so the name, counts and label
                 // setup can run after SetViewModle has returned.
-                UnityUtils.ChangeImageSprite(_placeIcon, await AssetCacheService.Instance.LoadTexture2DFromServer(placeViewModel.IconName));
+                var iconTexture = await AssetCacheService.Instance.LoadTexture2DFromServer(vm.IconName);
+                if (placeViewModel != vm)
+                {
+                    return;
+                }
+                UnityUtils.ChangeImageSprite(_placeIcon, iconTexture);
             }
             List<string> lables = new List<string>();
             if (!string.IsNullOrEmpty(vm.Lables))
