@@ -208,9 +208,11 @@ namespace TaldeTec
             resultView.localScale = resetKey ? Vector3.zero : Vector3.one;
             if (resetKey)
                 return;
-            // When keystrokes come quickly, an older search finishing after a newer one overwrites
-            // the newer results.
+            // When keystrokes come quickly, a search finishing after the text has changed is
+            // dropped, so older results never overwrite newer ones.
             var result = await selfGuideTourService.SearchPackageByKeyword(keyWord);
+            if (keyWord != searchInput.text)
+                return;
             resultEmpty.transform.localScale = result.Count > 0 ? Vector3.zero : Vector3.one;
             resultList.Reset();
 
