@@ -37,22 +37,23 @@ namespace TaldeTec
         }
 
         /// <summary>
-        /// Results are appended to whichever list orders points at when the fetch completes, so a
-        /// type change during the await can land data in the new type's list.
+        /// Results are appended to the list orders pointed at when the fetch started, so a
+        /// type change during the await leaves the new type's list untouched.
         /// </summary>
         public async Task LoadData(SelfGuideOrderType type, int curPage, int maxDataNum, System.Action callback = null)
         {
+            var target = orders;
             var datas = await orderService.GetOrders(type, maxDataNum, curPage);
             if (curPage == 1)
             {
-                orders.Clear();
+                target.Clear();
             }
             // On a null result the callback is not run, so a table waiting on it is left unloaded.
             if (datas == null) return;
 
             for (int i = 0; i < datas.Count; i++)
             {
-                orders.Add(datas[i]);
+                target.Add(datas[i]);
             }
 
             callback?.Invoke();
