@@ -104,7 +104,7 @@ namespace TaldeTec
                 OrderService.OrderTypeStr[data.order_status]);
 
             timeText.text = GetTimeText(data.created_at);
-            sumText.text = string.Format(PriceStr, data.total_money, data.details.Length);
+            sumText.text = string.Format(PriceStr, data.total_money, data.details?.Length ?? 0);
             payBtnGo.SetActive(data.order_status == SelfGuideOrderStatus.UnPay);
             appraisalsBtnGo.SetActive(data.order_status == SelfGuideOrderStatus.Paid &&
                                       data.comment_status == OrderCommentStatus.Can);
