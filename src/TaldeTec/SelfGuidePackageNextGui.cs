@@ -158,8 +158,8 @@ namespace TaldeTec
                     item.RealText.text = data.name;
                     item.OnClick = async () =>
                     {
-                        // A second click on the current category does nothing. lastCatogray is
-                        // only set after the load finishes.
+                        // A second click on the current category does nothing. Here lastCatogray
+                        // is only set after the load finishes.
                         if (lastCatogray == data.id)
                             return;
 
@@ -191,6 +191,7 @@ namespace TaldeTec
             // args[0] must be a category id that is in toggleGroup. Otherwise the lookup below
             // throws.
             condition.category_id = (int) args[0];
+            lastCatogray = condition.category_id;
             condition.page = tableView.CurPage;
             // The city and scenic spot are carried over from the main screen's current choice.
             condition.scenic = packageCtrl.CurChooseScenic;
