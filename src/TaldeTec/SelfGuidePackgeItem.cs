@@ -115,6 +115,7 @@ namespace TaldeTec
                 // Member packages have no formula, recommend or hot flags, so those parts are
                 // hidden.
                 intro.gameObject.SetActive(false);
+                supplierGo.SetActive(false);
 
                 title.text = package.name;
                 LayoutRebuilder.ForceRebuildLayoutImmediate(title.rectTransform);
