@@ -79,9 +79,9 @@ namespace TaldeTec
                 });
             }
 
-            // Height assumes 45-high rows with two items per row; integer division happens after
-            // the float product, so 3 goods with spacing 10 give 82.5.
-            SelfRectTransform.sizeDelta = new Vector2(500, (45 + Spacing.y) * goods.Length / 2);
+            // Height assumes 45-high rows with two items per row; the row count rounds up,
+            // so 3 goods with spacing 10 give 110.
+            SelfRectTransform.sizeDelta = new Vector2(500, (45 + Spacing.y) * ((goods.Length + 1) / 2));
         }
     }
 }
