@@ -43,11 +43,15 @@ namespace TaldeTec
             set
             {
                 // Setting a different user name clears the whole stored settings before saving.
-                // The other in-memory fields are kept and written back, so only what the store
-                // holds outside settingData is dropped.
+                // The previous user's token, histories and share records are dropped from memory
+                // too, so they are not written back; the device's settings stay.
                 if (settingData.UserName != value)
                 {
                     PersistenceService.Clean<SettingData>();//更换用户账号时，清空掉缓存
+                    settingData.Token = null;
+                    settingData.SearchHistory = null;
+                    settingData.SearchPackageHistory = null;
+                    settingData.UserPackageShareRecord = null;
                     settingData.UserName = value;
                 }
                 // Saved even when the value is unchanged.
