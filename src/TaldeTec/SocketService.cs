@@ -54,6 +54,14 @@ public class SocketService : SocketServiceBase
             return;
         }
         Uri uri = new Uri("ws://" + ipString+":"+port+ "?token="+UserService.Instance.Token);
+        if (this.ws != null)
+        {
+            this.ws.OnOpen -= OnOpen;
+            this.ws.OnMessage -= OnMessageReceived;
+            this.ws.OnError -= OnError;
+            this.ws.OnClosed -= OnClosed;
+            Close();
+        }
         this.ws = new WebSocket(uri);
 
         ws.OnOpen += OnOpen;
@@ -66,6 +74,7 @@ public class SocketService : SocketServiceBase
     private void OnOpen(WebSocket ws)
     {
         UnityEngine.Debugger.Log("socket connected");
+        RemoveTimer();
     }
 
     private void OnMessageReceived(WebSocket ws, string message)
