@@ -53,10 +53,15 @@ namespace TaldeTec
 
             if (!string.IsNullOrEmpty(text))
             {
-                // Text without both tags makes IndexOf return -1, so Substring gets bad bounds and
-                // throws; non-empty text must carry the title tags.
+                // Text without both tags has no title; the whole text is then the body.
                 var titleStartIndex = text.IndexOf(TitleStartLable);
                 var titleEndIndex = text.IndexOf(TitleEndLable);
+                if (titleStartIndex < 0 || titleEndIndex < titleStartIndex + TitleStartLable.Length)
+                {
+                    titleText.text = string.Empty;
+                    contenText.text = text;
+                    return;
+                }
                 titleText.text = text.Substring(titleStartIndex + TitleStartLable.Length,
                     titleEndIndex - titleStartIndex - TitleStartLable.Length);
                 // The body replaces any text set above, so resetContent only matters for empty
