@@ -37,9 +37,9 @@ namespace TaldeTec
             nameText.text = itemData.verify_code;
             // Shown as remaining/total; for qty 2 and used_qty 3 this reads (2/5).
             sumsText.text = string.Format("({0}/{1})", itemData.qty, itemData.qty + itemData.used_qty);
-            // The QR button is shown only when qty is 0 and is hidden while codes remain; names
+            // The QR button is hidden when qty is 0 and is shown while codes remain; names
             // with qty 0 are drawn grey.
-            qrBtn.transform.localScale = itemData.qty == 0 ? Vector3.one : Vector3.zero;
+            qrBtn.transform.localScale = itemData.qty == 0 ? Vector3.zero : Vector3.one;
             ColorUtility.TryParseHtmlString(itemData.qty == 0 ? "#999999" : "#555555", out var color);
             nameText.color = color;
         }
