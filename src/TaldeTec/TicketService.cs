@@ -97,7 +97,7 @@ namespace TaldeTec
       parameter.Add("mobile", mobile);
       parameter.Add("id_card_no", idCardNo);
       var res = await RestService.HttpGet<object>("/ticket/place-order", parameter);
-      return res.status;
+      return res != null && res.status;
     }
 
     /// <summary>
@@ -106,7 +106,7 @@ namespace TaldeTec
     public async Task<bool> GetCancelTicket(int id)
     {
       var res = await RestService.HttpGetByKey<object>("/ticket/refund-order", "id", id.ToString());
-      return res.status;
+      return res != null && res.status;
     }
   }
 }
