@@ -156,6 +156,7 @@ namespace TaldeTec
             {
                 return;
             }
+            thirdShareGui.SetCommonArgs(2, "", "", "", "", "", "", "", "", imageUrl, "");
             thirdShareGui.InitData();
             thirdShareGui.transform.IntheScreen(true);
             // The web view shrinks to the shot rect while the share panel is up.
