@@ -183,7 +183,7 @@ namespace TaldeTec
 
             foreach (char c in arr)
             {
-                myFont.GetCharacterInfo(c, out characterInfo, tex.fontSize);
+                myFont.GetCharacterInfo(c, out characterInfo, tex.fontSize, tex.fontStyle);
                 totalLength += characterInfo.advance;
             }
 
