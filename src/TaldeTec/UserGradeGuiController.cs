@@ -1,4 +1,5 @@
 using System.Linq;
+using UniRx;
 using UnityEngine;
 
 namespace TaldeTec
@@ -12,6 +13,8 @@ namespace TaldeTec
         public override void Setup()
         {
             base.Setup();
+            this.OnEvent<LoginEvent>().Subscribe(Login);
+            this.OnEvent<LogoutEvent>().Subscribe(Logout);
         }
 
         public override void InitializeUserGradeGui(UserGradeGuiViewModel viewModel)
@@ -38,8 +41,7 @@ namespace TaldeTec
         }
 
         /// <summary>
-        /// Login and Logout are not subscribed in this class's Setup, so these handlers only run if
-        /// wired elsewhere.
+        /// Login and Logout are subscribed in this class's Setup and refresh the stored view model.
         /// </summary>
         private void Refresh()
         {
