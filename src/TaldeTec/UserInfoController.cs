@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using UniRx;
 using UnityEngine;
 
 namespace TaldeTec
@@ -12,6 +13,9 @@ namespace TaldeTec
         public override void Setup()
         {
             base.Setup();
+            this.OnEvent<LoginEvent>().Subscribe(Login);
+            this.OnEvent<LogoutEvent>().Subscribe(Logout);
+            this.OnEvent<SetPersonalInfoEvent>().Subscribe(RefreshPersonInfo);
         }
 
         public override void InitializeUserInfo(UserInfoViewModel viewModel)
