@@ -68,7 +68,7 @@ namespace TaldeTec
       Dictionary<string, string> parameter = new Dictionary<string, string>();
       parameter.Add("signature", signature);
       var res = await RestService.HttpGet<object>("/user/set-signature", parameter);
-      return res.status;
+      return res != null && res.status;
     }
 
     /// <summary>
@@ -89,7 +89,7 @@ namespace TaldeTec
       Dictionary<string, string> parameter = new Dictionary<string, string>();
       parameter.Add("headimg", headimg);
       var res = await RestService.HttpGet<object>("/user/set-headimg", parameter);
-      return res.status;
+      return res != null && res.status;
     }
 
     /// <summary>
@@ -129,7 +129,7 @@ namespace TaldeTec
       }
 
       var uinfo =  await GetUserData();
-      return uinfo.id;
+      return uinfo != null ? uinfo.id : default(int);
     }
 
     /// <summary>
