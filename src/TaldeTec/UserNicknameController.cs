@@ -27,7 +27,9 @@ namespace TaldeTec
             bool isLogin = UserService.IsLogin();
             if (isLogin) {
                 UserDataDto userDataDto = await UserInfoService.GetUserData();
-                viewModel.Nickname = userDataDto.nickname;
+                if (userDataDto != null) {
+                    viewModel.Nickname = userDataDto.nickname;
+                }
             }
             else {
                 viewModel.Nickname = "未登录";
