@@ -442,8 +442,8 @@ namespace TaldeTec
         public async Task<UserStateDto> GetUserStateDto()
         {
             var result = await RestService.HttpGet<UserStateDto>("/user/get-user-status", null);
-            // result is used without a null check, unlike the other requests in this class.
-            if (result.status)
+            // A null result is treated as no data, as in the other requests in this class.
+            if (result != null && result.status)
             {
                 if (result.data != null)
                 {
@@ -462,7 +462,7 @@ namespace TaldeTec
                 }
             }
 
-            return result.data;
+            return result?.data;
         }
         
     }
