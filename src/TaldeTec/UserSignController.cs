@@ -36,10 +36,9 @@ namespace TaldeTec
             // The result is used without a null check, so a null return would throw here.
             var userSignDto = await UserSignService.GetUserGrade();
             Debugger.Log("次数: " + userSignDto.SignCount);
-            // Signed today only when the stored time equals midnight today exactly; a time with a
-            // clock part compares unequal.
+            // Signed today when the stored time falls on today's date; the clock part is ignored.
             if (userSignDto.SignTime.HasValue)
-                viewModel.IsSign = (userSignDto.SignTime == System.DateTime.Today);
+                viewModel.IsSign = (userSignDto.SignTime.Value.Date == System.DateTime.Today);
             else viewModel.IsSign = false;
             viewModel.SignCount = userSignDto.SignCount;
         }
