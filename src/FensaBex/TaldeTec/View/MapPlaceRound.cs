@@ -28,6 +28,7 @@ namespace FensaBex.TaldeTec.View
         private MapPointScale mapPointScale;
         private Transform routeLine;
         private LineService lineService;
+        private bool eventsSet;
         private string strLoc;
         /// <summary>
         /// The level 0 map shows the route line at this slightly larger scale; other levels use
@@ -86,9 +87,15 @@ namespace FensaBex.TaldeTec.View
         {
             this.mapControl = mapControl;
             this.mapPointScale = mapPointScale;
-            // InitData should run once, since each call adds another scale handler and another set
-            // of event subscriptions.
+            // InitData runs again for each new area; the scale handler and the event subscriptions
+            // are added once.
+            this.mapPointScale.onMapScaleChange -= MapPointsScale;
             this.mapPointScale.onMapScaleChange += MapPointsScale;
+            if (eventsSet)
+            {
+                return;
+            }
+            eventsSet = true;
 
             this.OnEvent<MapDiretionEvent>()
                 .Subscribe(async _ =>
