@@ -157,7 +157,7 @@ namespace TaldeTec
 		    var values = message.ToCharArray();		
 		    foreach (var t in values)
 		    {
-			    f.GetCharacterInfo(t, out c, tex.fontSize);		
+			    f.GetCharacterInfo(t, out c, tex.fontSize, tex.fontStyle);		
 			    len += c.advance;
 		    }		
 		    return len;

@@ -40,7 +40,7 @@ namespace TaldeTec
             // An empty message gives a width of 0.
             foreach (char c in arr)
             {
-                myFont.GetCharacterInfo(c, out characterInfo, tex.fontSize);
+                myFont.GetCharacterInfo(c, out characterInfo, tex.fontSize, tex.fontStyle);
 
                 totalLength += characterInfo.advance;
             }
