@@ -108,7 +108,7 @@ public class RefundGoodGui : BaseGui
                 // Ids are comma-joined with a trailing comma, for example "12,15,".
                 goods_id += goodItems[i].goodDto.goods_id + ",";
                 // goods_price must parse as a float. Each line counts price times quantity.
-                priceAll += float.Parse(goodItems[i].goodDto.goods_price) * goodItems[i].goodDto.goods_num;
+                priceAll += float.Parse(goodItems[i].goodDto.goods_price, System.Globalization.CultureInfo.InvariantCulture) * goodItems[i].goodDto.goods_num;
             }
         }
 

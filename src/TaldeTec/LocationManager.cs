@@ -37,7 +37,7 @@ namespace TaldeTec
             {
                 // UpdateLocation takes longitude first, so the order is the reverse of the
                 // string's.
-                MapService.Instance.UpdateLocation(double.Parse(lon), double.Parse(lat));
+                MapService.Instance.UpdateLocation(double.Parse(lon, System.Globalization.CultureInfo.InvariantCulture), double.Parse(lat, System.Globalization.CultureInfo.InvariantCulture));
             }
         }
 

@@ -398,7 +398,7 @@ namespace TaldeTec
         {
             string[] strs = dialogs[indexDialog].Split(',');
             int count = int.Parse(strs[0]);
-            float time = float.Parse(strs[1]);
+            float time = float.Parse(strs[1], System.Globalization.CultureInfo.InvariantCulture);
             roleContextTimer = TimerManager.Instance.BorrowTimer(time, count);
             roleContextTimer.Play();
             roleContextTimer.onTimer = OnRoleContextTimer;
@@ -443,7 +443,7 @@ namespace TaldeTec
                 strs = new List<string>(infos[i].Split(','));
                 string name = strs[0];
                 string animation = strs[1];
-                float delay = float.Parse(strs[2]);
+                float delay = float.Parse(strs[2], System.Globalization.CultureInfo.InvariantCulture);
                 int posX = int.Parse(strs[3]);
                 int posY = int.Parse(strs[4]);
                 // A delay of zero or less spawns the effect at once; a positive delay spawns it

@@ -53,7 +53,7 @@ namespace TaldeTec
             // The payload is expected to be a flat JSON object with string values. A missing key
             // or a value that does not parse throws.
             var jsonData = JsonConvert.DeserializeObject<Dictionary<string, string>>(data.data.ToString());
-            return float.Parse(jsonData["time"]);
+            return float.Parse(jsonData["time"], System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>

@@ -127,10 +127,10 @@ namespace FensaBex.Common
             return null;
         try
         {
-            // Convert.ToSingle uses the current culture. On a device that uses comma decimals,
-            // "1.5" parses differently.
-            var x = Convert.ToSingle(strs[0]);
-            var y = Convert.ToSingle(strs[1]);
+            // Parsed in the invariant culture, so "1.5" reads the same on a device that uses comma
+            // decimals.
+            var x = Convert.ToSingle(strs[0], System.Globalization.CultureInfo.InvariantCulture);
+            var y = Convert.ToSingle(strs[1], System.Globalization.CultureInfo.InvariantCulture);
             return new Vector2(x, y);
         }
         catch (Exception)
@@ -150,15 +150,15 @@ namespace FensaBex.Common
         try
         {
             float x = 0, y = 0, z = 0;
-            x = Convert.ToSingle(strs[0]);
+            x = Convert.ToSingle(strs[0], System.Globalization.CultureInfo.InvariantCulture);
 
             if (strs.Length > 1)
             {
-                y = Convert.ToSingle(strs[1]);
+                y = Convert.ToSingle(strs[1], System.Globalization.CultureInfo.InvariantCulture);
             }
             if (strs.Length > 2)
             {
-                z = Convert.ToSingle(strs[2]);
+                z = Convert.ToSingle(strs[2], System.Globalization.CultureInfo.InvariantCulture);
             }
 
             return new Vector3(x, y, z);

@@ -330,8 +330,8 @@ namespace FensaBex.TaldeTec.View
                 string[] strs = destination.Split(',');
                 // Destination text is "longitude,latitude"; a malformed value throws from
                 // double.Parse.
-                destination_x = double.Parse(strs[0]);
-                destination_y = double.Parse(strs[1]);
+                destination_x = double.Parse(strs[0], System.Globalization.CultureInfo.InvariantCulture);
+                destination_y = double.Parse(strs[1], System.Globalization.CultureInfo.InvariantCulture);
             }
 
             var gpsVar = LBSService.Instance.GetNowGps();
