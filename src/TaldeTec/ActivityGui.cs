@@ -128,7 +128,10 @@ public class ActivityGui : BaseGui
             return;
         // The previous panel is closed before the new one is requested.
         if (prevGui != null)
+        {
             prevGui.Close();
+            prevGui = null;
+        }
         BaseGui gui = null;
         switch (arg1)
         {            
@@ -149,6 +152,9 @@ public class ActivityGui : BaseGui
             // The highlight slides over 0.3 seconds to the x position of the button whose child
             // index equals the type value.
             selectImg.DOLocalMoveX(parentTrans.GetChild((int)arg1).transform.localPosition.x, 0.3f);
+            // A panel that another tab opened while this one loaded is closed too.
+            if (prevGui != null && prevGui != gui)
+                prevGui.Close();
             prevGui = gui;
         }
     }
