@@ -20,16 +20,23 @@ public class PackageCommentItem : IrregularTableViewCell
     private RawImage userIcon;
     [SerializeField]
     private CommentStar Star;
+    private PackageCommentDto commentDto;
 
     public async void SetData(PackageCommentDto dto)
     {
+        commentDto = dto;
         userNameText.text = dto.user_name;
         timeText.text = dto.created_at;
         talkText.text = dto.content;
         Star.SetStar(dto.star);
         // Sizing happens before the icon await, so the height is fixed as soon as the text is set.
         CalculateSize();
-        userIcon.texture = await UserInfoService.Instance.GetHeadImg(dto.icon_name);
+        var texture = await UserInfoService.Instance.GetHeadImg(dto.icon_name);
+        // A reused item shows only the avatar of the comment it holds now.
+        if (commentDto == dto)
+        {
+            userIcon.texture = texture;
+        }
     }
 
     private void CalculateSize()

@@ -16,11 +16,13 @@ namespace TaldeTec
         [SerializeField] private Text playTimeText;
         [SerializeField] private Text introText;
         [SerializeField] private Image image;
+        private ThemeGuiController.LineMainInfo lineMainInfo;
 
         public override async void SetData(object[] parameter)
         {
             base.SetData(parameter);
             var lineInfo = (ThemeGuiController.LineMainInfo) parameter[0];
+            lineMainInfo = lineInfo;
             if (lineInfo != null)
             {
                 nameText.text = lineInfo.name;
@@ -28,9 +30,13 @@ namespace TaldeTec
                 introText.text = lineInfo.intro;
                 if (!string.IsNullOrEmpty(lineInfo.image))
                 {
-                    // The image loads asynchronously, so it may arrive after the cell has been
-                    // reused for other data.
-                    image.ChangeImageSprite(await AssetCacheService.Instance.LoadTexture2DFromServer(lineInfo.image));
+                    // The image loads asynchronously; one that arrives after the cell has been
+                    // reused for other data is not shown.
+                    var texture = await AssetCacheService.Instance.LoadTexture2DFromServer(lineInfo.image);
+                    if (lineMainInfo == lineInfo)
+                    {
+                        image.ChangeImageSprite(texture);
+                    }
                 }
             }
         }

@@ -136,15 +136,19 @@ namespace TaldeTec
                 }
                
             }
-            // The image load is awaited last, so a cell rebound while it loads can show the
-            // picture of the earlier package.
+            // The image load is awaited last; a picture that arrives after the cell was rebound to
+            // another package is not shown.
             if (data.goods != null)
             {
                 itemNameText.text = data.goods.name;                //商品名称
                 priceText.text = string.Format(GeneralText.PriceFormat, data.goods.price);                // 支付金额
                 if (!string.IsNullOrEmpty(data.goods.image))
                 {
-                    UnityUtils.ChangeImageSprite(image, await AssetCacheService.Instance.LoadTexture2DFromServer(data.goods.image));      // 商品邮戳图
+                    var texture = await AssetCacheService.Instance.LoadTexture2DFromServer(data.goods.image);
+                    if (dto == data)
+                    {
+                        UnityUtils.ChangeImageSprite(image, texture);      // 商品邮戳图
+                    }
                 }
             }
         }
