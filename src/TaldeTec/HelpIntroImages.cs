@@ -26,9 +26,9 @@ namespace TaldeTec
         private float time = 0.25f;
         private float time2 = 0.15f;
         /// <summary>
-        /// 5% of screen width. Start computes it again when the component starts.
+        /// 5% of screen width, set in Start.
         /// </summary>
-        private float fingerActionSensitivity = (float)(int)Screen.width * 0.05f;
+        private float fingerActionSensitivity;
 
         private List<string> images;
         private int imageCount;

@@ -53,9 +53,9 @@ namespace TaldeTec
         #region 滑动手势
 
         /// <summary>
-        /// Screen.width here is only a field initializer; Start sets it again at runtime.
+        /// 5% of screen width, set in Start.
         /// </summary>
-        private float fingerActionSensitivity = Screen.width * 0.05f;
+        private float fingerActionSensitivity;
         private float fingerBeginX;
         private float fingerBeginY;
         private float fingerCurrentX;
