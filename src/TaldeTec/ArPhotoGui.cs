@@ -422,6 +422,10 @@ namespace TaldeTec {
         private async void FirstSetModel(RoleData data) {
             // Always shows the first picture of the role; an empty Pictures list would throw here.
             Texture2D texture = await AssetCacheService.Instance.LoadTexture2DFromServer(data.Pictures[0]);
+            // A role chosen while the picture loaded keeps its own picture.
+            if (chooseExploreId != data.ExploreId) {
+                return;
+            }
             Rect rect = new Rect(0, 0, texture.width, texture.height);
             Sprite sprite = Sprite.Create(texture, rect, new Vector2(0.5f, 0.5f));
             spriteRenderer.sprite = sprite;
