@@ -264,7 +264,7 @@ namespace TaldeTec
     public async Task<bool> GetCancelReserved(int id)
     {
       var res = await RestService.HttpGetByKey<object>("/guided-tour/reserved-cancel", "id", id.ToString());
-      return res.status;
+      return res != null && res.status;
     }
 
     public async Task<List<PackageReservingInfo>> GetPackageReservingInfo(int id)
@@ -292,7 +292,7 @@ namespace TaldeTec
       parameter.Add("mobile", mobile);
       parameter.Add("id_card_no", idCardNo);
       var res = await RestService.HttpGet<object>("/guided-tour/package-reserve", parameter, false);
-      return res.status;
+      return res != null && res.status;
     }
 
     public async Task<PackageCondition> GetPackageCondition()
