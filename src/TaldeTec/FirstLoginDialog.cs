@@ -50,7 +50,8 @@ namespace TaldeTec
             if (userInfoService.GetIsChangedNickname())
             {
                 var data = await userInfoService.GetUserData();
-                title.text = string.Format("亲爱的<color=#05C3B9>{0}</color>", data.nickname);
+                if (data != null)
+                    title.text = string.Format("亲爱的<color=#05C3B9>{0}</color>", data.nickname);
             }
             else
             {

@@ -92,7 +92,10 @@ namespace TaldeTec
         private async Task GetUserInfo()
         {
             UserDataDto dto =  await UserInfoService.Instance.GetUserData();
-            _userName.text = dto.nickname;
+            if (dto != null)
+            {
+                _userName.text = dto.nickname;
+            }
             // The date is the device's local month and day, not a value from the server.
             _time.text = $"{DateTime.Now.Month}月{DateTime.Now.Day}日";
 
