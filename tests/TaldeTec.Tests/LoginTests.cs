@@ -11,6 +11,12 @@ namespace TaldeTec.Tests
         {
             Assert.True(app.WaitFor("FirstGuideGui", 20), app.Screen);
             app.Do("click FirstGuideGui/Btn");
+            TypePhoneAndCode(app, backend, phone);
+        }
+
+        /// <summary>On the login screen, a phone number and the code the server sent it.</summary>
+        internal static void TypePhoneAndCode(App app, Backend backend, string phone)
+        {
             Assert.True(app.WaitFor("LoginGui", 5), app.Screen);
             app.Do("type LoginGui/LoginByCode/_UsernameInput " + phone);
             app.Do("click LoginGui/LoginByCode/_GetCodeButton/QtButton");
@@ -113,15 +119,21 @@ namespace TaldeTec.Tests
             {
                 LogIn(app, backend);
                 Assert.True(app.WaitFor("MainFooter", 5), app.Screen);
-                Assert.StartsWith("clicked", app.Do("click MainFooter(Clone)/_footerBtns/Mine"));
-                Assert.True(app.WaitFor("SettingEntry", 5), app.Screen);
-                app.Do("click MineGui/SettingEntry");
-                Assert.True(app.WaitFor("UserSettingGui", 5), app.Screen);
-                app.Do("click UserSettingGui/Logout");
-                app.Do("click UserSettingGui/LogoutConfirmPanel/_LogoutTarget");
-                Assert.True(app.WaitFor("LoginGui", 5), app.Screen);
+                LogOutInSettings(app);
                 Assert.DoesNotContain("UserSettingGui", app.Screen);
             }
+        }
+
+        /// <summary>From the main page through Mine and the settings' logout to the login screen.</summary>
+        internal static void LogOutInSettings(App app)
+        {
+            Assert.StartsWith("clicked", app.Do("click MainFooter(Clone)/_footerBtns/Mine"));
+            Assert.True(app.WaitFor("SettingEntry", 5), app.Screen);
+            app.Do("click MineGui/SettingEntry");
+            Assert.True(app.WaitFor("UserSettingGui", 5), app.Screen);
+            app.Do("click UserSettingGui/Logout");
+            app.Do("click UserSettingGui/LogoutConfirmPanel/_LogoutTarget");
+            Assert.True(app.WaitFor("LoginGui", 5), app.Screen);
         }
     }
 }

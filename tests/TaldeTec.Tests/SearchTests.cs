@@ -53,18 +53,8 @@ namespace TaldeTec.Tests
                 app.Do("click SearchGui/View/searchViewGo/Content/item(Clone)");
                 Assert.True(app.WaitFor("菽庄花园寻...", 5), app.Screen);
 
-                app.Do("click MainFooter(Clone)/_footerBtns/Mine");
-                Assert.True(app.WaitFor("SettingEntry", 5), app.Screen);
-                app.Do("click MineGui/SettingEntry");
-                Assert.True(app.WaitFor("UserSettingGui", 5), app.Screen);
-                app.Do("click UserSettingGui/Logout");
-                app.Do("click UserSettingGui/LogoutConfirmPanel/_LogoutTarget");
-                Assert.True(app.WaitFor("LoginGui", 5), app.Screen);
-                app.Do("type LoginGui/LoginByCode/_UsernameInput 13800000009");
-                app.Do("click LoginGui/LoginByCode/_GetCodeButton/QtButton");
-                app.Do("wait 1");
-                app.Do("type LoginGui/LoginByCode/_CodeInput " + backend.CodeFor("13800000009"));
-                app.Do("click LoginGui/LoginBtn");
+                LoginTests.LogOutInSettings(app);
+                LoginTests.TypePhoneAndCode(app, backend, "13800000009");
                 Assert.True(app.WaitFor("MainGui", 10), app.Screen);
                 app.Do("click MainFooter(Clone)/_footerBtns/Main");
                 App.LetClickGuardPass();

@@ -37,13 +37,7 @@ namespace TaldeTec.Tests
                 Assert.True(app.WaitFor("MainFooter", 10), app.Screen);
                 Assert.DoesNotContain("BindPhoneGui", app.Screen);
 
-                app.Do("click MainFooter(Clone)/_footerBtns/Mine");
-                Assert.True(app.WaitFor("SettingEntry", 5), app.Screen);
-                app.Do("click MineGui/SettingEntry");
-                Assert.True(app.WaitFor("UserSettingGui", 5), app.Screen);
-                app.Do("click UserSettingGui/Logout");
-                app.Do("click UserSettingGui/LogoutConfirmPanel/_LogoutTarget");
-                Assert.True(app.WaitFor("LoginGui", 5), app.Screen);
+                LoginTests.LogOutInSettings(app);
 
                 App.LetClickGuardPass();
                 app.Do("click LoginGui/ThirdLogin/_LoginWXTarget");
