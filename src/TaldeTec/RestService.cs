@@ -92,18 +92,26 @@ namespace TaldeTec
                     return;
                 }
 
-                try
-                {
-                    var dto =  JsonConvert.DeserializeObject<AbpRestResult<T>>(r);
-                    tcs.SetResult(dto);
-                }
-                catch (Exception e)
-                {
-                    tcs.SetException(e);
-                }
+                SetParsedResult(tcs, r);
             }));
 
             return await tcs.Task;
+        }
+
+        /// <summary>
+        /// Completes tcs with the reply parsed, or with the error when it is not valid JSON, so
+        /// the caller's task never waits for good.
+        /// </summary>
+        private static void SetParsedResult<T>(TaskCompletionSource<AbpRestResult<T>> tcs, string r)
+        {
+            try
+            {
+                tcs.SetResult(JsonConvert.DeserializeObject<AbpRestResult<T>>(r));
+            }
+            catch (Exception e)
+            {
+                tcs.SetException(e);
+            }
         }
 
         public async Task<AbpRestResult<T>> Post<T>(string url,string postData = null)
@@ -118,15 +126,7 @@ namespace TaldeTec
                     return;
                 }
 
-                try
-                {
-                    var dto = JsonConvert.DeserializeObject<AbpRestResult<T>>(r);
-                    tcs.SetResult(dto);
-                }
-                catch (Exception e)
-                {
-                    tcs.SetException(e);
-                }
+                SetParsedResult(tcs, r);
             }));
 
             return await tcs.Task;
@@ -145,15 +145,7 @@ namespace TaldeTec
                     return;
                 }
 
-                try
-                {
-                    var dto = JsonConvert.DeserializeObject<AbpRestResult<T>>(r);
-                    tcs.SetResult(dto);
-                }
-                catch (Exception e)
-                {
-                    tcs.SetException(e);
-                }
+                SetParsedResult(tcs, r);
             }));
 
 
@@ -174,15 +166,7 @@ namespace TaldeTec
                     return;
                 }
 
-                try
-                {
-                    var dto = JsonConvert.DeserializeObject<AbpRestResult<T>>(r);
-                    tcs.SetResult(dto);
-                }
-                catch (Exception e)
-                {
-                    tcs.SetException(e);
-                }
+                SetParsedResult(tcs, r);
             }));
 
 
