@@ -28,7 +28,6 @@ public class RDComments : LayoutBaseItem
     private List<CommentData> comments;
 
     private int maxNums;
-    private readonly CompositeDisposable disposables = new CompositeDisposable();
 
     protected override void Start()
     {
@@ -44,7 +43,7 @@ public class RDComments : LayoutBaseItem
                 {
                     AddComment(p.RouteId, p.Comment);
                 }
-            }).AddTo(disposables);
+            }).AddTo(this);
 
         MessageBrokerExtensions.ReceiveEvent<RouteCommentEvent_Revice>(MessageBrokerExtensions.Singer)
             .Subscribe(p =>
@@ -64,12 +63,12 @@ public class RDComments : LayoutBaseItem
 
                 }
 
-            }).AddTo(disposables);
+            }).AddTo(this);
 
         // A like from any section is applied to the matching visible row here; the first match
         // wins.
         MessageBrokerExtensions.ReceiveEvent<AsyncLike_Send>(MessageBrokerExtensions.Singer)
-            .Subscribe(RefreshLike).AddTo(disposables);
+            .Subscribe(RefreshLike).AddTo(this);
 
         // Re-reads the server total after a post, so the header count and the paging limit in
         // RefreshComment stay accurate.
@@ -78,12 +77,11 @@ public class RDComments : LayoutBaseItem
             {
                 if (x.CommentType == commentType)
                     await UpdateCommentNums();
-            }).AddTo(disposables);
+            }).AddTo(this);
     }
 
     protected override void OnDestroy()
     {
-        disposables.Dispose();
         base.OnDestroy();
     }
     public void ResetData()

@@ -30,7 +30,6 @@ namespace FensaBex.TaldeTec.View
         private ExploreDto exploreDto;
         private Animator themeComplete, themeImComplete;
         private GameObject themeRoot;
-        private System.IDisposable clickSubscription;
 
         /// <summary>
         /// Reused markers keep their prefab, refs, click handlers and event subscription; only the
@@ -56,8 +55,8 @@ namespace FensaBex.TaldeTec.View
                 MyObj = exploreState;
                 InitRef();
                 OnClick();
-                // The subscription is disposed in OnDestroy.
-                clickSubscription = MessageBrokerExtensions.Singer.ReceiveEvent<ClickPoiEvent>().Subscribe(ClickEvent);
+                // The subscription is disposed when the marker is destroyed.
+                MessageBrokerExtensions.Singer.ReceiveEvent<ClickPoiEvent>().Subscribe(ClickEvent).AddTo(this);
             }
             InitData();
         }
@@ -132,11 +131,6 @@ namespace FensaBex.TaldeTec.View
         protected override void OnDestroy()
         {
             base.OnDestroy();
-            if (clickSubscription != null)
-            {
-                clickSubscription.Dispose();
-                clickSubscription = null;
-            }
             if (timer != null)
             {
                 TimerManager.Instance.ReturnTimer(timer);
