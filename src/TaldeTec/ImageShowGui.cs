@@ -22,6 +22,8 @@ namespace TaldeTec
         private const float MinScale = 1;
         private float curScale = 1;
 
+        float BaseScale => ScreenManager.MainCanvasSize.x / 750f;
+
         public override void Init()
         {
             base.Init();
@@ -30,8 +32,7 @@ namespace TaldeTec
 
             // Scales the image to the canvas width against a 750-unit layout, e.g. a 1500-wide
             // canvas gives a scale of 2.
-            var l = ScreenManager.MainCanvasSize.x / 750f;
-            image.transform.localScale = Vector3.one * l;
+            image.transform.localScale = Vector3.one * BaseScale;
 
             mRectTransform = image.GetComponent<RectTransform>();
 
@@ -56,7 +57,7 @@ namespace TaldeTec
             // are null-checked in case Init never ran.
             if (image != null)
             {
-                image.transform.localScale = Vector3.one * (ScreenManager.MainCanvasSize.x / 750f);
+                image.transform.localScale = Vector3.one * BaseScale;
             }
             curScale = MinScale;
             if (mRectTransform != null)
@@ -95,7 +96,7 @@ namespace TaldeTec
                 mRectTransform.anchoredPosition = mRectTransform.anchoredPosition / l * curScale;
             }
 
-            image.transform.localScale = curScale * (ScreenManager.MainCanvasSize.x / 750f) * Vector3.one;
+            image.transform.localScale = curScale * BaseScale * Vector3.one;
         }
     }
 }
