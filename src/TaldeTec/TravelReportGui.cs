@@ -133,9 +133,6 @@ namespace TaldeTec
                 thirdShareGui.shareFail = OpenFullView;
                 thirdShareGui.shareCancelClick = OpenFullView;
                 thirdShareGui.SetPlatformType(new List<PlatformType>() { PlatformType.QZone, PlatformType.WeChatMoments });
-                // imageUrl is read here when the panel is built; it may still be empty at that
-                // moment.
-                thirdShareGui.SetCommonArgs(2, "", "", "", "", "", "", "", "", imageUrl, "");
                 thirdShareGui.HasMask = false;
                 thirdShareGui.destoryPanelWhenCallback = false;
                 thirdShareGui.transform.IntheScreen(false);
@@ -156,6 +153,7 @@ namespace TaldeTec
             {
                 return;
             }
+            // imageUrl arrives by push after the panel is built, so it is read at the tap.
             thirdShareGui.SetCommonArgs(2, "", "", "", "", "", "", "", "", imageUrl, "");
             thirdShareGui.InitData();
             thirdShareGui.transform.IntheScreen(true);
