@@ -33,11 +33,11 @@ namespace TaldeTec
 
         public void SetData(RealNameDto realNameDto,AddTouristCtrl addTouristCtrl)
         {
+            toggle.isOn = false;
             this.realNameDto = realNameDto;
             this.addTouristCtrl = addTouristCtrl;
             nameText.text = realNameDto.name;
             idCardText.text = realNameDto.cert_no;
-            toggle.isOn = false;
         }
 
         void ToggleValueChanged(bool isOn)

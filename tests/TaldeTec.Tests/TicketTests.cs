@@ -24,6 +24,8 @@ namespace TaldeTec.Tests
 
                 app.Do("click BookingTicketGui/BookingTickets/ItemTemplate(Clone)/AddTouristBtn");
                 Assert.True(app.WaitFor("35020319900101123X", 5), app.Screen);
+                // A tick given before the list is drawn again (a tourist added) is let go with it.
+                app.Do("toggle AddTouristInfoGui/TouristList/ItemTemplate(Clone)/toggle on");
                 app.Do("click AddTouristInfoGui/AddNewTouristBtn");
                 app.Do("type AddTouristInfoGui/AddTouristPage/nameText 王五");
                 app.Do("type AddTouristInfoGui/AddTouristPage/idCardText 350203198805051234");
