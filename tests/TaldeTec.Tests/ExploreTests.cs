@@ -7,7 +7,7 @@ namespace TaldeTec.Tests
         const string AtRiguangyan = "send LocationManager LocResult 24.4455|118.0646";
 
         /// <summary>The map marker of an explore, up to the next marker.</summary>
-        static string Marker(App app, string name)
+        internal static string Marker(App app, string name)
         {
             var map = app.Do("screen MapControl(Clone)/mapPosStateList2");
             var at = map.IndexOf("\"" + name + "\"");

@@ -71,6 +71,15 @@ namespace TaldeTec.Tests
 
                 app.Do("click MainFooter(Clone)/_footerBtns/Mine");
                 Assert.True(app.WaitFor("MineGui", 5), app.Screen);
+
+                // An explore point on a place wears the place's sign, and the place is still found:
+                // the package's location button opens 日光岩's card.
+                Assert.Contains("AreaIcon", ExploreTests.Marker(app, "日光岩探秘"));
+                app.Do("click MineToolFrame/TourUse");
+                Assert.True(app.WaitFor("locationGo", 5), app.Screen);
+                app.Do("click SelfGuideTourRecordItem(Clone)/contentView/contents/ItemTemplate(Clone)/LocationGroup/locationGo");
+                app.Do("wait 2");
+                Assert.Contains("PlaceName  \"日光岩\"", app.Do("screen MapControl(Clone)/instructionPop"));
             }
         }
     }

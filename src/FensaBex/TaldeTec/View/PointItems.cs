@@ -193,6 +193,10 @@ namespace FensaBex.TaldeTec.View
             {
                 mPublicPlaceItems.Clear();
             }
+            if (mSiteItems != null && mSiteItems.Count > 0)
+            {
+                mSiteItems.Clear();
+            }
         }
 
         //重置出有资源人物的数据集合
@@ -347,11 +351,10 @@ namespace FensaBex.TaldeTec.View
             }
             if (mPlaceItems != null)
             {
-                // MergePoint edits mPlaceItems in place and sets otherPlaceType on the explore
-                // items; its return value is then replaced by the filtered copy built from the
-                // same, now reduced, list.
+                // MergePoint returns a copy without the places that an explore point covers and
+                // sets otherPlaceType on the explore items; mPlaceItems keeps them all.
                 List<PlaceItem> placeItems = MergePoint(mPlaceItems);  //合并内容
-                placeItems = AddResPlaceItems(mPlaceItems);   //增加含有次等级的NOPermanent资源本应为临时性的缺失资源类型（按钮）
+                placeItems = AddResPlaceItems(placeItems);   //增加含有次等级的NOPermanent资源本应为临时性的缺失资源类型（按钮）
                 if (placeItems.Count > 0)
                 {
                     pointItems.AddRange(placeItems);
@@ -360,11 +363,10 @@ namespace FensaBex.TaldeTec.View
             }
             if (mPublicPlaceItems != null)
             {
-                // Must run after the place merge: this pass resets each explore item's
-                // otherPlaceType to Find before checking again, so a place match set above is
-                // overwritten.
+                // Must run after the place merge: this pass keeps a place match set above and
+                // resets any other style to Find before checking again.
                 List<PublicItem> publicItems = MergePoint(mPublicPlaceItems);
-                publicItems = AddResPublicItems(mPublicPlaceItems);   //增加含有次等级的NOPermanent资源本应为临时性的缺失资源类型（按钮）
+                publicItems = AddResPublicItems(publicItems);   //增加含有次等级的NOPermanent资源本应为临时性的缺失资源类型（按钮）
                 if (publicItems.Count > 0)
                 {
                     pointItems.AddRange(publicItems);
@@ -379,9 +381,8 @@ namespace FensaBex.TaldeTec.View
         //合并显示数据 placeItems  驿站
         public List<PlaceItem> MergePoint(List<PlaceItem> placeItems)
         {
-            // datas is the same list object as the argument, so the removals change the caller's
-            // list, which is mPlaceItems.
-            List<PlaceItem> datas = placeItems;
+            // datas is a copy, so the removals leave the caller's list, mPlaceItems, whole.
+            List<PlaceItem> datas = new List<PlaceItem>(placeItems);
             List<PlaceItem> datasTemp = new List<PlaceItem>();
             //嵌套循环  将驿站和探索点相同的重合显示 展示探索点的样式  并将重合的驿站对应的UGUI进行销毁
             if (mExploreItems != null)
@@ -418,14 +419,15 @@ namespace FensaBex.TaldeTec.View
         //合并显示数据 公共数据 publicItems
         public List<PublicItem> MergePoint(List<PublicItem> publicItems)
         {
-            List<PublicItem> datas = publicItems;
+            List<PublicItem> datas = new List<PublicItem>(publicItems);
             List<PublicItem> datasTemp = new List<PublicItem>();
             //嵌套循环  将非驿站和探索点相同的重合显示 展示探索点的样式  并将重合的驿站对应的UGUI进行销毁
             if (mExploreItems != null)
             {
                 for (int i = 0; i < mExploreItems.Count; i++)
                 {
-                    mExploreItems[i].otherPlaceType = PlaceType.Find;//默认探索点样式
+                    if (mExploreItems[i].otherPlaceType != PlaceType.Place)
+                        mExploreItems[i].otherPlaceType = PlaceType.Find;//默认探索点样式
                     for (int j = 0; j < datas.Count; j++)
                     {
                         if (mExploreItems[i].exploreDto[0].pos_in_unity_map == datas[j].publicPlaceDto.pos_in_unity_map)
