@@ -191,8 +191,10 @@ namespace FensaBex.Common
                     gui.Open();
                 }
             }
-            catch
+            catch (Exception e)
             {
+                Debug.LogErrorFormat("打开{0}界面错误：{1}", guiName, e);
+                RemoveFromBackStack(guiName);
                 Close(guiName);
             }
 
@@ -200,8 +202,8 @@ namespace FensaBex.Common
             {
                 loadingdGui.Remove(guiName);
             }
-            // Throws if the screen never reached the cache.
-            return loadedGui[guiName];
+            // Null if the screen never reached the cache.
+            return GetGui(guiName);
         }
 
 
@@ -287,14 +289,27 @@ where T : BaseGui
 
         public void Close(BaseGui gui)
         {
-            // Pops the top entry, which may not be this screen if another screen is above it.
+            // Takes this screen's own name off the stack, wherever it stands.
             if (GuiScren.Contains(gui.name))
             {
-                GuiScren.Pop();
+                RemoveFromBackStack(gui.name);
             }
 
             gui.OnDisappearStart();
             gui.Close();
+        }
+
+        private static void RemoveFromBackStack(string guiName)
+        {
+            var names = GuiScren.ToArray();
+            GuiScren.Clear();
+            for (int i = names.Length - 1; i >= 0; i--)
+            {
+                if (!guiName.Equals(names[i]))
+                {
+                    GuiScren.Push(names[i]);
+                }
+            }
         }
 
         public void ClosePop(bool isReFresh = true)
@@ -322,8 +337,9 @@ where T : BaseGui
                 CoreMgr.Instance.GetController<AssetDownLoadCtrl>("AssetDownLoadCtrl").PostNotification("OpenMainFooterPanel", footerType, isReFresh);
             }
 
-            // The stack is popped here and popped again inside Close when the name is still on it.
-            if (loadedGui[guiName].IsBack)
+            // The stack is popped here, so Close finds the name gone. A name whose screen was
+            // released (logout, release-all) is only popped.
+            if (!loadedGui.ContainsKey(guiName) || loadedGui[guiName].IsBack)
             {
                 GuiScren.Pop();
                 Close(guiName);
