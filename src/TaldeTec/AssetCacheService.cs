@@ -244,10 +244,15 @@ namespace TaldeTec
                 };
                 yield return unityRequest.SendWebRequest();
 
-                if (unityRequest.isNetworkError) Debugger.LogError("URL = " + unityRequest.url + "\nError = " + unityRequest.error);
-
-                // The observer is only completed when the handler reports done; otherwise the
-                // awaiting caller keeps waiting.
+                // A failed download ends the awaiting caller with an error, and leaves no file
+                // that a later call would take as done.
+                if (unityRequest.isNetworkError || unityRequest.isHttpError)
+                {
+                    Debugger.LogError("URL = " + unityRequest.url + "\nError = " + unityRequest.error);
+                    if (System.IO.File.Exists(savePath)) System.IO.File.Delete(savePath);
+                    observer.OnError(new Exception(unityRequest.error));
+                    yield break;
+                }
                 if (unityRequest.downloadHandler.isDone)
                 {
                     observer.OnNext(null);
@@ -263,6 +268,7 @@ namespace TaldeTec
 
         /// <summary>
         /// byte,AssetBundle,AudioClip,Text,Texture2D【下载网络资源并且使用对应格式返回】
+        /// A failed download (network or HTTP error) answers null and caches nothing.
         /// </summary>
         /// <param name="assetType">资源类型</param>
         /// <param name="name">名字</param>
@@ -277,7 +283,7 @@ namespace TaldeTec
             {
                 unityRequest = UnityWebRequest.Get(url);
                 yield return unityRequest.SendWebRequest();
-                if (unityRequest.isNetworkError) Debugger.LogError("URL = " + unityRequest.url + "\nError = " + unityRequest.error);
+                if (unityRequest.isNetworkError || unityRequest.isHttpError) { Debugger.LogError("URL = " + unityRequest.url + "\nError = " + unityRequest.error); observer.OnNext(null); observer.OnCompleted(); yield break; }
                 if (unityRequest.downloadHandler.isDone)
                 {
                     if (unityRequest.downloadHandler != null)
@@ -299,7 +305,7 @@ namespace TaldeTec
                 unityRequest.downloadHandler = texture2D;
 
                 yield return unityRequest.SendWebRequest();
-                if (unityRequest.isNetworkError) Debugger.LogError("URL = " + unityRequest.url + "\nError = " + unityRequest.error);
+                if (unityRequest.isNetworkError || unityRequest.isHttpError) { Debugger.LogError("URL = " + unityRequest.url + "\nError = " + unityRequest.error); observer.OnNext(null); observer.OnCompleted(); yield break; }
                 if (unityRequest.downloadHandler.isDone)
                 {
                     if (unityRequest.downloadHandler != null)
@@ -314,7 +320,7 @@ namespace TaldeTec
             {
                 unityRequest = UnityWebRequest.Get(url);
                 yield return unityRequest.SendWebRequest();
-                if (unityRequest.isNetworkError) Debugger.LogError("URL = " + unityRequest.url + "\nError = " + unityRequest.error);
+                if (unityRequest.isNetworkError || unityRequest.isHttpError) { Debugger.LogError("URL = " + unityRequest.url + "\nError = " + unityRequest.error); observer.OnNext(null); observer.OnCompleted(); yield break; }
                 if (unityRequest.downloadHandler.isDone)
                 {
                     if (unityRequest.downloadHandler != null)
@@ -330,7 +336,7 @@ namespace TaldeTec
                 // Every audio download is decoded as MPEG, whatever the file extension is.
                 unityRequest = UnityWebRequestMultimedia.GetAudioClip(url, UnityEngine.AudioType.MPEG);
                 yield return unityRequest.SendWebRequest();
-                if (unityRequest.isNetworkError) Debugger.LogError("URL = " + unityRequest.url + "\nError = " + unityRequest.error);
+                if (unityRequest.isNetworkError || unityRequest.isHttpError) { Debugger.LogError("URL = " + unityRequest.url + "\nError = " + unityRequest.error); observer.OnNext(null); observer.OnCompleted(); yield break; }
                 if (unityRequest.downloadHandler.isDone)
                 {
                     if (unityRequest.downloadHandler != null)
@@ -346,12 +352,12 @@ namespace TaldeTec
             {
                 unityRequest = new UnityWebRequest(url);
 
-                // uint.MaxValue is passed as the CRC argument to DownloadHandlerAssetBundle.
-                var assetBundle = new DownloadHandlerAssetBundle(url, uint.MaxValue);
+                // A CRC of 0 skips the check.
+                var assetBundle = new DownloadHandlerAssetBundle(url, 0);
                 unityRequest.downloadHandler = assetBundle;
 
                 yield return unityRequest.SendWebRequest();
-                if (unityRequest.isNetworkError) Debugger.LogError("URL = " + unityRequest.url + "\nError = " + unityRequest.error);
+                if (unityRequest.isNetworkError || unityRequest.isHttpError) { Debugger.LogError("URL = " + unityRequest.url + "\nError = " + unityRequest.error); observer.OnNext(null); observer.OnCompleted(); yield break; }
                 if (unityRequest.downloadHandler.isDone)
                 {
                     if (unityRequest.downloadHandler != null && assetBundle != null)
