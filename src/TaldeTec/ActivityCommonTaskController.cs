@@ -38,8 +38,13 @@ namespace TaldeTec
         }
 
         /// <summary>
-        /// Declared with new, so it hides the base method rather than overriding it.
+        /// The GetTasks command reaches here through GetTasksHandler.
         /// </summary>
+        public override async void GetTasksHandler(GetTasksCommand command)
+        {
+            await GetTasks(command.Sender as ActivityCommonTaskViewModel);
+        }
+
         public new async Task GetTasks(ActivityCommonTaskViewModel viewModel)
         {
             if (viewModel == null)

@@ -43,6 +43,11 @@ namespace TaldeTec
             _viewModel = viewModel;
         }
 
+        public override async void RefreshFigureDetail(FigureDetailGuiViewModel viewModel, int arg)
+        {
+            await RefreshFigureDetailAsync(arg);
+        }
+
         public async Task RefreshFigureDetailAsync(int figureId)
         {
             // This runs before anything is awaited. If no view model has been initialized yet,

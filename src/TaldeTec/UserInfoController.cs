@@ -24,6 +24,14 @@ namespace TaldeTec
             _userInfoViewModel = viewModel;
         }
 
+        /// <summary>
+        /// The GetUserInfo command reaches here through GetUserInfoHandler.
+        /// </summary>
+        public override async void GetUserInfoHandler(GetUserInfoCommand command)
+        {
+            await GetUserInfo(command.Sender as UserInfoViewModel);
+        }
+
         public async Task GetUserInfo(UserInfoViewModel viewModel)
         {
             // Skipped until InitializeUserInfo has run; a null result from the service leaves the
