@@ -207,13 +207,13 @@ namespace FensaBex.Common
             {
                 return;
             }
-            // Converts the normalised change to pixels; moves under about 2 px are ignored.
-            // Example: a 0.01 step with maxMove 500 is 5 px and triggers.
+            // Converts the change since the last handled value to pixels; moves under about 2 px
+            // add up until they pass it. Example: a 0.01 step with maxMove 500 is 5 px and triggers.
             if (Mathf.Abs(v.y - oldVerctor) * maxMove > 2f)
             {
                 UpdateScroll(v.y > oldVerctor);
+                oldVerctor = v.y;
             }
-            oldVerctor = v.y;
         }
 
         /// <summary>

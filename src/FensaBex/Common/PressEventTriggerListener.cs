@@ -60,8 +60,7 @@ namespace FensaBex.Common
 
             lastTime = Time.time;
             isPress = true;
-            // A default DateTime means no press is recorded. The first press time stays in place
-            // until resetTime runs.
+            // A default DateTime means no press is recorded; resetTime runs at every release.
             if (m_firstTime.Equals(default(System.DateTime)))
             {
                 m_firstTime = System.DateTime.Now;
@@ -72,6 +71,8 @@ namespace FensaBex.Common
         public override void OnPointerUp(PointerEventData eventData)
         {
             base.OnPointerUp(eventData);
+            // Releasing ends the hold, so a long press fires only while held.
+            isPress = false;
             if (!m_firstTime.Equals(default(System.DateTime)))
             {
                 m_secondTime = System.DateTime.Now;
@@ -85,13 +86,13 @@ namespace FensaBex.Common
                     // tap.
                     var MillSecond = Span.Seconds * 1000 + Span.Milliseconds;
                    
-                    // A release within 600 ms of the recorded press fires OnPointPressCallback and
-                    // clears the timing.
+                    // A release within 600 ms of the recorded press fires OnPointPressCallback.
+                    // Every release clears the timing, so the next press is measured afresh.
                     if (MillSecond <= 600)
                     {
                         OnPointPressCallback?.Invoke(this.gameObject);
-                        resetTime();
                     }
+                    resetTime();
                     
                 }
 
