@@ -96,11 +96,8 @@ namespace TaldeTec
             }
         }
 
-        /// <summary>
-        /// Writes to the parameter controller's most recently initialized view model, not to vm.
-        /// </summary>
         void DrawData(int index, AwardParameterViewModel vm, AwardParameterDto awardDto) {
-            AwardParameterController.SetData(awardDto);
+            AwardParameterController.SetData(vm, awardDto);
         }
       
 

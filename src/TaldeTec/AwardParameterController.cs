@@ -18,9 +18,9 @@ namespace TaldeTec
             mAwardParameterViewModel = viewModel;
         }
 
-        public void SetData(AwardParameterDto awardParameterDto) {
-            mAwardParameterViewModel.Title = awardParameterDto.Title;
-            mAwardParameterViewModel.Content = awardParameterDto.Content;
+        public void SetData(AwardParameterViewModel viewModel, AwardParameterDto awardParameterDto) {
+            viewModel.Title = awardParameterDto.Title;
+            viewModel.Content = awardParameterDto.Content;
         }
 
     }
