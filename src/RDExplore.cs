@@ -41,12 +41,10 @@ public class RDExplore : LayoutBaseItem
 
     public async void InitData(RouteService routeservice, RouteDto routeDto)
     {
-        exploreDtos = new List<ExploreDto>();
+        exploreDtos = await routeservice.GetRouteExploreByRouteId(routeDto.Id) ?? new List<ExploreDto>();
         exploreStateDtos = new List<ExploreStateDto>();
         figureDtos = new List<List<FigureResultDto>>();
         exploreStateDtos = await routeservice.GetRouteExploreStates(routeDto.Id );
-        // exploreDtos is emptied just above and never filled here, so both loops run zero times
-        // and the height comes out as 100.
         for (int i = 0; i < exploreDtos.Count; i++)
         {
             if (FigureService == null)

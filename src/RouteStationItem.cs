@@ -169,9 +169,7 @@ public class RouteStationItem : uFrameComponent
             stationName.text = string.Format(nameStr, station.name);
         }
 
-        // isLast is taken from isTime, not from the isLast parameter, which only hides lineGo
-        // below.
-        this.isLast = isTime;
+        this.isLast = isLast;
 
         order.text = string.Format("第{0}站", GeneralText.NumberToChinese(station.order));
         // The play time is shown only when isTime is false.

@@ -73,16 +73,14 @@ namespace TaldeTec
         /// </summary>
         public void SetData(StationSite data, bool isLastItem = false)
         {
-            // This reads data.order before the null check below, so a null station with a title
-            // text assigned throws here.
-            if (siteTitleText != null)
-            {
-                siteTitleText.text = $"已到达站点{data.order}：";
-            }
-
             if (data == null)
             {
                 return;
+            }
+
+            if (siteTitleText != null)
+            {
+                siteTitleText.text = $"已到达站点{data.order}：";
             }
 
             siteId = data.tourism_site_id;
