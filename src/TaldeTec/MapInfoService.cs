@@ -37,8 +37,7 @@ namespace TaldeTec
         public async Task<MapDto> GetMapInfo(int id)
         {
             var dic = new Dictionary<string, string>();
-            // The key holds a trailing space, "map_id ", and is sent exactly so.
-            dic.Add("map_id ",id.ToString());
+            dic.Add("map_id",id.ToString());
             var restResult = await RestService.HttpGet<MapDto>("/map/map-info",dic);
             if (restResult.status)
             {

@@ -255,11 +255,11 @@ namespace TaldeTec
 
                 ChooseScenic();
 
+                tableView.ResetData();
+                condition.page = tableView.CurPage;
                 await packageCtrl.LoadData(condition);
                 RefreshScenic();
 
-                tableView.ResetData();
-                condition.page = tableView.CurPage;
                 tableView.Load(packageCtrl.GuideData.Count);
             }
         }
