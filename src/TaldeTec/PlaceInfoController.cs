@@ -34,6 +34,11 @@ namespace TaldeTec
         private LoveType loveType;
         private LoveType placeCommentType;
 
+        public override async void RefreshData(PlaceInfoViewModel viewModel)
+        {
+            await RefreshDataAsync(viewModel);
+        }
+
         public async Task RefreshDataAsync(PlaceInfoViewModel viewModel)
         {
             // Any value other than Place or PublicPlace leaves the fields from the previous call
@@ -202,6 +207,11 @@ namespace TaldeTec
             viewModel.IsLove = await LoveService.GetLove(loveType, viewModel.PlaceId);
             viewModel.LikeNum = await LoveService.GetLoveNums(loveType, viewModel.PlaceId);
             viewModel.LikeNumStr = TaldeTec.LoveService.GetLoveNumStr(viewModel.LikeNum);
+        }
+
+        public override async void RefreshCommentSum(PlaceInfoViewModel viewModel)
+        {
+            await RefreshCommentSumAsync(viewModel);
         }
 
         public async Task RefreshCommentSumAsync(PlaceInfoViewModel viewModel)

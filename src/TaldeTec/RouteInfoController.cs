@@ -24,10 +24,11 @@ namespace TaldeTec
         [Inject]
         public RouteService RouteService { get; set; }
 
-        /// <summary>
-        /// This is a separate method and does not override Refresh, so the Refresh command does not
-        /// call it.
-        /// </summary>
+        public override async void Refresh(RouteInfoViewModel viewModel)
+        {
+            await RefreshAsync(viewModel);
+        }
+
         public async Task RefreshAsync(RouteInfoViewModel viewModel)
         {
             viewModel.RouteName =await RouteService.GetMainRouteName();
