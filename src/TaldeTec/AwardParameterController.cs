@@ -10,14 +10,6 @@ namespace TaldeTec
     public class AwardParameterController : AwardParameterControllerBase
     {
 
-        private AwardParameterViewModel mAwardParameterViewModel;
-
-        public override void InitializeAwardParameter(AwardParameterViewModel viewModel)
-        {
-            base.InitializeAwardParameter(viewModel);
-            mAwardParameterViewModel = viewModel;
-        }
-
         public void SetData(AwardParameterViewModel viewModel, AwardParameterDto awardParameterDto) {
             viewModel.Title = awardParameterDto.Title;
             viewModel.Content = awardParameterDto.Content;
