@@ -267,8 +267,23 @@ namespace TaldeTec
         }
 
         /// <summary>
+        /// A failed download (network or HTTP error) is logged and answers null, so nothing is
+        /// cached and the awaiting loader completes.
+        /// </summary>
+        private static bool AnswerNullIfFailed(UnityWebRequest unityRequest, IObserver<object> observer)
+        {
+            if (!unityRequest.isNetworkError && !unityRequest.isHttpError)
+            {
+                return false;
+            }
+            Debugger.LogError("URL = " + unityRequest.url + "\nError = " + unityRequest.error);
+            observer.OnNext(null);
+            observer.OnCompleted();
+            return true;
+        }
+
+        /// <summary>
         /// byte,AssetBundle,AudioClip,Text,Texture2D【下载网络资源并且使用对应格式返回】
-        /// A failed download (network or HTTP error) answers null and caches nothing.
         /// </summary>
         /// <param name="assetType">资源类型</param>
         /// <param name="name">名字</param>
@@ -283,7 +298,7 @@ namespace TaldeTec
             {
                 unityRequest = UnityWebRequest.Get(url);
                 yield return unityRequest.SendWebRequest();
-                if (unityRequest.isNetworkError || unityRequest.isHttpError) { Debugger.LogError("URL = " + unityRequest.url + "\nError = " + unityRequest.error); observer.OnNext(null); observer.OnCompleted(); yield break; }
+                if (AnswerNullIfFailed(unityRequest, observer)) yield break;
                 if (unityRequest.downloadHandler.isDone)
                 {
                     if (unityRequest.downloadHandler != null)
@@ -305,7 +320,7 @@ namespace TaldeTec
                 unityRequest.downloadHandler = texture2D;
 
                 yield return unityRequest.SendWebRequest();
-                if (unityRequest.isNetworkError || unityRequest.isHttpError) { Debugger.LogError("URL = " + unityRequest.url + "\nError = " + unityRequest.error); observer.OnNext(null); observer.OnCompleted(); yield break; }
+                if (AnswerNullIfFailed(unityRequest, observer)) yield break;
                 if (unityRequest.downloadHandler.isDone)
                 {
                     if (unityRequest.downloadHandler != null)
@@ -320,7 +335,7 @@ namespace TaldeTec
             {
                 unityRequest = UnityWebRequest.Get(url);
                 yield return unityRequest.SendWebRequest();
-                if (unityRequest.isNetworkError || unityRequest.isHttpError) { Debugger.LogError("URL = " + unityRequest.url + "\nError = " + unityRequest.error); observer.OnNext(null); observer.OnCompleted(); yield break; }
+                if (AnswerNullIfFailed(unityRequest, observer)) yield break;
                 if (unityRequest.downloadHandler.isDone)
                 {
                     if (unityRequest.downloadHandler != null)
@@ -336,7 +351,7 @@ namespace TaldeTec
                 // Every audio download is decoded as MPEG, whatever the file extension is.
                 unityRequest = UnityWebRequestMultimedia.GetAudioClip(url, UnityEngine.AudioType.MPEG);
                 yield return unityRequest.SendWebRequest();
-                if (unityRequest.isNetworkError || unityRequest.isHttpError) { Debugger.LogError("URL = " + unityRequest.url + "\nError = " + unityRequest.error); observer.OnNext(null); observer.OnCompleted(); yield break; }
+                if (AnswerNullIfFailed(unityRequest, observer)) yield break;
                 if (unityRequest.downloadHandler.isDone)
                 {
                     if (unityRequest.downloadHandler != null)
@@ -357,7 +372,7 @@ namespace TaldeTec
                 unityRequest.downloadHandler = assetBundle;
 
                 yield return unityRequest.SendWebRequest();
-                if (unityRequest.isNetworkError || unityRequest.isHttpError) { Debugger.LogError("URL = " + unityRequest.url + "\nError = " + unityRequest.error); observer.OnNext(null); observer.OnCompleted(); yield break; }
+                if (AnswerNullIfFailed(unityRequest, observer)) yield break;
                 if (unityRequest.downloadHandler.isDone)
                 {
                     if (unityRequest.downloadHandler != null && assetBundle != null)
