@@ -232,29 +232,31 @@ namespace TaldeTec
         /// <param name="observer">可以当做回调</param>
         private IEnumerator DownloadFile(string url, string savePath, IObserver<object> observer)
         {
-            // An existing file at savePath counts as done, so a partial file left there from
-            // earlier is never downloaded again.
+            // An existing file at savePath counts as done; a download is written beside it and
+            // takes its name only once complete, so an aborted one is never taken as done.
             if (!System.IO.File.Exists(savePath))
             {
-                // DownloadHandlerFile writes straight to savePath instead of keeping the body in
+                // DownloadHandlerFile writes straight to the file instead of keeping the body in
                 // memory.
+                var partPath = savePath + ".part";
                 var unityRequest = new UnityWebRequest(url, "GET")
                 {
-                    downloadHandler = new DownloadHandlerFile(savePath)
+                    downloadHandler = new DownloadHandlerFile(partPath)
                 };
                 yield return unityRequest.SendWebRequest();
 
-                // A failed download ends the awaiting caller with an error, and leaves no file
-                // that a later call would take as done.
+                // A failed download ends the awaiting caller with an error and removes its part
+                // file.
                 if (unityRequest.isNetworkError || unityRequest.isHttpError)
                 {
                     Debugger.LogError("URL = " + unityRequest.url + "\nError = " + unityRequest.error);
-                    if (System.IO.File.Exists(savePath)) System.IO.File.Delete(savePath);
+                    if (System.IO.File.Exists(partPath)) System.IO.File.Delete(partPath);
                     observer.OnError(new Exception(unityRequest.error));
                     yield break;
                 }
                 if (unityRequest.downloadHandler.isDone)
                 {
+                    System.IO.File.Move(partPath, savePath);
                     observer.OnNext(null);
                     observer.OnCompleted();
                 }

@@ -125,9 +125,8 @@ namespace FensaBex.TaldeTec.View
         //公共数据类型清除
         private void ResetPublicByType(PlaceType placeType)
         {
-            // Traffic and Toilet each replace only their own entries; every other category
-            // replaces everything except Traffic, Toilet and PublicPlaceSite, which share this one
-            // list.
+            // Traffic, Toilet and PublicPlaceSite each replace only their own entries; every other
+            // category replaces everything except these three, which share this one list.
             if (placeType == PlaceType.Traffic)
             {
                 // Walks backwards so that RemoveAt does not shift the indexes still to be visited.
@@ -139,11 +138,11 @@ namespace FensaBex.TaldeTec.View
                     }
                 }
             }
-            else if (placeType == PlaceType.Toilet)
+            else if (placeType == PlaceType.Toilet || placeType == PlaceType.PublicPlaceSite)
             {
                 for (int i = mPublicPlaceItems.Count; i > 0; i--)
                 {
-                    if (mPublicPlaceItems[i - 1].placeType == PlaceType.Toilet)
+                    if (mPublicPlaceItems[i - 1].placeType == placeType)
                     {
                         mPublicPlaceItems.RemoveAt(i - 1);
                     }
